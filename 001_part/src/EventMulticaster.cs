@@ -78,6 +78,17 @@ public class EventMulticaster
 		this.add(new FunctionCallback(f));
 	}
 
+	public virtual void add(System.Delegate f)
+	{
+		this.add(new DelegateCallable(f));
+	}
+
+	public static EventMulticaster operator +(EventMulticaster m, System.Delegate f)
+	{
+		m.add(f);
+		return m;
+	}
+
 	/// <summary>
 	/// Removes only the first wrapper whose action equals f. If the same function was added twice,
 	/// the second registration stays.

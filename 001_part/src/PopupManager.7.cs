@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 
-using Sprite_Crush_Dino.GlobalForms;
 using caltetix;
-using sbnetwork;
 
 public partial class PopupManager : MonoBehaviour {
 	public virtual void SetDailyCheckimage(int day)
@@ -112,9 +110,9 @@ public partial class PopupManager : MonoBehaviour {
 				confirm= button.name;
 				// Only these three names get a handler. Any other button keeps no value-changed
 				// delegate from here.
-				if(confirm =="PopupCloseBtn")button.SetValueChangedDelegate(SetInvokePopupShareCloseBtn);
-				else if(confirm =="CNoBtn")button.SetValueChangedDelegate(SetInvokePopupShareNoBtn);
-				else if(confirm =="CFBShareBtn")button.SetValueChangedDelegate(SetInvokePopupFBShareBtn);
+				if(confirm =="PopupCloseBtn")button.SetValueChangedDelegate(delegate { SetInvokePopupShareCloseBtn(); });
+				else if(confirm =="CNoBtn")button.SetValueChangedDelegate(delegate { SetInvokePopupShareNoBtn(); });
+				else if(confirm =="CFBShareBtn")button.SetValueChangedDelegate(delegate { SetInvokePopupFBShareBtn(); });
 			}
 		}
 		// Starts hidden and is shown by SetPopupShareType.

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using caltetix;
-using caltetix._ts_c;
-using caltetix._ts_obj;
 using caltetix.Utility;
 using Array = UnityScript.Lang.Array;
 

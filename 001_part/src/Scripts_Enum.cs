@@ -216,7 +216,7 @@ public enum eNodeType{None = 0,ZoneLock, Dino, Food, Faci, Deco, Road, River, Wa
 
 //---------------------------- 게임 재화 ------------------------------------
 //돈 타입
-public enum eWealthType{ Coin = 0, Snow }
+public enum eWealthType{ Coin = 0, Snow, Money = Coin, WEALTH_TYPE_NONE = -1 }
 
 
 //---------------------------- 통 신 ------------------------------------
@@ -225,7 +225,7 @@ public enum eWealthType{ Coin = 0, Snow }
 public enum GameLoginState{DISCONNECT =0, LOGIN =1, READY =2, KICK =3}
 
 //---------------------------- BATTLE ------------------------------------
-public enum ConformState { NULL = 0, YES, NO, }
+public enum ConformState { NULL = 0, YES, NO, NO_STATE = NULL, }
 public enum BATTLE_STATE
 { 
   NONE = 0,
@@ -240,6 +240,8 @@ public enum BATTLE_STATE
   RESULT,
   REWARD, 
   END,
+  READY,
+  SHOW_UI = SET_UI,
 }
 //---------------------------- SPX Pacekt 버퍼  ------------------------------------
 // 파싱할 에이터 종류

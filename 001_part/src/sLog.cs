@@ -115,7 +115,7 @@ public static class sLog
         writeln(null, a2, offset, length, deli, (ICallable)o);
     }
 
-    public static void writeln(object[] a)
+    public static void writeln(params object[] a)
     {
         writeln(a, null);
     }
@@ -164,7 +164,7 @@ public static class sLog
         debugtext(null, a2, offset, length, deli, (ICallable)o);
     }
 
-    public static void debugtext(object[] a)
+    public static void debugtext(params object[] a)
     {
         debugtext(a, null);
     }

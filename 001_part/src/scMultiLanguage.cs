@@ -58,8 +58,8 @@ public static void init_Kor (){
 	}
 	
 	
-public static object GetV ( string key){
-		return shValues[key];
+public static string GetV ( string key){
+		return (string)shValues[key];
 	}
 	
 	/// <summary>
