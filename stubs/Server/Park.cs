@@ -195,7 +195,7 @@ public static class Park
 					return;
 				case "ParkRandom":
 					long[] ids = parks.Keys.Where(i => i != p.iParkId).ToArray();
-					k.Msg("Event", new object[] { new object[] { "ParkRandom", ids[new Random().Next(ids.Length)] } });
+					k.Msg("Event", (object)new object[] { new object[] { "ParkRandom", ids[new Random().Next(ids.Length)] } });
 					return;
 				case "Action": case "Actions":
 					ev = new List<object>();
@@ -204,7 +204,7 @@ public static class Park
 						catch (Exception e) when (Bad(e)) { k.Msg("Error", e.Message); }
 					p.iSeq++;
 					ev.Add(new object[] { "ParkUpdate", Map(p) });
-					k.Msg("Event", ev.ToArray());
+					k.Msg("Event", (object)ev.ToArray());
 					return;
 			}
 			Fail("unknown request " + name);
