@@ -18,7 +18,9 @@ public class RuntimeTests
 	[Fact]
 	public void GameCfgKeepsIdPwKeyAndNewquest()
 	{
+		string keep = UnityEngine.EngineHost.DataPath;
 		NewDataPath();
+		try {
 		GameCfg a = new GameCfg();
 		a.newquest = false;
 		GameCfg b = new GameCfg();
@@ -28,6 +30,7 @@ public class RuntimeTests
 		Assert.Equal(a.pw, b.pw);
 		Assert.Equal(a.rsa.ToXmlString(true), b.rsa.ToXmlString(true));
 		Assert.False(b.newquest);
+		} finally { UnityEngine.EngineHost.DataPath = keep; }
 	}
 
 	// The sending connector's socket: hands each send to the receiving connector as the socket would.
@@ -54,10 +57,16 @@ public class RuntimeTests
 	[Fact]
 	public void CallFramesReadBackPlainZlibRsa()
 	{
+		// The booted game of the other tests keeps its settings.
+		string keep = UnityEngine.EngineHost.DataPath;
+		IniFile f = scGameSettingInfo.f;
+		DevCfg dev = g.DevCfg;
+		GameCfg cfg = g.GameCfg;
 		NewDataPath();
 		scGameSettingInfo.f = new IniFile();
 		g.DevCfg = new DevCfg();
 		g.GameCfg = new GameCfg();
+		try {
 		Wire w = new Wire();
 		NetConnector tx = new NetConnector(w), rx = new NetConnector(w);
 		tx.ss = w;
@@ -83,6 +92,7 @@ public class RuntimeTests
 		new Random(1).NextBytes(bin);
 		Check(2, new UnityScript.Lang.Array("Login", "아이디", bin), "아이디", bin);
 		Check(3, new UnityScript.Lang.Array("Purchase", new string('b', 400)), new string('b', 400));
+		} finally { UnityEngine.EngineHost.DataPath = keep; scGameSettingInfo.f = f; g.DevCfg = dev; g.GameCfg = cfg; }
 	}
 
 	[Fact]

@@ -7,7 +7,7 @@ using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
 
 /// <summary>
-/// Logging helpers; log has an empty body, so writeln formats text that is then discarded, while
+/// Logging helpers; writeln formats text that log writes to log.txt through sLog2, while
 /// debugtext reports through sLog2 and the HUD.
 /// </summary>
 [Serializable]
@@ -15,6 +15,7 @@ public static class sLog
 {
     public static void log(object s)
     {
+        sLog2.logln(new object[] { s });
     }
 
     /// <summary>
