@@ -167,10 +167,10 @@ public virtual void onBattleEnd( int nMyID, int nYourID, int nCnt, int nWin ){
 		    
 	    }   
 	    nTry++;
-	    if (nTry > 5) 
-	    	break;
 		scBattleMgr.SetMyHp(scBattleMgr.GetMyMaxHp());
 		scBattleMgr.SetYourHp(scBattleMgr.GetYourMaxHp());
+	    if (nTry > 5) 
+	    	break;
 	}	
     scBattleMgr.Start();
 }
@@ -1130,7 +1130,7 @@ public virtual string SetTextDescBattle( int iMyIndex )
       string strLength = scMultiLanguage.GetV("length")+": "+pYoursData.fLength+"m";
       
       string strGrade = string.Empty;
-      int RankCode = scBattleMgr.m_nMyRank;
+      int RankCode = scBattleMgr.m_nMyRank - 1;
       if ( RankCode == 0)
         strGrade = "N";
       else if ( RankCode == 1)
@@ -1142,7 +1142,7 @@ public virtual string SetTextDescBattle( int iMyIndex )
          
       string strRankAttack = string.Empty;
       string strActionPoint = string.Empty;
-      int Rank = scBattleMgr.m_nMyRank;
+      int Rank = scBattleMgr.m_nMyRank - 1;
       strRankAttack = scMultiLanguage.GetV("attack")+": "+pYoursData.aigradeAttack[ Rank ];
       strActionPoint = scMultiLanguage.GetV("stamina")+": "+pYoursData.aiAgradeVal[ Rank ];
       string strYourGrade = scMultiLanguage.GetV("grade1")+": "+strGrade;

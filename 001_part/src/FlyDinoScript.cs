@@ -219,7 +219,6 @@ public class FlyDino
             case 1://우하
                 vPro.x = Random.Range(0,1.0f);
                 vPro.y = Random.Range(0,1.0f);
-                vPro.x *= -1;
                 vPro.y *= -1;
                 break;
             case 2://좌상
@@ -232,6 +231,7 @@ public class FlyDino
                 vPro.x = Random.Range(0,1.0f);
                 vPro.y = Random.Range(0,1.0f);
                 vPro.x *= -1;
+                vPro.y *= -1;
                 break;
         }
         

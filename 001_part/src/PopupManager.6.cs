@@ -75,7 +75,7 @@ public partial class PopupManager : MonoBehaviour {
 					if(j==0 && bIncubatorOne == true)
 					{
 						vv = sGameDB.GetIncubateTime(j);
-						if(((float)(vv - sGameDB.GetTime()) < (float)0))
+						if(vv > 0 && ((float)(vv - sGameDB.GetTime()) < (float)0))
 						{
 							SetImage(1, j, 3);//품종 사진
 							long itemId = sGameDB.GetIncubateItemId(j);
@@ -88,7 +88,7 @@ public partial class PopupManager : MonoBehaviour {
 					else if(j==1 && bIncubatorTwo == true)
 					{
 						vv = sGameDB.GetIncubateTime(j);
-						if(((float)(vv - sGameDB.GetTime()) < (float)0))
+						if(vv > 0 && ((float)(vv - sGameDB.GetTime()) < (float)0))
 						{
 							SetImage(1, j, 3);
 							long itemId = sGameDB.GetIncubateItemId(j);
@@ -101,7 +101,7 @@ public partial class PopupManager : MonoBehaviour {
 					else if(j==2 && bIncubatorThree == true)
 					{
 						vv = sGameDB.GetIncubateTime(j);
-						if(((float)(vv - sGameDB.GetTime()) < (float)0))
+						if(vv > 0 && ((float)(vv - sGameDB.GetTime()) < (float)0))
 						{
 							SetImage(1, j, 3);
 							long itemId = sGameDB.GetIncubateItemId(j);

@@ -203,6 +203,7 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
         StartPopupBattle();
         StartPopupCoupon();
         StartPopupHybrid();
+        StartPopupHyBrid();
         StartPopupHybridDetail();
         StartDinoSrollPopup();
         StartMyDinoSrollPopup();

@@ -81,6 +81,7 @@ public partial class PopupManager :MonoBehaviour{
 		// yet opened, 0 means open and idle, a value ahead of GetTime() means breeding is still
 		// running, and a value behind it means the result is ready to collect. The four branches
 		// below test these cases in that order and each one returns or finishes on its own.
+		iSelectHybrid = iCurrentPage;	// the confirm's Yes and the placing of the result (HybridEnd) read the slot from iSelectHybrid
 		long  iTempTime = sGameDB.GetHybridTime(iCurrentPage);
 		
 		if( iTempTime == -1 )//hybrid slot 중 비었는지 체크해봐야함 그래서 법기록확정 처리메소드 빼옴

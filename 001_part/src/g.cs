@@ -116,7 +116,7 @@ public class DevCfg : TextConfigFile
 		_serverhost = Get_String("serverhost", scGameSettingInfo.GetS("serverhost"));
 		_serverport = Get_int("serverport", int.Parse(scGameSettingInfo.GetS("serverport")));
 		// checkhostmap defaults to true only when the setting equals 1.
-		_checkhostmap = Get_boolean("checkhostmap", Boo.Lang.Runtime.RuntimeServices.EqualityOperator(scGameSettingInfo.GetS("checkhostmap"), 1));
+		_checkhostmap = Get_boolean("checkhostmap", Boo.Lang.Runtime.RuntimeServices.EqualityOperator(scGameSettingInfo.GetS("checkhostmap"), "1"));
 	}
 
 	public virtual string version { get { return _version; } }

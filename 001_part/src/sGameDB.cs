@@ -231,8 +231,8 @@ public static class sGameDB
 
 		public virtual void ItemDelete(long iItemId)
 		{
-			this.items.Remove(iItemId);
 			sGameEvent.onItemDelete.invoke(iItemId);
+			this.items.Remove(iItemId);
 		}
 
 		public virtual void ItemsUpdate(System.Collections.Hashtable tItems)

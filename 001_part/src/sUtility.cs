@@ -326,14 +326,14 @@ public static class sUtility {
 
     /// <summary>
     /// Adds column 0 as key and column 1 as value for each row with two or more cells; a repeated
-    /// key makes Hashtable.Add throw.
+    /// key keeps the last value.
     /// </summary>
     public static void ReadCSVky(System.IO.Stream s,int ivalueline,Hashtable h){
 	
 		UnityScript.Lang.Array c = ReadCSV(s);
 		for( int j=ivalueline;j<c.length;j++){
 			UnityScript.Lang.Array d = c[j] as UnityScript.Lang.Array;
-			if( 1 < d.Count )h.Add(d[0],d[1]);
+			if( 1 < d.Count )h[d[0]]=d[1];
 			}
 		return ;
 		}

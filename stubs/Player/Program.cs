@@ -32,9 +32,10 @@ public static class Player
 	public static void GameScene()
 	{
 		GameObject ls = Make("loadingScenes", typeof(GameLoadScene));
-		Make("MainObject", typeof(MainObjectScript), typeof(EffectSystem), typeof(cloudmanager), typeof(EffectManager), typeof(FlyDinoScript),
+		GameObject main = Make("MainObject", typeof(MainObjectScript), typeof(EffectSystem), typeof(cloudmanager), typeof(EffectManager), typeof(FlyDinoScript),
 			typeof(QuestManager), typeof(TutorialScript), typeof(InvasionEnemyScript), typeof(BattleManager));
-		Make("HUDManager", typeof(HUDScript), typeof(ButtonManagerScript), typeof(PopupManager), typeof(PaneManager), typeof(AlarmPopupManager));
+		GameObject hud = Make("HUDManager", typeof(HUDScript), typeof(ButtonManagerScript), typeof(PopupManager), typeof(PaneManager), typeof(AlarmPopupManager));
+		((ButtonManagerScript)hud.GetComponent(typeof(ButtonManagerScript))).GameMainObject = main;	// set in the inspector
 		((firstmake)Make("MainGameCamera", typeof(Camera), typeof(firstmake)).GetComponent(typeof(firstmake))).vlsgo = ls;
 		Make("yield_Object", typeof(yieldScript));
 		Make("Utility", typeof(UtilityScript));

@@ -315,23 +315,25 @@ public static class EngineHost {
 		return true;
 	}
 
-	// Fills the null public fields that Unity's inspector would have set (objects, textures, sounds) with blank
-	// placeholders; an array gets 8 of them.
-	public static void FillPlaceholders(Component c) {
+	// Fills the null public fields that Unity's inspector would have set (objects, textures, sounds, and the
+	// [Serializable] data classes that hold them) with blank placeholders; an array gets 8 of them.
+	public static void FillPlaceholders(object c) {
 		foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
 			var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			if (f.GetValue(c) != null || !typeof(Object).IsAssignableFrom(t) || t.IsAbstract || typeof(MonoBehaviour).IsAssignableFrom(t) && names.Any(n => t.GetMethod(n, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)) continue;
+			bool data = !(c is Object) ? false : t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null && t.Assembly == c.GetType().Assembly;
+			if (f.GetValue(c) != null || !data && (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || typeof(MonoBehaviour).IsAssignableFrom(t) && names.Any(n => t.GetMethod(n, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null))) continue;
 			var a = Array.CreateInstance(t, f.FieldType.IsArray ? 8 : 1);
 			for (int i = 0; i < a.Length; i++) {
-				Object v;
-				if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject)) {
+				object v;
+				if (data) FillPlaceholders(v = Activator.CreateInstance(t));
+				else if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject)) {
 					var g = new GameObject(f.Name);
 					g.placeholder = g.asset = true;
 					v = t == typeof(GameObject) ? g : (Object)g.GetComponent(t);
 				}
 				else {
 					v = (Object)Activator.CreateInstance(t, true);
-					v.name = f.Name;
+					((Object)v).name = f.Name;
 				}
 				a.SetValue(v, i);
 			}

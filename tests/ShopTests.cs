@@ -1,0 +1,311 @@
+// Jobs 10, 11, 21, 22 and 23: incubator, hybrid breeding, shops, popups and local notifications, driven from their handlers.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	static PopupManager Pm { get { return (PopupManager)GameObject.Find("HUDManager").GetComponent("PopupManager"); } }
+	static ButtonManagerScript Bms { get { return (ButtonManagerScript)GameObject.Find("HUDManager").GetComponent("ButtonManagerScript"); } }
+	static PaneManager Pane { get { return (PaneManager)GameObject.Find("HUDManager").GetComponent("PaneManager"); } }
+
+	// A list card as the scroll lists make them: a button named after its table index.
+	static UIButton Card(int index) { return (UIButton)new GameObject(index.ToString()).AddComponent(typeof(UIButton)); }
+
+	static sGameDB.Item[] Items(int type)
+	{
+		return sGameDB.mydb.items.Values.Cast<sGameDB.Item>().Where(i => i.iTypeId == type).ToArray();
+	}
+
+	// The arrange cursor's OK places the object (ItemBuy); waits for the new item.
+	static void Place(int type)
+	{
+		int before = Items(type).Length;
+		scGameModel.vMos.fnPickObjectMainCameraProcess(new GameObject("arrangeok_ui"));
+		Booted.Until(() => Items(type).Length > before);
+	}
+
+	// The dino store: pick a card, OK on the dino card, then place it.
+	static void BuyDino(int type)
+	{
+		Pm.SetInvokeDino();
+		Bms.SetDinoSelectScroll(Card(type));
+		Pane.SetInvokeCardOkBtn();
+		Place(type);
+		Settle();
+	}
+
+	// Waits until the server has answered everything the game sent (quests done by the last action included).
+	static void Settle()
+	{
+		long seq = -1;
+		for (int same = 0; same < 10; same = seq == sGameDB.mydb.park.iSeq ? same + 1 : 0)
+		{
+			seq = sGameDB.mydb.park.iSeq;
+			Booted.Frames(1);
+		}
+	}
+
+	// What the game logs (Debug.Log*) while a goes.
+	static string Logged(Action a)
+	{
+		System.IO.TextWriter o = Console.Out;
+		System.IO.StringWriter w = new System.IO.StringWriter();
+		Console.SetOut(w);
+		try { a(); } finally { Console.SetOut(o); }
+		return w.ToString();
+	}
+
+	[Fact]
+	public void IncubatorBuyStartTimeLeftAndFinish()
+	{
+		Booted.Boot();
+		if (Items(1000).Length == 0) BuyDino(1000);
+		long coin = sGameDB.Money, star = sGameDB.SnowM;
+		Pm.SetInvokeIncubator();
+		Pm.SetInvokePopupincubator0btn();
+		Booted.Frames(1);
+		Pm.SetInvokePopupConformYesBtn();
+		Booted.Until(() => sGameDB.GetIncubateSlotCount() == 1);
+		Assert.Equal(coin - 100, sGameDB.Money);
+		Pm.SetInvokePopupincubator0btn();
+		Bms.SetDinoSelectScroll(Card(1000));
+		Pane.SetInvokeCardOkBtn();
+		Booted.Until(() => sGameDB.GetIncubateItemId(0) > 0);
+		long dino = sGameDB.GetIncubateItemId(0);
+		int grade = sGameDB.GetItemGrade(dino);
+		Assert.Equal(1000, sGameDB.GetMyItem(dino).iTypeId);
+		Settle();
+		Assert.Equal(coin - 200, sGameDB.Money);
+		Assert.InRange(sGameDB.GetRemainIncubateTime(0), 595, 599);
+		Assert.StartsWith("9 ", ((SpriteText)Pm.PopupIncubator.FindChild("TimeLabel0").GetComponent("SpriteText")).Text);
+		// Leaving the game (Escape, windows closed) sets the training reminder for the time left; No on the quit confirm stays.
+		Pm.SetInvokePopupincubatorClose();
+		UnityEngine.AndroidJavaObject.Calls.Clear();
+		Input.keysUp.Add(KeyCode.Escape);
+		Booted.Frames(1);
+		object[] noti = UnityEngine.AndroidJavaObject.Calls.Single(c => (string)c[0] == "g_AlarmNotiSet" && (int)c[3] == scGameModel.iArarmNoti_Inqu00);
+		Assert.Equal("Rex " + scMultiLanguage.GetV("pushinqu"), noti[2]);
+		Assert.InRange((int)noti[4], 595, 599);
+		Pm.SetInvokePopupConformNoBtn();
+		Assert.False(EngineHost.QuitRequested);
+		Pm.SetInvokeIncubator();
+		Booted.Frames(1);
+		// Running: Yes on the speed-up confirm shows the card, OK ends it for a star and raises the grade.
+		Pm.SetInvokePopupincubator0btn();
+		Pm.SetInvokePopupConformYesBtn();
+		Pane.SetInvokeCardOkBtn();
+		Booted.Until(() => sGameDB.GetIncubateTime(0) == 0);
+		Settle();
+		Assert.Equal(grade + 1, sGameDB.GetItemGrade(dino));
+		Assert.Equal(star - 1, sGameDB.SnowM);
+		// The emptied slot's frames with the window open run cleanly.
+		Assert.DoesNotContain("[Error]", Logged(() => Booted.Frames(3)));
+		Pm.SetInvokePopupincubatorClose();
+		Booted.Frames(1);
+		Assert.False(PopupManager.bIncubator);
+	}
+
+	static string Confirm { get { return ((SpriteText)Pm.PopupConform.FindChild("CLabel").GetComponent("SpriteText")).Text; } }
+
+	[Fact]
+	public void StoreTabsMyDinosCoinShopAndCoupon()
+	{
+		Booted.Boot();
+		Settle();
+		long coin = sGameDB.Money, star = sGameDB.SnowM;
+		Pm.SetInvokeDino();
+		Bms.SetDinoSelectScroll(Card(1000));
+		Pane.SetInvokeCardOkBtn();
+		Place(1000);
+		Assert.Equal(coin - 100, sGameDB.Money);
+		Settle();
+		coin = sGameDB.Money;
+		Pm.SetInvokeDinoSotreDeco();
+		Bms.SetDecoSelectScroll(Card(3000));
+		Place(3000);
+		Assert.Equal(coin - 30, sGameDB.Money);
+		Settle();
+		// My dinos lists the owned dinos.
+		Pm.SetInvokeMydino();
+		Booted.Frames(6);
+		Assert.True(Pm.DinoMylist.Count > 0);
+		Pm.SetAllPopupVisible(false);
+		// Coin shop: Yes on a pack asks the billing stand-in, which answers unpaid: nothing is credited.
+		UnityEngine.AndroidJavaObject.Calls.Clear();
+		coin = sGameDB.Money;
+		Pm.SetInvokeCoinandStar();
+		Bms.SetCoinSelectScroll(Card(0));
+		Pm.SetInvokePopupConformYesBtn();
+		Settle();
+		Assert.Equal(new[] { "g_Purchase", "g_PurchaseResult" }, UnityEngine.AndroidJavaObject.Calls.Select(c => (string)c[0]));
+		Assert.Equal("coin_1000", UnityEngine.AndroidJavaObject.Calls[0][1]);
+		Assert.Equal(coin, sGameDB.Money);
+		Assert.Equal(star, sGameDB.SnowM);
+		Assert.False(Pm.bPurchase);
+		Pm.SetAllPopupVisible(false);
+		// Coupon: a known code is accepted, another refused.
+		Pm.SetInvokeCoupon();
+		((UITextField)Pm.PopupCoupon.FindChild("PopupTextField").GetComponent("UITextField")).Text = "123";
+		Pm.SetInvokeCouponSbbtn();
+		Assert.Equal(scMultiLanguage.GetV("coupon1"), Confirm);
+		Pm.SetInvokeCouponSbbtn();
+		Assert.Equal(scMultiLanguage.GetV("coupon2"), Confirm);
+		Pm.SetInvokeCouponCloseBtn();
+		Pm.SetInvokePopupConformNoBtn();
+	}
+
+	[Fact]
+	public void HybridBuyPickParentsStartAndPlaceResult()
+	{
+		Booted.Boot();
+		if (Items(1000).Length == 0) BuyDino(1000);
+		if (Items(1001).Length == 0) BuyDino(1001);
+		int hybrids = Items(1002).Length;
+		// The second slot costs 300 stars: the charge dialog opens instead of the confirm.
+		Pm.HyBridSetSetting(1);
+		Assert.True(Pm.PopupCharge.gameObject.active);
+		Pm.SetInvokePopupChargeNoBtn();
+		Pm.SetInvokeHybrid();
+		Booted.Frames(1);
+		Pm.SetInvokePopupDetailHybridResultbtn();
+		Pm.SetInvokePopupConformYesBtn();
+		Booted.Until(() => sGameDB.GetHybridSlotCount() == 1);
+		Pm.SetInvokePopupDetailHybridLeftbtn();
+		Booted.Until(() => !Pm.PopupLoading.gameObject.active);
+		Bms.SetHybridLeftSelectScroll(Card(0));
+		Pm.SetInvokePopupDetailHybridRightbtn();
+		Booted.Until(() => !Pm.PopupLoading.gameObject.active);
+		Bms.SetHybridRightSelectScroll(Card(0));
+		Assert.Equal(0, Bms.CheckHybrid());
+		Settle();
+		long coin = sGameDB.Money, star = sGameDB.SnowM;
+		Pm.SetInvokePopupDetailHybridResultbtn();
+		Booted.Until(() => sGameDB.GetHybridTypeId(0) == 1002);
+		Assert.Equal(coin - 100, sGameDB.Money);
+		Assert.InRange(sGameDB.GetRemainHybridTime(0), 55, 59);
+		// Running: Yes on the speed-up confirm makes the arrange cursor; its OK places the result through HybridEnd.
+		Pm.SetInvokePopupDetailHybridResultbtn();
+		Pm.SetInvokePopupConformYesBtn();
+		scGameModel.vMos.fnPickObjectMainCameraProcess(new GameObject("arrangeok_ui"));
+		Booted.Until(() => Items(1002).Length > hybrids);
+		Settle();
+		Assert.Equal(0, sGameDB.GetHybridTypeId(0));
+		Assert.Equal(star - 1, sGameDB.SnowM);
+		Pm.SetInvokePopupDetailHybridClosebtn();
+	}
+
+	static void CloseAlarms()
+	{
+		while (scAlarmPopupMgr.apPopup.length > 0 || scAlarmPopupMgr.bShowPopup)
+		{
+			Booted.Frames(8);
+			Pm.SetInvokePopupShareCloseBtn();
+		}
+	}
+
+	[Fact]
+	public void AlarmQueueChargeLanguageAndSoundPopups()
+	{
+		Booted.Boot();
+		CloseAlarms();
+		// The alarm queue shows one share popup at a time, in order, the next after a close.
+		scAlarmPopupMgr.AddPopup((int)POPUP_TYPE.POPUP_TYPE_LEVELUP, 2, string.Empty);
+		scAlarmPopupMgr.AddPopup(3, 1002, string.Empty);
+		Booted.Frames(8);
+		Assert.True(Pm.PopupShare.gameObject.active);
+		Assert.Equal((int)POPUP_TYPE.POPUP_TYPE_LEVELUP, Pm.iShareType);
+		Booted.Frames(8);
+		Assert.Equal(1, scAlarmPopupMgr.apPopup.length);
+		// Share with nobody signed in: the confirm asks to log in, Yes goes to the sign-in page of the park.
+		SocialService.Calls.Clear();
+		Pm.SetInvokePopupFBShareBtn();
+		Assert.Equal(scMultiLanguage.GetV("fblogin"), Confirm);
+		Pm.SetInvokePopupConformYesBtn();
+		Assert.Contains("parkid=" + sGameDB.mydb.park.iParkId + "&", Assert.Single(SocialService.Calls));
+		Pm.SetInvokePopupShareCloseBtn();
+		Booted.Frames(8);
+		Assert.Equal(3, Pm.iShareType);
+		CloseAlarms();
+		// Notice: the third incubator slot is locked until the second is bought; Yes closes it.
+		Pm.SetInvokePopupincubator2btn();
+		Assert.Equal(scMultiLanguage.GetV("twoslot") + " " + scMultiLanguage.GetV("lockslot"), ((SpriteText)Pm.PopupConform2.FindChild("CLabel").GetComponent("SpriteText")).Text);
+		Pm.SetInvokePopupConform2YesBtn();
+		Assert.False(Pm.PopupConform2.gameObject.active);
+		// Charge: Yes opens the coin shop.
+		Pm.HyBridSetSetting(2);
+		Assert.True(Pm.PopupCharge.gameObject.active);
+		Pm.SetInvokePopupChargeYesBtn();
+		Assert.False(Pm.PopupCharge.gameObject.active);
+		Assert.True(Pm.PopupCoinScroll.gameObject.active);
+		Pm.SetAllPopupVisible(false);
+		// Language popup from the HUD's button: English then Korean texts, kept in lang.txt. Sound setting: the HUD's
+		// sound button toggles the sound, kept in lang.txt. The language, sound and lang.txt found are put back.
+		string lang = scDataTable.sLang;
+		bool tutorial = scTutorial.m_bStart, sound = ButtonManagerScript.bStatsSoundCheck;
+		int step = scTutorial.m_nStep;
+		string txt = System.IO.Path.Combine(EngineHost.DataPath, "lang.txt"), found = System.IO.File.Exists(txt) ? System.IO.File.ReadAllText(txt) : null;
+		Transform mode = GameObject.Find("HUDManager").transform.FindChild("HUD").FindChild("Modebtn");
+		try
+		{
+			((UIButton)mode.FindChild("LangModebtn").GetComponent("UIButton")).Press();
+			Assert.True(Pm.PopupLang.gameObject.active);
+			Pm.SetInvokePopupEngBtn();
+			Assert.Equal("Coupon accepted.", scMultiLanguage.GetV("coupon1"));
+			Assert.Contains("lang=eng", System.IO.File.ReadAllText(txt));
+			Pm.SetInvokePopupKorBtn();
+			Assert.Equal("쿠폰이 사용되었습니다.", scMultiLanguage.GetV("coupon1"));
+			Assert.Contains("lang=kor", System.IO.File.ReadAllText(txt));
+			Assert.False(Pm.PopupLang.gameObject.active);
+			UIButton snd = (UIButton)mode.FindChild("SoundModebtn").GetComponent("UIButton");
+			snd.Press();
+			Assert.Equal(!sound, ButtonManagerScript.bStatsSoundCheck);
+			Assert.Contains("sound=" + (sound ? "off" : "on"), System.IO.File.ReadAllText(txt));
+			snd.Press();
+			Assert.Equal(sound, ButtonManagerScript.bStatsSoundCheck);
+		}
+		finally
+		{
+			if (lang == "eng") scMultiLanguage.init_Eng();
+			else if (lang != "kor") scMultiLanguage.init_Default();
+			scTutorial.m_bStart = tutorial;
+			scTutorial.m_nStep = step;
+			if (found == null) System.IO.File.Delete(txt); else System.IO.File.WriteAllText(txt, found);
+		}
+	}
+
+	class Loaded : Boo.Lang.ICallable
+	{
+		public bool done;
+		public object Call(object[] args) { done = true; return null; }
+	}
+
+	[Fact]
+	public void EscapeSetsNotificationsAndQuitYesStops()
+	{
+		Booted.Boot();
+		if (!sGameDB.mydb.items.Values.Cast<sGameDB.Item>().Any(i => i.iRewardTime - sGameDB.GetTime() > 5000)) BuyDino(1000);
+		long remain = sGameDB.mydb.items.Values.Cast<sGameDB.Item>().Max(i => i.iRewardTime - sGameDB.GetTime()) / 1000;
+		UnityEngine.AndroidJavaObject.Calls.Clear();
+		Input.keysUp.Add(KeyCode.Escape);
+		Booted.Frames(1);
+		// Every slot cleared first, then the coin reminder at the longest reward time left.
+		Assert.Equal(Enumerable.Range(0, 11).Cast<object>(), UnityEngine.AndroidJavaObject.Calls.Take(11).Select(c => c[0] == (object)"g_AlarmNotiDel" ? c[1] : null));
+		object[] set = UnityEngine.AndroidJavaObject.Calls.First(c => (string)c[0] == "g_AlarmNotiSet");
+		Assert.Equal(scGameModel.iArarmNoti_GetMoney, set[3]);
+		Assert.InRange((int)set[4], remain - 2, remain);
+		// The quit confirm: Yes stops the network and quits (the stand-in only records it); the test logs in again.
+		Assert.Equal(scMultiLanguage.GetV("quit"), Confirm);
+		Pm.SetInvokePopupConformYesBtn();
+		Assert.True(EngineHost.QuitRequested);
+		EngineHost.QuitRequested = false;
+		Loaded l = new Loaded();
+		sGameEvent.onParkLoad.add(l);
+		Booted.Frames(10);
+		sGameNet.Start();
+		Booted.Until(() => l.done);
+		sGameEvent.onParkLoad.remove(l);
+		Settle();
+	}
+}
