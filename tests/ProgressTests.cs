@@ -72,7 +72,9 @@ public class ProgressTests
 		Assert.Equal(3, scQuestMgr.m_apSubQuest.length);
 		Assert.True(scQuestMgr.HaveMainQuest(1));
 		Assert.False(scQuestMgr.HaveMainQuest(4));
+		int decos = scGameModel.iAObj_Deco;
 		sGameDB.Item dino = Place(1000), palm = Place(3000), palm2 = Place(3000);
+		Assert.Equal(decos + 2, scGameModel.iAObj_Deco);
 		Booted.Until(() => Pop.PopupShare.gameObject.active && Pop.iShareType == 5 && scQuestMgr.HaveMainQuest(4));
 		Assert.Equal(1, scQuestMgr.m_pRewardQuest.index);
 		Assert.Equal(7, P.bQuestInfo[0] & 7);

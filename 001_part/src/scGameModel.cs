@@ -837,9 +837,9 @@ public static class scGameModel
 				++iAObj_Dino;
 			} else if (1 == k.iKind) {
 				++iAObj_Food;
-			} else if (2 == k.iKind) {
+			} else if (3 == k.iKind) {
 				++iAObj_Deco;
-			} else if (4 == k.iKind) {
+			} else if (2 == k.iKind) {
 				++iAObj_Faci;
 			}
 			
