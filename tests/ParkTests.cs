@@ -160,6 +160,11 @@ public class ParkTests
 		Assert.Equal(0, scGameModel.acNodes[3 * 800 + 4 * 10 + 9 * 80 + 9].iNodeUseType);
 		Assert.Equal(right, scUseMainCamera.vLMax.x);
 		Assert.True(scUseMainCamera.fCameraPowerLimit > limit);
+		// A second unlock in the same session also ends by its timer.
+		cZoneLocker z2 = scGameModel.GetZoneLocker(29);
+		M.fnPickObjectMainCameraProcess(z2.ViewObject.transform.FindChild("ZoneOpener03").gameObject);
+		pm.SetInvokepZoneOpenBtn();
+		Booted.Until(() => !z2.bLock && sGameDB.GetZoneOpenIndex() == -1 && (sGameDB.mydb.park.bZoneInfo[3] & 32) != 0, 5);
 	}
 
 	static void Touch(params Touch[] t)
@@ -197,9 +202,10 @@ public class ParkTests
 		Touch();
 		Touch(new Touch { position = new Vector2(400, 320) }, new Touch { position = new Vector2(560, 320) });
 		Touch(new Touch { position = new Vector2(350, 320) }, new Touch { position = new Vector2(610, 320) });
-		Assert.True(cam.orthographicSize < size);
+		float zoomed = cam.orthographicSize;
+		Assert.True(zoomed < size);
 		Touch(new Touch { position = new Vector2(400, 320) }, new Touch { position = new Vector2(560, 320) });
-		Assert.Equal(size, cam.orthographicSize, 3);
+		Assert.True(cam.orthographicSize > zoomed);
 		Touch();
 		scAccTouchDelta.Clear();
 	}

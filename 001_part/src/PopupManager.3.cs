@@ -530,6 +530,7 @@ public partial class PopupManager : MonoBehaviour
                 return;
             sGameDB.ZoneStart(iZoneOpenNum);
             bZoneOpenMode = true;
+            bZoneopenEndCheck = false;
 
             // This lets the main scene show the reserved unlock on the zone's locker object.
             MainObjectScript MainScript = (MainObjectScript)GameObject.Find("MainObject").GetComponent("MainObjectScript");
