@@ -189,9 +189,10 @@ public class ParkTests
 		Assert.True(textObj.transform.position.z > at.z);
 		Assert.NotEqual(frame, (quest.m_nFrame, quest.m_fFrame));
 		Assert.NotEmpty(clouds.arCos);
-		float cx = ((cCloudIns)clouds.arCos[0]).vgo.transform.position.x;
+		cCloudIns cloud = (cCloudIns)clouds.arCos[clouds.arCos.length - 1];
+		float cx = cloud.vgo.transform.position.x;
 		Booted.Frames(12);
-		Assert.True(((cCloudIns)clouds.arCos[0]).vgo.transform.position.x > cx);
+		Assert.True(cloud.vgo.transform.position.x > cx);
 		Assert.False(textObj);
 		// A one-finger drag pans the camera, two fingers moving apart zoom in and back together zoom out.
 		Camera cam = Camera.main;
