@@ -80,22 +80,3 @@ public class ArgCallback : EventCallback
 		return f.Method.Invoke(f.Target, BindingFlags.DoNotWrapExceptions, null, v, null);
 	}
 }
-
-/// <summary>
-/// Lets a C# delegate or method group sit in an EventMulticaster.
-/// </summary>
-[Serializable]
-public class DelegateCallable : ICallable
-{
-	public Delegate f;
-
-	public DelegateCallable(Delegate f)
-	{
-		this.f = f;
-	}
-
-	public object Call(object[] args)
-	{
-		return ArgCallback.Call(f, args);
-	}
-}

@@ -80,7 +80,7 @@ public class EventMulticaster
 
 	public virtual void add(System.Delegate f)
 	{
-		this.add(new DelegateCallable(f));
+		this.add(new CallableHandler(f));
 	}
 
 	public static EventMulticaster operator +(EventMulticaster m, System.Delegate f)

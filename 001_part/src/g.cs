@@ -162,7 +162,8 @@ public static class g
 }
 
 /// <summary>
-/// Wraps a typed delegate so it can be used as a Boo ICallable on event channels.
+/// Wraps a typed delegate so it can be used as a Boo ICallable on event channels; the arguments
+/// are coerced to its parameter types, as the network hands on longs for int parameters.
 /// </summary>
 internal sealed class CallableHandler : Boo.Lang.ICallable
 {
@@ -170,7 +171,7 @@ internal sealed class CallableHandler : Boo.Lang.ICallable
 
 	public CallableHandler(Delegate handler) { _handler = handler; }
 
-	public object Call(object[] args) { return _handler.DynamicInvoke(args); }
+	public object Call(object[] args) { return ArgCallback.Call(_handler, args); }
 
 	/// <summary>
 	/// Equality compares the wrapped delegates, so a new wrapper around the same method finds the

@@ -116,7 +116,7 @@ public static class Park
 		p.iZoneCount = Enumerable.Range(0, 64).Count(z => Open(p, z));
 	}
 
-	static bool Open(P p, int z) { return z == 27 || (p.bZoneInfo[z / 8] & (1 << z % 8)) != 0; }
+	static bool Open(P p, int z) { return (p.bZoneInfo[z / 8] & (1 << z % 8)) != 0; }
 
 	static Hashtable Map(object o)
 	{
