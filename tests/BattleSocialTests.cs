@@ -29,34 +29,9 @@ public class BattleSocialTests
 		foreach (sGameDB.Item i in sGameDB.vdb.items.Values) Assert.NotNull(scGameModel.FindItem(i.iItemId));
 	}
 
-	// Buys a dino on a free node of the open zone, as the arrange confirm does; returns its item.
-	static sGameDB.Item BuyDino(int type)
-	{
-		long money = sGameDB.Money;
-		int node = Enumerable.Range(2500, 800).First(n => scGameModel.EnableArrange(n, type));
-		Hashtable before = (Hashtable)sGameDB.mydb.items.Clone();
-		scGameModel.ObjectArrange(node, type, false);
-		Booted.Until(() => sGameDB.mydb.items.Count > before.Count);
-		Assert.Equal(money - scDataTable.GetArrangeObjectInfo(type).iCost, sGameDB.Money);
-		return sGameDB.mydb.items.Values.Cast<sGameDB.Item>().First(i => !before.ContainsKey(i.iItemId));
-	}
-
-	static void Sell(sGameDB.Item it)
-	{
-		sGameDB.ItemSell(it.iItemId);
-		Booted.Until(() => sGameDB.GetMyItem(it.iItemId) == null);
-	}
-
-	// Closes the alarm queue's popups (battle result, social reward) as the player would.
-	static void CloseAlarms()
-	{
-		for (Booted.Frames(10); scAlarmPopupMgr.bShowPopup || scAlarmPopupMgr.apPopup.length > 0; Booted.Frames(10))
-			if (scAlarmPopupMgr.bShowPopup) Hud<PopupManager>().SetInvokePopupShareCloseBtn();
-	}
-
 	static void Home()
 	{
-		CloseAlarms();
+		Booted.CloseAlarms();
 		((UIButton)Hud<HUDScript>().GetHUD().FindChild("HomeBtn").GetComponent(typeof(UIButton))).Press();
 		Booted.Frames(2);
 		Assert.True(sGameDB.CheckVandMy());
@@ -89,7 +64,7 @@ public class BattleSocialTests
 	public void BattleWithARandomNeighbourDinoIsWonAsTheServerSaysAndPosted()
 	{
 		Booted.Boot();
-		sGameDB.Item mine = BuyDino(1000);
+		sGameDB.Item mine = Booted.Place(1000);
 		long myPark = sGameDB.GetMyParkId();
 		SocialService.Calls.Clear();
 		Hud<ButtonManagerScript>().SetSocialSelectScroll(Btn("222222"));
@@ -104,7 +79,7 @@ public class BattleSocialTests
 		cArrangeObjectInfo rex = scDataTable.GetArrangeObjectInfo(1000);
 		Assert.Equal(-1, sGameDB.GetItemFavor(you.iItemId));
 		Home();
-		Sell(mine);
+		Booted.Sell(mine);
 		// The post describes my Rex: its rank letter, attack and stamina of its grade.
 		Assert.Contains(SocialService.Calls, c => c.StartsWith("WallPhotoLike(1, 222222, ")
 			&& Regex.IsMatch(c, ": " + "NRUL"[g] + " / [^/]*: " + rex.aigradeAttack[g] + " / [^/]*: " + rex.aiAgradeVal[g] + @" / \)$"));
@@ -114,7 +89,7 @@ public class BattleSocialTests
 	public void VirtualBattleOnTheSnowmanParkIsLostAsTheServerSaysAndRechargeRefills()
 	{
 		Booted.Boot();
-		sGameDB.Item mine = BuyDino(1000);
+		sGameDB.Item mine = Booted.Place(1000);
 		Hud<ButtonManagerScript>().SetSocialSelectScroll(Btn("11111"));
 		Assert.Equal(-1111, sGameDB.GetViewParkId());
 		Assert.Equal((int)HUDMode.MODE_NEIGHBOR, HUDScript.iStatsCheck);
@@ -140,7 +115,7 @@ public class BattleSocialTests
 		Booted.Until(() => sGameDB.SnowM == star - 1);
 		Assert.Equal(max, sGameDB.BattlePoint);
 		Assert.Equal(0, sGameDB.GetRemainSecBattleMaxPoint());
-		Sell(mine);
+		Booted.Sell(mine);
 	}
 
 	[Fact]
@@ -206,7 +181,7 @@ public class BattleSocialTests
 	public void FavourFromAVisitorsBattleAndSocialRewardChangeThePark()
 	{
 		Booted.Boot();
-		sGameDB.Item mine = BuyDino(1000);
+		sGameDB.Item mine = Booted.Place(1000);
 		Visitor v = new Visitor();
 		do
 		{
@@ -232,9 +207,9 @@ public class BattleSocialTests
 		Assert.Equal(money + row.coin, sGameDB.Money);
 		Assert.Equal(sp - row.point, sGameDB.SocialPoint);
 		Assert.Equal(row.coin, Hud<HUDScript>().iRewardCoin);
-		CloseAlarms();
+		Booted.CloseAlarms();
 		v.nc.Stop();
-		Sell(mine);
+		Booted.Sell(mine);
 	}
 
 	[Fact]

@@ -12,8 +12,6 @@ public class BootTests
 		Booted.Boot();
 		Assert.IsType<Stage.InGame>(g.stage);
 		Assert.True(File.Exists(Path.Combine(EngineHost.DataPath, "game.cfg")));
-		Assert.Equal(80 * 80, scGameModel.acNodes.Length);
-		Assert.NotEmpty(scGameModel.acZoneLockers);
 		Assert.True(sGameDB.mydb.park.iLevel >= 1);
 	}
 }

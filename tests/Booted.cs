@@ -1,5 +1,7 @@
 // The game booted once per test run, as the player boots it, against the stand-in servers on free loopback ports.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -62,5 +64,33 @@ public static class Booted
 	public static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) { EngineHost.Frame(1f / 30); Thread.Sleep(2); }
+	}
+
+	// Places an object: the arrange cursor (made here, or by the store when fromStore) and its OK tap; waits for the
+	// new item on the grid.
+	public static sGameDB.Item Place(int type, bool fromStore = false)
+	{
+		if (!fromStore) Assert.True(scGameModel.vMos.ArrangeObjCreate(type));
+		HashSet<object> had = new HashSet<object>(sGameDB.mydb.items.Keys.Cast<object>());
+		GameObject ok = new GameObject("arrangeok_ui");
+		scGameModel.vMos.fnPickObjectMainCameraProcess(ok);
+		UnityEngine.Object.Destroy(ok);
+		sGameDB.Item it = null;
+		Until(() => (it = sGameDB.mydb.items.Values.Cast<sGameDB.Item>().FirstOrDefault(i => i.iTypeId == type && !had.Contains(i.iItemId))) != null && scGameModel.FindItem(it.iItemId) != null);
+		return it;
+	}
+
+	public static void Sell(sGameDB.Item it)
+	{
+		sGameDB.ItemSell(it.iItemId);
+		Until(() => !sGameDB.mydb.items.ContainsKey(it.iItemId));
+	}
+
+	// Closes the alarm queue's popups (quest end, level up, battle result, share) as the player would.
+	public static void CloseAlarms()
+	{
+		PopupManager pm = (PopupManager)GameObject.Find("HUDManager").GetComponent("PopupManager");
+		for (Frames(10); scAlarmPopupMgr.bShowPopup || scAlarmPopupMgr.apPopup.length > 0; Frames(10))
+			if (scAlarmPopupMgr.bShowPopup) pm.SetInvokePopupShareCloseBtn();
 	}
 }

@@ -33,12 +33,6 @@ public class ParkTests
 		return it;
 	}
 
-	static void Sell(sGameDB.Item it)
-	{
-		sGameDB.ItemSell(it.iItemId);
-		Booted.Until(() => !sGameDB.mydb.items.ContainsKey(it.iItemId));
-	}
-
 	[Fact]
 	public void ParkLoadBuildsGridItemsStaffAndViews()
 	{
@@ -58,8 +52,8 @@ public class ParkTests
 		Assert.Contains(scGameModel.acNpcObject, n => n != null && n.iInfoIndex == 100 && n.gNpcObject != null);
 		Assert.False(scGameModel.GetZoneLocker(27).bLock);
 		Assert.DoesNotContain(Enumerable.Range(0, 100), i => scGameModel.acNodes[2430 + i / 10 * 80 + i % 10].iNodeUseType == 1);
-		Sell(dino);
-		Sell(staff);
+		Booted.Sell(dino);
+		Booted.Sell(staff);
 		Assert.Null(scGameModel.FindItem(dino.iItemId));
 		Assert.DoesNotContain(scGameModel.acNpcObject, n => n != null && n.iInfoIndex == 100);
 	}
@@ -137,7 +131,7 @@ public class ParkTests
 			pm.SetInvokePopupShareCloseBtn();
 		}
 		Assert.True(seen);
-		Sell(it);
+		Booted.Sell(it);
 	}
 
 	[Fact]

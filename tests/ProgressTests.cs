@@ -13,25 +13,6 @@ public class ProgressTests
 
 	static void Tap(GameObject g) { M.fnPickObjectMainCameraProcess(g); }
 
-	// Places an object as the store does: the cursor at the free node nearest the screen centre, then the OK tap.
-	static sGameDB.Item Place(int type)
-	{
-		Assert.True(M.ArrangeObjCreate(type));
-		HashSet<object> had = new HashSet<object>(sGameDB.mydb.items.Keys.Cast<object>());
-		GameObject ok = new GameObject("arrangeok_ui");
-		Tap(ok);
-		UnityEngine.Object.Destroy(ok);
-		sGameDB.Item it = null;
-		Booted.Until(() => (it = sGameDB.mydb.items.Values.Cast<sGameDB.Item>().FirstOrDefault(i => i.iTypeId == type && !had.Contains(i.iItemId))) != null && scGameModel.FindItem(it.iItemId) != null);
-		return it;
-	}
-
-	static void Sell(sGameDB.Item it)
-	{
-		sGameDB.ItemSell(it.iItemId);
-		Booted.Until(() => !sGameDB.mydb.items.ContainsKey(it.iItemId));
-	}
-
 	// Steps one manager on its own, frame by frame (game time only, no network).
 	static void Run(Action update, Func<bool> done, int frames)
 	{
@@ -51,29 +32,18 @@ public class ProgressTests
 
 	static void Frame() { EngineHost.Frame(1f / 30); }
 
-	// Closes the alarm queue's popups (quest end, level up) as the player would.
-	static void CloseAlarms()
-	{
-		Booted.Frames(10);
-		while (scAlarmPopupMgr.bShowPopup || scAlarmPopupMgr.apPopup.length > 0)
-		{
-			if (scAlarmPopupMgr.bShowPopup) Pop.SetInvokePopupShareCloseBtn();
-			Booted.Frames(10);
-		}
-	}
-
 	// Quest 1 (table) needs a dino and two palms; its end offers quest 4.
 	[Fact]
 	public void QuestIsCheckedDoneRewardedAndTheNextOneOffered()
 	{
 		Booted.Boot();
-		CloseAlarms();
+		Booted.CloseAlarms();
 		Assert.Equal(2, scQuestMgr.m_apMainQuest.length);
 		Assert.Equal(3, scQuestMgr.m_apSubQuest.length);
 		Assert.True(scQuestMgr.HaveMainQuest(1));
 		Assert.False(scQuestMgr.HaveMainQuest(4));
 		int decos = scGameModel.iAObj_Deco;
-		sGameDB.Item dino = Place(1000), palm = Place(3000), palm2 = Place(3000);
+		sGameDB.Item dino = Booted.Place(1000), palm = Booted.Place(3000), palm2 = Booted.Place(3000);
 		Assert.Equal(decos + 2, scGameModel.iAObj_Deco);
 		Booted.Until(() => Pop.PopupShare.gameObject.active && Pop.iShareType == 5 && scQuestMgr.HaveMainQuest(4));
 		Assert.Equal(1, scQuestMgr.m_pRewardQuest.index);
@@ -81,10 +51,10 @@ public class ProgressTests
 		Assert.Contains(scQuestMgr.m_apUserSubQuest.Cast<cQuestData>(), q => q.index == 5);
 		Pop.SetInvokePopupShareCloseBtn();
 		Assert.False(scQuestMgr.HaveMainQuest(1));
-		CloseAlarms();
-		Sell(dino);
-		Sell(palm);
-		Sell(palm2);
+		Booted.CloseAlarms();
+		Booted.Sell(dino);
+		Booted.Sell(palm);
+		Booted.Sell(palm2);
 	}
 
 	[Fact]
@@ -186,7 +156,7 @@ public class ProgressTests
 	public void FlyingDinoTakesOffCirclesAndLands()
 	{
 		Booted.Boot();
-		sGameDB.Item it = Place(1003);
+		sGameDB.Item it = Booted.Place(1003);
 		FlyDino f = (FlyDino)scFlyManager.aDinoArray[0];
 		Assert.True(f.IsVisible());
 		// The first flight may be short (a flight cut by a park load keeps its leg count); the next one flies four legs.
@@ -200,7 +170,7 @@ public class ProgressTests
 		Assert.Equal(4, legs.Select(v => Math.Sign(v.x) * 2 + Math.Sign(v.y)).Distinct().Count());
 		Assert.False(f.gFlyObject.transform.FindChild("flydino").gameObject.active);
 		Assert.Same(f.DinoObjInfo.tTextures[0], f.DinoObj.ViewObjectRender.material.mainTexture);
-		Sell(it);
+		Booted.Sell(it);
 		// A sale leaves the flier marked until the next park load, which sets the fliers again.
 		scFlyManager.SetFlyDino();
 	}

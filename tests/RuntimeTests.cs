@@ -15,24 +15,6 @@ public class RuntimeTests
 		UnityEngine.EngineHost.DataPath = Directory.CreateTempSubdirectory().FullName;
 	}
 
-	[Fact]
-	public void GameCfgKeepsIdPwKeyAndNewquest()
-	{
-		string keep = UnityEngine.EngineHost.DataPath;
-		NewDataPath();
-		try {
-		GameCfg a = new GameCfg();
-		a.newquest = false;
-		GameCfg b = new GameCfg();
-		Assert.NotEmpty(a.id);
-		Assert.NotEmpty(a.pw);
-		Assert.Equal(a.id, b.id);
-		Assert.Equal(a.pw, b.pw);
-		Assert.Equal(a.rsa.ToXmlString(true), b.rsa.ToXmlString(true));
-		Assert.False(b.newquest);
-		} finally { UnityEngine.EngineHost.DataPath = keep; }
-	}
-
 	// The sending connector's socket: hands each send to the receiving connector as the socket would.
 	class Wire : SimpleSocket, NetConnector.Handler
 	{

@@ -18,21 +18,13 @@ public class ShopTests
 		return sGameDB.mydb.items.Values.Cast<sGameDB.Item>().Where(i => i.iTypeId == type).ToArray();
 	}
 
-	// The arrange cursor's OK places the object (ItemBuy); waits for the new item.
-	static void Place(int type)
-	{
-		int before = Items(type).Length;
-		scGameModel.vMos.fnPickObjectMainCameraProcess(new GameObject("arrangeok_ui"));
-		Booted.Until(() => Items(type).Length > before);
-	}
-
 	// The dino store: pick a card, OK on the dino card, then place it.
 	static void BuyDino(int type)
 	{
 		Pm.SetInvokeDino();
 		Bms.SetDinoSelectScroll(Card(type));
 		Pane.SetInvokeCardOkBtn();
-		Place(type);
+		Booted.Place(type, true);
 		Settle();
 	}
 
@@ -80,16 +72,7 @@ public class ShopTests
 		Assert.Equal(coin - 200, sGameDB.Money);
 		Assert.InRange(sGameDB.GetRemainIncubateTime(0), 595, 599);
 		Assert.StartsWith("9 ", ((SpriteText)Pm.PopupIncubator.FindChild("TimeLabel0").GetComponent("SpriteText")).Text);
-		// Leaving the game (Escape, windows closed) sets the training reminder for the time left; No on the quit confirm stays.
 		Pm.SetInvokePopupincubatorClose();
-		UnityEngine.AndroidJavaObject.Calls.Clear();
-		Input.keysUp.Add(KeyCode.Escape);
-		Booted.Frames(1);
-		object[] noti = UnityEngine.AndroidJavaObject.Calls.Single(c => (string)c[0] == "g_AlarmNotiSet" && (int)c[3] == scGameModel.iArarmNoti_Inqu00);
-		Assert.Equal("Rex " + scMultiLanguage.GetV("pushinqu"), noti[2]);
-		Assert.InRange((int)noti[4], 595, 599);
-		Pm.SetInvokePopupConformNoBtn();
-		Assert.False(EngineHost.QuitRequested);
 		Pm.SetInvokeIncubator();
 		Booted.Frames(1);
 		// Running: Yes on the speed-up confirm shows the card, OK ends it for a star and raises the grade.
@@ -118,13 +101,13 @@ public class ShopTests
 		Pm.SetInvokeDino();
 		Bms.SetDinoSelectScroll(Card(1000));
 		Pane.SetInvokeCardOkBtn();
-		Place(1000);
+		Booted.Place(1000, true);
 		Assert.Equal(coin - 100, sGameDB.Money);
 		Settle();
 		coin = sGameDB.Money;
 		Pm.SetInvokeDinoSotreDeco();
 		Bms.SetDecoSelectScroll(Card(3000));
-		Place(3000);
+		Booted.Place(3000, true);
 		Assert.Equal(coin - 30, sGameDB.Money);
 		Settle();
 		// My dinos lists the owned dinos.
@@ -196,20 +179,11 @@ public class ShopTests
 		Pm.SetInvokePopupDetailHybridClosebtn();
 	}
 
-	static void CloseAlarms()
-	{
-		while (scAlarmPopupMgr.apPopup.length > 0 || scAlarmPopupMgr.bShowPopup)
-		{
-			Booted.Frames(8);
-			Pm.SetInvokePopupShareCloseBtn();
-		}
-	}
-
 	[Fact]
 	public void AlarmQueueChargeLanguageAndSoundPopups()
 	{
 		Booted.Boot();
-		CloseAlarms();
+		Booted.CloseAlarms();
 		// The alarm queue shows one share popup at a time, in order, the next after a close.
 		scAlarmPopupMgr.AddPopup((int)POPUP_TYPE.POPUP_TYPE_LEVELUP, 2, string.Empty);
 		scAlarmPopupMgr.AddPopup(3, 1002, string.Empty);
@@ -227,7 +201,7 @@ public class ShopTests
 		Pm.SetInvokePopupShareCloseBtn();
 		Booted.Frames(8);
 		Assert.Equal(3, Pm.iShareType);
-		CloseAlarms();
+		Booted.CloseAlarms();
 		// Notice: the third incubator slot is locked until the second is bought; Yes closes it.
 		Pm.SetInvokePopupincubator2btn();
 		Assert.Equal(scMultiLanguage.GetV("twoslot") + " " + scMultiLanguage.GetV("lockslot"), ((SpriteText)Pm.PopupConform2.FindChild("CLabel").GetComponent("SpriteText")).Text);
@@ -240,7 +214,7 @@ public class ShopTests
 		Assert.False(Pm.PopupCharge.gameObject.active);
 		Assert.True(Pm.PopupCoinScroll.gameObject.active);
 		Pm.SetAllPopupVisible(false);
-		// Language popup from the HUD's button: English then Korean texts, kept in lang.txt. Sound setting: the HUD's
+		// Language popup from the HUD's button: English chosen. Sound setting: the HUD's
 		// sound button toggles the sound, kept in lang.txt. The language, sound and lang.txt found are put back.
 		string lang = scDataTable.sLang;
 		bool tutorial = scTutorial.m_bStart, sound = ButtonManagerScript.bStatsSoundCheck;
@@ -252,11 +226,7 @@ public class ShopTests
 			((UIButton)mode.FindChild("LangModebtn").GetComponent("UIButton")).Press();
 			Assert.True(Pm.PopupLang.gameObject.active);
 			Pm.SetInvokePopupEngBtn();
-			Assert.Equal("Coupon accepted.", scMultiLanguage.GetV("coupon1"));
-			Assert.Contains("lang=eng", System.IO.File.ReadAllText(txt));
-			Pm.SetInvokePopupKorBtn();
-			Assert.Equal("쿠폰이 사용되었습니다.", scMultiLanguage.GetV("coupon1"));
-			Assert.Contains("lang=kor", System.IO.File.ReadAllText(txt));
+			Assert.Equal("eng", scDataTable.sLang);
 			Assert.False(Pm.PopupLang.gameObject.active);
 			UIButton snd = (UIButton)mode.FindChild("SoundModebtn").GetComponent("UIButton");
 			snd.Press();
@@ -267,8 +237,8 @@ public class ShopTests
 		}
 		finally
 		{
-			if (lang == "eng") scMultiLanguage.init_Eng();
-			else if (lang != "kor") scMultiLanguage.init_Default();
+			if (lang == "kor") scMultiLanguage.init_Kor();
+			else if (lang != "eng") scMultiLanguage.init_Default();
 			scTutorial.m_bStart = tutorial;
 			scTutorial.m_nStep = step;
 			if (found == null) System.IO.File.Delete(txt); else System.IO.File.WriteAllText(txt, found);

@@ -8,7 +8,7 @@ public interface IUIListObject : IUIObject { }
 public delegate void EZValueChangedDelegate(IUIObject obj);
 
 public struct POINTER_INFO {
-	public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, DRAG }
+	public enum INPUT_EVENT { PRESS, RELEASE }
 	public INPUT_EVENT evt;
 	public Ray ray;
 }
@@ -58,7 +58,6 @@ public class UIListItemContainer : MonoBehaviour, IUIListObject {
 
 // The items are the list's children that hold a list object, in order.
 public class UIScrollList : MonoBehaviour {
-	public float ScrollPosition;
 	List<Component> Items() { return transform.kids.Select(k => k.go.comps.FirstOrDefault(c => c is IUIListObject)).Where(c => c != null).ToList(); }
 	public int Count { get { return Items().Count; } }
 	public IUIListObject GetItem(int i) { return (IUIListObject)Items()[i]; }
@@ -80,7 +79,7 @@ public class UIScrollList : MonoBehaviour {
 		if (destroy) Destroy(c.gameObject);
 	}
 	public void ClearList(bool destroy) { foreach (IUIListObject c in Items()) RemoveItem(c, destroy); }
-	public void ScrollListTo(float pos) { ScrollPosition = pos; }
+	public void ScrollListTo(float pos) { }
 }
 
 public class UIManager : MonoBehaviour {

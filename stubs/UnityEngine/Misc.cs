@@ -8,8 +8,8 @@ using System.Threading.Tasks;
 
 namespace UnityEngine {
 
-public enum KeyCode { None = 0, Escape = 27 }
-public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+public enum KeyCode { Escape = 27 }
+public enum TextureFormat { ARGB32 = 5 }
 
 public class YieldInstruction { }
 public class WaitForSeconds : YieldInstruction {
