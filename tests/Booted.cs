@@ -93,4 +93,14 @@ public static class Booted
 		for (Frames(10); scAlarmPopupMgr.bShowPopup || scAlarmPopupMgr.apPopup.length > 0; Frames(10))
 			if (scAlarmPopupMgr.bShowPopup) pm.SetInvokePopupShareCloseBtn();
 	}
+
+	// What the game logs (Debug.Log*) while a goes.
+	public static string Logged(Action a)
+	{
+		System.IO.TextWriter o = Console.Out;
+		System.IO.StringWriter w = new System.IO.StringWriter();
+		Console.SetOut(w);
+		try { a(); } finally { Console.SetOut(o); }
+		return w.ToString();
+	}
 }

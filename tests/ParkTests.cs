@@ -52,6 +52,14 @@ public class ParkTests
 		Assert.Contains(scGameModel.acNpcObject, n => n != null && n.iInfoIndex == 100 && n.gNpcObject != null);
 		Assert.False(scGameModel.GetZoneLocker(27).bLock);
 		Assert.DoesNotContain(Enumerable.Range(0, 100), i => scGameModel.acNodes[2430 + i / 10 * 80 + i % 10].iNodeUseType == 1);
+		// Each park load (a visit, the way home) places the NPCs again: 50 more keep the frames running cleanly.
+		for (int i = 0; i < 50; i++)
+		{
+			object had = sGameDB.mydb.items[dino.iItemId];
+			sGameNet.NetCall((UnityScript.Lang.Array)(System.Array)new object[] { "ParkLoad" });
+			Booted.Until(() => sGameDB.mydb.items[dino.iItemId] != had);
+		}
+		Assert.DoesNotContain("[Error]", Booted.Logged(() => Booted.Frames(3)));
 		Booted.Sell(dino);
 		Booted.Sell(staff);
 		Assert.Null(scGameModel.FindItem(dino.iItemId));
@@ -112,9 +120,9 @@ public class ParkTests
 		Assert.False(reward.renderer.enabled);
 		Booted.Until(() => reward.renderer.enabled, 3);
 		cArrangeObjectInfo info = scDataTable.GetArrangeObjectInfo(2001);
-		long money = sGameDB.Money + info.iCollectCoin, exp = sGameDB.Exp + info.iCollectExp, time = it.iRewardTime;
+		long start = sGameDB.Money, money = start + info.iCollectCoin, exp = sGameDB.Exp + info.iCollectExp, time = it.iRewardTime;
 		int level = sGameDB.Level;
-		for (cLevelInfo l; exp > (l = scDataTable.GetLevelInfo(level)).iLevelUpExp; level++) { exp -= l.iLevelUpExp; money += scDataTable.GetLevelInfo(level + 1).iCoinReward; }
+		for (cLevelInfo l; exp > (l = scDataTable.GetLevelInfo(level)).iLevelUpExp; level++) { exp -= l.iLevelUpExp; money += l.iCoinReward; }
 		Assert.True(level > sGameDB.Level);
 		M.fnTouchDinoReward(reward);
 		Booted.Until(() => sGameDB.Level == level && it.iRewardTime > time && sGameDB.Money == money, 5);
@@ -123,14 +131,16 @@ public class ParkTests
 		Assert.False(reward.renderer.enabled);
 		Assert.Equal(level.ToString(), ((SpriteText)scTutorial.m_HUDMgr.HUD.FindChild("HUDLevelLabel").GetComponent("SpriteText")).Text);
 		PopupManager pm = scTutorial.m_PopMgr;
-		bool seen = false;
+		long shown = 0;
 		while (scAlarmPopupMgr.apPopup.length > 0 || pm.PopupShare.gameObject.active)
 		{
 			Booted.Until(() => pm.PopupShare.gameObject.active, 2);
-			seen |= pm.iShareType == (int)POPUP_TYPE.POPUP_TYPE_LEVELUP;
+			if (pm.iShareType == (int)POPUP_TYPE.POPUP_TYPE_LEVELUP)
+				shown += long.Parse(new string(((SpriteText)pm.PopupShare.FindChild("CLabel3").GetComponent("SpriteText")).Text.Where(char.IsDigit).ToArray()));
 			pm.SetInvokePopupShareCloseBtn();
 		}
-		Assert.True(seen);
+		// The level-up popups show the coins the level ups credited.
+		Assert.Equal(money - start - info.iCollectCoin, shown);
 		Booted.Sell(it);
 	}
 

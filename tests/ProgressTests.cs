@@ -32,7 +32,7 @@ public class ProgressTests
 
 	static void Frame() { EngineHost.Frame(1f / 30); }
 
-	// Quest 1 (table) needs a dino and two palms; its end offers quest 4.
+	// Quest 1 (table) needs a dino and two palms; its end offers quest 4 (one battle), which the battle fought ends at once.
 	[Fact]
 	public void QuestIsCheckedDoneRewardedAndTheNextOneOffered()
 	{
@@ -42,16 +42,26 @@ public class ProgressTests
 		Assert.Equal(3, scQuestMgr.m_apSubQuest.length);
 		Assert.True(scQuestMgr.HaveMainQuest(1));
 		Assert.False(scQuestMgr.HaveMainQuest(4));
-		int decos = scGameModel.iAObj_Deco;
-		sGameDB.Item dino = Booted.Place(1000), palm = Booted.Place(3000), palm2 = Booted.Place(3000);
-		Assert.Equal(decos + 2, scGameModel.iAObj_Deco);
-		Booted.Until(() => Pop.PopupShare.gameObject.active && Pop.iShareType == 5 && scQuestMgr.HaveMainQuest(4));
-		Assert.Equal(1, scQuestMgr.m_pRewardQuest.index);
-		Assert.Equal(7, P.bQuestInfo[0] & 7);
-		Assert.Contains(scQuestMgr.m_apUserSubQuest.Cast<cQuestData>(), q => q.index == 5);
-		Pop.SetInvokePopupShareCloseBtn();
-		Assert.False(scQuestMgr.HaveMainQuest(1));
+		sGameDB.Item dino = Booted.Place(1000);
+		// A battle on the snowman park.
+		ButtonManagerScript bms = (ButtonManagerScript)GameObject.Find("HUDManager").GetComponent("ButtonManagerScript");
+		bms.SetSocialSelectScroll(new GameObject("11111").AddComponent<UIButton>());
+		M.NeighborModeDo(scGameModel.acArrangeObject.First(o => o != null && o.iArrangeObjTableIndex == 1316).iArrangeNodeIndex);
+		Pop.SetInvokePopupLikeBattleBtn();
+		bms.SetDinoSelectBattleScroll(new GameObject("1000").AddComponent<UIButton>());
+		Pop.SetInvokeBattleStartBtn();
+		Booted.Until(() => scBattleMgr.GetState() == (int)BATTLE_STATE.END, 30);
 		Booted.CloseAlarms();
+		((UIButton)GameObject.Find("HUDManager").transform.FindChild("HUD").FindChild("HomeBtn").GetComponent("UIButton")).Press();
+		int decos = scGameModel.iAObj_Deco;
+		sGameDB.Item palm = Booted.Place(3000), palm2 = Booted.Place(3000);
+		Assert.Equal(decos + 2, scGameModel.iAObj_Deco);
+		Booted.Until(() => Pop.PopupShare.gameObject.active && Pop.iShareType == 5 && sGameDB.QuestIsComplete(4));
+		Assert.Equal(31, P.bQuestInfo[0] & 31);
+		Assert.Equal(4, scQuestMgr.m_pRewardQuest.index);
+		Booted.CloseAlarms();
+		Assert.False(scQuestMgr.HaveMainQuest(1));
+		Assert.False(scQuestMgr.HaveMainQuest(4));
 		Booted.Sell(dino);
 		Booted.Sell(palm);
 		Booted.Sell(palm2);

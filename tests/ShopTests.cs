@@ -39,16 +39,6 @@ public class ShopTests
 		}
 	}
 
-	// What the game logs (Debug.Log*) while a goes.
-	static string Logged(Action a)
-	{
-		System.IO.TextWriter o = Console.Out;
-		System.IO.StringWriter w = new System.IO.StringWriter();
-		Console.SetOut(w);
-		try { a(); } finally { Console.SetOut(o); }
-		return w.ToString();
-	}
-
 	[Fact]
 	public void IncubatorBuyStartTimeLeftAndFinish()
 	{
@@ -84,7 +74,7 @@ public class ShopTests
 		Assert.Equal(grade + 1, sGameDB.GetItemGrade(dino));
 		Assert.Equal(star - 1, sGameDB.SnowM);
 		// The emptied slot's frames with the window open run cleanly.
-		Assert.DoesNotContain("[Error]", Logged(() => Booted.Frames(3)));
+		Assert.DoesNotContain("[Error]", Booted.Logged(() => Booted.Frames(3)));
 		Pm.SetInvokePopupincubatorClose();
 		Booted.Frames(1);
 		Assert.False(PopupManager.bIncubator);
@@ -105,7 +95,12 @@ public class ShopTests
 		Assert.Equal(coin - 100, sGameDB.Money);
 		Settle();
 		coin = sGameDB.Money;
+		// The deco tab lists a card for every deco of the table.
 		Pm.SetInvokeDinoSotreDeco();
+		Booted.Until(() => !Pm.PopupLoading.gameObject.active);
+		int[] decos = Enumerable.Range(0, Pm.Decolist.Count).Select(i => (int)((UIListItemContainer)Pm.Decolist.GetItem(i)).data).ToArray();
+		Assert.Equal(scDataTable.GetArrangeInfoDecoCount(), decos.Length);
+		Assert.All(decos, d => Assert.NotNull(scDataTable.GetArrangeObjectInfo(d)));
 		Bms.SetDecoSelectScroll(Card(3000));
 		Booted.Place(3000, true);
 		Assert.Equal(coin - 30, sGameDB.Money);

@@ -159,6 +159,7 @@ public static class scGameModel
 		for ( int i = 0; i < acNpcCount; i++ ) {
 			NpcDeArrange(i);
 		}
+		iNpcObjectCount = 0;
 	}
 	
 	/// <summary>

@@ -231,6 +231,7 @@ public static class Park
 		// Stars to finish a timer early: one per started 1800 s, as the client prices it.
 		void Hurry(long end) { if (end > Now()) Pay(0, (int)((end - Now()) / 1000 / 1800) + 1); }
 
+		// A level up pays the coins of the row before the new level, the reward the client's level-up popup shows.
 		void Exp(long e)
 		{
 			p.iExp += e;
@@ -239,7 +240,7 @@ public static class Park
 			{
 				p.iExp -= l.iLevelUpExp;
 				p.iLevel++;
-				int coin = levels.Find(x => x.iLevel == p.iLevel).iCoinReward;
+				int coin = l.iCoinReward;
 				p.iMoney += coin;
 				ev.Add(new object[] { "LevelUp", p.iLevel, coin });
 			}
