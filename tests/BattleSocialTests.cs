@@ -17,6 +17,9 @@ public class BattleSocialTests
 
 	static UIButton Btn(string name) { return new GameObject(name).AddComponent<UIButton>(); }
 
+	// A button or label of the HUD.
+	static T OnHud<T>(string name) where T : Component { return (T)Hud<HUDScript>().GetHUD().FindChild(name).GetComponent(typeof(T)); }
+
 	// The placed dinos of the park in view.
 	static cArrangeObject[] Dinos()
 	{
@@ -32,7 +35,7 @@ public class BattleSocialTests
 	static void Home()
 	{
 		Booted.CloseAlarms();
-		((UIButton)Hud<HUDScript>().GetHUD().FindChild("HomeBtn").GetComponent(typeof(UIButton))).Press();
+		OnHud<UIButton>("HomeBtn").Press();
 		Booted.Frames(2);
 		Assert.True(sGameDB.CheckVandMy());
 		Assert.Equal((int)HUDMode.MODE_NORMAL, HUDScript.iStatsCheck);
@@ -108,13 +111,21 @@ public class BattleSocialTests
 		Assert.Equal(max, sGameDB.BattlePoint);
 		sGameDB.mydb.park.iBattleRegenTime = regen;
 		Home();
+		// The HUD counts the points and the time to the next one; its battle button opens the recharge popup.
+		Assert.Equal((point - 1) + " / " + max, OnHud<SpriteText>("HUDBattleLabel").Text);
+		Assert.Matches(@"^[0-5]:[0-5]\d$", OnHud<SpriteText>("HUDBattleTimeLabel").Text);
 		long star = sGameDB.SnowM;
 		PopupManager pm = Hud<PopupManager>();
+		OnHud<UIButton>("BattleBtn").Press();
+		Assert.True(pm.PopupBattleReCharge.gameObject.active);
+		Assert.True(Hud<HUDScript>().bBattleCheck);
 		pm.SetInvokePopupBattleReChargeReChargebtn();
+		Assert.False(pm.PopupBattleReCharge.gameObject.active);
 		pm.SetInvokePopupConformYesBtn();
 		Booted.Until(() => sGameDB.SnowM == star - 1);
-		Assert.Equal(max, sGameDB.BattlePoint);
-		Assert.Equal(0, sGameDB.GetRemainSecBattleMaxPoint());
+		Booted.Frames(1);
+		Assert.Equal(max + " / " + max, OnHud<SpriteText>("HUDBattleLabel").Text);
+		Assert.Equal("", OnHud<SpriteText>("HUDBattleTimeLabel").Text);
 		Booted.Sell(mine);
 	}
 
@@ -201,7 +212,8 @@ public class BattleSocialTests
 		long money = sGameDB.Money;
 		cSocialRewardInfo row = scDataTable.SocialV.Cast<cSocialRewardInfo>().Last(r => r.point <= sp);
 		PopupManager pm = Hud<PopupManager>();
-		pm.PopupSocialReward.gameObject.SetActiveRecursively(true);
+		OnHud<UIButton>("SocialRewardBtn").Press();
+		Assert.True(pm.PopupSocialReward.gameObject.active);
 		pm.SetInvokeSRewardimg1Btn();
 		Booted.Until(() => !pm.PopupSocialReward.gameObject.active);
 		Assert.Equal(money + row.coin, sGameDB.Money);

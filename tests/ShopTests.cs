@@ -245,6 +245,34 @@ public class ShopTests
 		}
 	}
 
+	static UIButton HudBtn(string name) { return (UIButton)GameObject.Find("HUDManager").transform.FindChild("HUD").FindChild(name).GetComponent("UIButton"); }
+
+	[Fact]
+	public void EventButtonShowsTheFirstBannerOnceItsImageIsLoaded()
+	{
+		Booted.Boot();
+		Booted.Until(scDataTable.EnableEventTexture);
+		HudBtn("EventBtn").Press();
+		Assert.True(Pm.PopupEvent.gameObject.active);
+		Texture img = scDataTable.GetEventer(0).vTexInfo.Img;
+		Assert.NotNull(img);
+		Assert.Same(img, Pm.PopupEvent.FindChild("imageBtn").renderer.material.mainTexture);
+		// The banner's row has no links.
+		Assert.False(Pm.PopupEvent.FindChild("Event0Btn").gameObject.active);
+		Pm.SetInvokePopupEventClosebtn();
+		Assert.False(Pm.PopupEvent.gameObject.active);
+	}
+
+	[Fact]
+	public void ParkGradeButtonOpensTheGradePopup()
+	{
+		Booted.Boot();
+		HudBtn("ParkGradeBtn").Press();
+		Assert.True(Pm.PopupParkGrade.gameObject.active);
+		Pm.SetInvokeParkGradeCloseBtn();
+		Assert.False(Pm.PopupParkGrade.gameObject.active);
+	}
+
 	class Loaded : Boo.Lang.ICallable
 	{
 		public bool done;

@@ -5,9 +5,10 @@ using UnityEngine;
 
 /// <summary>
 /// The HUD on the "HUDManager" object. Its parts are children found by name: "HUD" (the labels,
-/// "HUDExpBar", "Modebtn" with its mode buttons, "HomeBtn", "QuestNewBtn", "HUDBottom"),
+/// "HUDExpBar", "Modebtn" with its mode buttons, "HomeBtn", "QuestNewBtn", "HUDBottom", and the buttons
+/// of the popups "BattleBtn", "SocialRewardBtn", "EventBtn" and "ParkGradeBtn"),
 /// "HUDLoading", "HUDLoadingText", "ArrowDown" and "ArrowLeft". Logins, friends and posts go to the
-/// sign-in service (SocialService).
+/// sign-in service (SocialService); an invite or share it reports done is counted (sGameDB.*Inc).
 /// </summary>
 [Serializable]
 public class HUDScript : MonoBehaviour
@@ -59,7 +60,7 @@ public class HUDScript : MonoBehaviour
 		HUDLoadingText = transform.FindChild("HUDLoadingText");
 		ArrowDown = transform.FindChild("ArrowDown");
 		ArrowLeft = transform.FindChild("ArrowLeft");
-		foreach (string name in new string[] { "HUDMoneyLabel", "HUDStarLabel", "HUDLevelLabel", "HUDExpLabel", "HUDParkLabel", "HUDDinoLabel", "HUDGradeLabel", "HUDDebugLabel" })
+		foreach (string name in new string[] { "HUDMoneyLabel", "HUDStarLabel", "HUDLevelLabel", "HUDExpLabel", "HUDParkLabel", "HUDDinoLabel", "HUDGradeLabel", "HUDDebugLabel", "HUDBattleLabel", "HUDBattleTimeLabel" })
 			HUDLabel[name] = HUD.FindChild(name).GetComponent("SpriteText");
 		ModeBtn = HUD.FindChild("Modebtn");
 		// The mode button opens and closes its menu; a touch on the map closes it (SetModeBtn).
@@ -84,11 +85,46 @@ public class HUDScript : MonoBehaviour
 			sGameDB.VisitReturn();
 			SetNeighborHUD(1);
 		});
+		// The recharge popup's handlers clear bBattleCheck again.
+		SetButton(HUD.FindChild("BattleBtn"), delegate
+		{
+			bBattleCheck = true;
+			PopMgr.PopupBattleReCharge.gameObject.SetActiveRecursively(true);
+		});
+		SetButton(HUD.FindChild("SocialRewardBtn"), delegate { PopMgr.PopupSocialReward.gameObject.SetActiveRecursively(true); });
+		// Banner 0 once every event image is loaded (CreateHUDAfter starts the loads); until then the "no event now" notice.
+		SetButton(HUD.FindChild("EventBtn"), delegate
+		{
+			if (!scDataTable.EnableEventTexture())
+			{
+				PopMgr.SetEventVisible();
+				return;
+			}
+			PopMgr.PopupEvent.gameObject.SetActiveRecursively(true);
+			PopMgr.SettingEvent(0);
+			PopMgr.EventLeftBtnVisible(false);
+			PopMgr.EventRightBtnVisible(scDataTable.GetEventCount() > 1);
+		});
+		SetButton(HUD.FindChild("ParkGradeBtn"), delegate { PopMgr.PopupParkGrade.gameObject.SetActiveRecursively(true); });
 		SocialRewardCallable onSocialReward = new SocialRewardCallable();
 		onSocialReward.hud = this;
 		sGameEvent.onGameSocialReward.add(onSocialReward);
 		// Shown by firstmake.SetLoading once the park is loaded.
 		HUD.gameObject.SetActiveRecursively(false);
+	}
+
+	/// <summary>
+	/// Battle points of the max and, while the battle timer runs, the time to the next point; the timer
+	/// ends when the points are full.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (!HUD || !HUD.gameObject.active)
+			return;
+		long lRemainSec = sGameDB.GetRemainSecBattleMaxPoint();
+		scBattleMgr.SetTimer(scBattleMgr.IsTimer() && 0 < lRemainSec);
+		Label("HUDBattleLabel").Text = iBattlePoint + " / " + iBattleMaxPoint;
+		Label("HUDBattleTimeLabel").Text = scBattleMgr.IsTimer() ? lRemainSec / 60 + ":" + (lRemainSec % 60).ToString("00") : string.Empty;
 	}
 
 	protected void SetButton(Transform t, EZValueChangedDelegate d)
@@ -116,6 +152,7 @@ public class HUDScript : MonoBehaviour
 		SetNeighborHUD(sGameDB.CheckVandMy() ? 1 : 0);
 		SetVisibleQuestNewBtn(bQuestNew);
 		HUD.FindChild("HUDBottom").gameObject.SetActiveRecursively(false);
+		scDataTable.EventTextureLoad();
 	}
 
 	public virtual void SetMode(int iMode)
@@ -293,27 +330,32 @@ public class HUDScript : MonoBehaviour
 
 	public virtual void onSetEmail()
 	{
-		SocialService.Call("Email");
+		if (SocialService.Call("Email"))
+			sGameDB.InviteEMailInc();
 	}
 
 	public virtual void onSetSms()
 	{
-		SocialService.Call("Sms");
+		if (SocialService.Call("Sms"))
+			sGameDB.InviteSMSInc();
 	}
 
 	public virtual void onSetRequest()
 	{
-		SocialService.Call("Request");
+		if (SocialService.Call("Request"))
+			sGameDB.FacebookInc();
 	}
 
 	public virtual void onSetWall()
 	{
-		SocialService.Call("Wall");
+		if (SocialService.Call("Wall"))
+			sGameDB.ShareInc();
 	}
 
 	public virtual void onSetWallPhoto(int iType, string to, string picture, string message, string name, string description)
 	{
-		SocialService.Call("WallPhoto", iType, to, picture, message, name, description);
+		if (SocialService.Call("WallPhoto", iType, to, picture, message, name, description))
+			sGameDB.ShareInc();
 	}
 
 	public virtual void onSetWallPhotolike(int iType, string to, string picture, string message, string name, string description)
