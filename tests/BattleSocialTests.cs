@@ -15,8 +15,6 @@ public class BattleSocialTests
 
 	static MainObjectScript Mos() { return (MainObjectScript)GameObject.Find("MainObject").GetComponent("MainObjectScript"); }
 
-	static UIButton Btn(string name) { return new GameObject(name).AddComponent<UIButton>(); }
-
 	// The placed dinos of the park in view.
 	static cArrangeObject[] Dinos()
 	{
@@ -48,7 +46,7 @@ public class BattleSocialTests
 		Mos().NeighborModeDo(you.iArrangeNodeIndex);
 		Assert.Same(you, pm.UseArrangeTemp);
 		pm.SetInvokePopupLikeBattleBtn();
-		Hud<ButtonManagerScript>().SetDinoSelectBattleScroll(Btn(myType.ToString()));
+		Hud<ButtonManagerScript>().SetDinoSelectBattleScroll(Booted.Btn(myType.ToString()));
 		pm.SetInvokeBattleStartBtn();
 		Booted.Until(() => scBattleMgr.IsStart());
 		Assert.Equal(count + 1, sGameDB.BattleCount);
@@ -67,7 +65,7 @@ public class BattleSocialTests
 		sGameDB.Item mine = Booted.Place(1000);
 		long myPark = sGameDB.GetMyParkId();
 		SocialService.Calls.Clear();
-		Hud<ButtonManagerScript>().SetSocialSelectScroll(Btn("222222"));
+		Hud<ButtonManagerScript>().SetSocialSelectScroll(Booted.Btn("222222"));
 		Booted.Until(() => !sGameDB.CheckVandMy() && sGameDB.vdb.items.Count > 0);
 		Assert.NotEqual(myPark, sGameDB.GetViewParkId());
 		Assert.Equal((int)HUDMode.MODE_NEIGHBOR, HUDScript.iStatsCheck);
@@ -90,7 +88,7 @@ public class BattleSocialTests
 	{
 		Booted.Boot();
 		sGameDB.Item mine = Booted.Place(1000);
-		Hud<ButtonManagerScript>().SetSocialSelectScroll(Btn("11111"));
+		Hud<ButtonManagerScript>().SetSocialSelectScroll(Booted.Btn("11111"));
 		Assert.Equal(-1111, sGameDB.GetViewParkId());
 		Assert.Equal((int)HUDMode.MODE_NEIGHBOR, HUDScript.iStatsCheck);
 		Assert.NotEmpty(sGameDB.vdb.items);
@@ -227,7 +225,7 @@ public class BattleSocialTests
 		sGameDB.mydb.LoadFacebook();
 		Assert.Equal(77L, sGameDB.mydb.facebook.id);
 		Assert.Equal("Ann", ((sGameDB.FBInfo)sGameDB.mydb.facebook.friends[5L]).sName);
-		Hud<ButtonManagerScript>().SetSocialSelectScroll(Btn("5"));
+		Hud<ButtonManagerScript>().SetSocialSelectScroll(Booted.Btn("5"));
 		Booted.Until(() => sGameDB.GetViewParkId() == 2);
 		Assert.NotEmpty(sGameDB.vdb.items);
 		Loaded();

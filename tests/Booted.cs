@@ -80,6 +80,9 @@ public static class Booted
 		return it;
 	}
 
+	// A button as the lists make them: named after the table index or id it stands for.
+	public static UIButton Btn(string name) { return new GameObject(name).AddComponent<UIButton>(); }
+
 	public static void Sell(sGameDB.Item it)
 	{
 		sGameDB.ItemSell(it.iItemId);
