@@ -10,6 +10,8 @@ public class ProgressTests
 	static MainObjectScript M { get { return scGameModel.vMos; } }
 	static PopupManager Pop { get { return (PopupManager)GameObject.Find("HUDManager").GetComponent("PopupManager"); } }
 	static sGameDB.Park P { get { return sGameDB.mydb.park; } }
+	static ButtonManagerScript Bms { get { return (ButtonManagerScript)GameObject.Find("HUDManager").GetComponent("ButtonManagerScript"); } }
+	static PaneManager Pane { get { return (PaneManager)GameObject.Find("HUDManager").GetComponent("PaneManager"); } }
 
 	static void Tap(GameObject g) { M.fnPickObjectMainCameraProcess(g); }
 
@@ -57,42 +59,170 @@ public class ProgressTests
 		Booted.Sell(palm2);
 	}
 
+	// The tutorial bits the server holds for the park: one hex digit a section (BUY_DINO 0x1 ... QUEST 0x100000).
+	static int Saved()
+	{
+		return ((Dictionary<long, sGameDB.Park>)typeof(Park).GetField("parks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))[P.iParkId].iTutorialStep;
+	}
+
+	// Taps the talk bubble of each talk row up to row n.
+	static void TalkTo(int n)
+	{
+		for (; scTutorial.GetStep() < n; Pop.SetInvokePopupTalkBtn()) Assert.True(Pop.PopupTalk.gameObject.active);
+		Assert.Equal(n, scTutorial.GetStep());
+	}
+
+	// Does what row `from` asks and sees the tutorial on row `to`.
+	static void Row(int from, Action a, int to)
+	{
+		Assert.Equal(from, scTutorial.GetStep());
+		Assert.False(Pop.PopupTalk.gameObject.active);
+		a();
+		Assert.Equal(to, scTutorial.GetStep());
+	}
+
+	// Logs in again as the player of cfg, with no popup and an empty map as a new start has them; waits for the park.
+	static void Login(GameCfg cfg)
+	{
+		System.Collections.Hashtable items = sGameDB.mydb.items;
+		sGameNet.Stop();
+		Booted.Frames(10);
+		Pop.SetAllPopupVisible(false);
+		sGameDB.ClearView();
+		g.GameCfg = cfg;
+		sGameNet.Start();
+		Booted.Until(() => sGameDB.mydb.items != items);
+		Booted.CloseAlarms();
+	}
+
+	// A new player's park, from the language popup on: each row moved on by what it asks, every section saved on the
+	// server, the end, and no new start on the next park load. Then the test player's park again.
 	[Fact]
-	public void TutorialStepsForwardAndBackAndSavesItsStep()
+	public void TutorialRunsANewParkToItsEndAndStaysFinished()
 	{
 		Booted.Boot();
-		// A tutorial another test started is tapped to its end; then the saved step is a new player's.
-		while (scTutorial.IsStart()) Pop.SetInvokePopupTalkBtn();
-		Synced(() => sGameDB.TutorialStep(0));
-		Assert.Equal(7, scTutorial.m_nMaxStep);
-		Pop.SetInvokePopupEngBtn();
-		Assert.True(scTutorial.IsStart());
-		Assert.Equal(0, scTutorial.GetStep());
-		Assert.True(Pop.PopupTalk.gameObject.active);
-		Assert.Equal(scMultiLanguage.GetV("tutorial_0"), ((SpriteText)Pop.PopupTalk.FindChild("Talk").GetComponent("SpriteText")).Text);
-		Pop.SetInvokePopupTalkBtn();
-		Assert.False(Pop.PopupTalk.gameObject.active);
-		Assert.Equal(1, scTutorial.GetStep());
-		Assert.Equal(scTutorial.m_apTutorialData[1].vPos, scTutorial.m_HUDMgr.ArrowDown.localPosition);
-		Booted.Frames(10);
-		Assert.True(scTutorial.m_HUDMgr.ArrowDown.gameObject.active);
-		Pop.SetInvokePopupTalkBtn();
-		Pop.SetInvokePopupTalkBtn();
-		Pop.SetInvokePopupTalkBtn();
-		Assert.Equal(4, scTutorial.GetStep());
-		Assert.True(scTutorial.m_HUDMgr.ArrowLeft.gameObject.active);
-		Pop.SetInvokePopupincubatorClose();
-		Assert.Equal(3, scTutorial.GetStep());
-		Assert.False(scTutorial.m_HUDMgr.ArrowLeft.gameObject.active);
-		Pop.SetInvokePopupTalkBtn();
-		Pop.SetInvokePopupTalkBtn();
-		Assert.Equal(5, scTutorial.GetStep());
-		Synced(Pop.SetInvokePopupTalkBtn);
-		Assert.Equal(scTutorial.BUY_DINO, sGameDB.GetTutorialStep());
-		Assert.Equal(6, scTutorial.GetStep());
-		Pop.SetInvokePopupTalkBtn();
-		Assert.False(scTutorial.IsStart());
-		Assert.False(Pop.PopupTalk.gameObject.active);
+		GameCfg cfg = g.GameCfg;
+		string save = EngineHost.DataPath, lang = scDataTable.sLang;
+		IniFile ini = scDataTable.InitLang;
+		bool friend = scTutorial.m_bNewFriend;
+		long home = P.iParkId;
+		long[] clock = { sGameNet.syncdt, sGameNet.ltime, sGameNet.rtime };
+		scTutorial.m_bStart = scTutorial.m_bNewFriend = false;
+		scDataTable.sLang = "NULL";
+		scDataTable.InitLang = new IniFile();
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Booted.NewSave(), "game.cfg"), "ui=[\"tutorial\",\"pw\"]\n");
+		try
+		{
+			Login(new GameCfg());
+			Assert.NotEqual(home, P.iParkId);
+			Assert.Equal(0, Saved());
+			Assert.Equal(55, scTutorial.m_nMaxStep);
+			Assert.True(Pop.PopupLang.gameObject.active);
+			Pop.SetInvokePopupEngBtn();
+			Assert.Equal(scMultiLanguage.GetV("tutorial_0"), ((SpriteText)Pop.PopupTalk.FindChild("Talk").GetComponent("SpriteText")).Text);
+			// Buying the first and the second dino: store, dino list, card OK and the placing.
+			TalkTo(3);
+			Assert.Equal(scTutorial.m_apTutorialData[3].vPos, scTutorial.m_HUDMgr.ArrowDown.localPosition);
+			Booted.Frames(10);
+			Assert.True(scTutorial.m_HUDMgr.ArrowDown.gameObject.active);
+			Row(3, Pop.SetInvokeDino, 4);
+			Row(4, Pop.SetInvokePopupincubatorClose, 3);
+			Row(3, Pop.SetInvokeDino, 4);
+			Row(4, () => Bms.SetDinoSelectScroll(Booted.Btn("1000")), 5);
+			// Rows 5, 45 and 48 talk over the card: its OK moves nothing on (at 5 and 48 only a share popup would).
+			Pane.SetInvokeCardOkBtn();
+			Booted.Place(1000, true);
+			Booted.Until(() => Saved() == 0x1);
+			TalkTo(9);
+			Row(9, Pop.SetInvokeDino, 10);
+			Row(10, () => Bms.SetDinoSelectScroll(Booted.Btn("1001")), 11);
+			Row(11, () => { Pane.SetInvokeCardOkBtn(); Booted.Place(1001, true); }, 12);
+			Booted.Until(() => Saved() == 0x11);
+			// Hybrid: the lab, both slots, start, finish at once and place the new dino.
+			TalkTo(14);
+			Row(14, Pop.SetInvokeHybrid, 15);
+			Row(15, Pop.SetInvokePopupDetailHybridLeftbtn, 16);
+			Booted.Until(() => !Pop.PopupLoading.gameObject.active);
+			Row(16, () => Bms.SetHybridLeftSelectScroll(Booted.Btn("0")), 17);
+			Row(17, Pop.SetInvokePopupDetailHybridRightbtn, 18);
+			Booted.Until(() => !Pop.PopupLoading.gameObject.active);
+			Row(18, () => Bms.SetHybridRightSelectScroll(Booted.Btn("0")), 19);
+			// Start: the first tap opens the free slot, the second starts the breeding.
+			Booted.Frames(1);
+			Row(19, () => { Pop.SetInvokePopupDetailHybridResultbtn(); Pop.SetInvokePopupConformYesBtn(); }, 19);
+			Booted.Until(() => sGameDB.GetHybridSlotCount() == 1);
+			Row(19, Pop.SetInvokePopupDetailHybridResultbtn, 20);
+			Booted.Until(() => sGameDB.GetHybridTypeId(0) == 1002);
+			Row(20, Pop.SetInvokePopupDetailHybridResultbtn, 21);
+			Row(21, () => { Pop.SetInvokePopupConformYesBtn(); Booted.Place(1002, true); Booted.CloseAlarms(); }, 23);
+			Booted.Until(() => Saved() == 0x111);
+			// A neighbour: the social button, new friend, the Snowman's park, its dino, battle, my Rex, start, the news; home.
+			TalkTo(25);
+			Row(25, Pop.SetInvokeSocial, 26);
+			Row(26, Pop.SetInvokePopupSocialNewFriendBtn, 27);
+			Row(27, () => Bms.SetSocialSelectScroll(Booted.Btn("11111")), 28);
+			Pop.SetInvokePopupNeighborClosebtn();
+			Pop.SetInvokePopupSocialCloseBtn();
+			TalkTo(29);
+			Row(29, () => M.NeighborModeDo(scGameModel.acArrangeObject.First(o => o != null && o.iArrangeObjTableIndex == 1300).iArrangeNodeIndex), 30);
+			Row(30, Pop.SetInvokePopupLikeBattleBtn, 31);
+			Row(31, Pop.SetInvokeBattleSelectDinoBtn, 32);
+			Row(32, () => Bms.SetDinoSelectBattleScroll(Booted.Btn("1000")), 33);
+			Row(33, Pop.SetInvokeBattleStartBtn, 33);
+			Booted.Until(() => scTutorial.GetStep() == 34, 30);
+			Row(34, Booted.CloseAlarms, 35);
+			TalkTo(36);
+			((UIButton)scTutorial.m_HUDMgr.GetHUD().FindChild("HomeBtn").GetComponent("UIButton")).Press();
+			Booted.Until(() => sGameDB.CheckVandMy());
+			TalkTo(37);
+			Booted.Until(() => Saved() == 0x1111);
+			// Training: the nests, the first one bought, my Rex in it, finished at once for a star.
+			TalkTo(40);
+			Row(40, Pop.SetInvokeIncubator, 41);
+			Booted.Frames(1);
+			Row(41, Pop.SetInvokePopupincubator0btn, 42);
+			Row(42, Pop.SetInvokePopupConformYesBtn, 43);
+			Booted.Until(() => sGameDB.GetIncubateSlotCount() == 1);
+			Row(43, Pop.SetInvokePopupincubator0btn, 44);
+			Row(44, () => Bms.SetDinoSelectScroll(Booted.Btn("1000")), 45);
+			Pane.SetInvokeCardOkBtn();
+			Booted.Until(() => sGameDB.GetIncubateItemId(0) > 0);
+			TalkTo(46);
+			Row(46, Pop.SetInvokePopupincubator0btn, 47);
+			Row(47, Pop.SetInvokePopupConformYesBtn, 48);
+			Pane.SetInvokeCardOkBtn();
+			Booted.Until(() => sGameDB.GetIncubateTime(0) == 0);
+			TalkTo(49);
+			Pop.SetInvokePopupincubatorClose();
+			Booted.Until(() => Saved() == 0x11111);
+			// Quests: the quest button ends it.
+			TalkTo(53);
+			Booted.Frames(10);
+			Assert.True(scTutorial.m_HUDMgr.ArrowLeft.gameObject.active);
+			Row(53, Pop.SetInvokeMainQuest, 54);
+			Assert.False(scTutorial.IsStart());
+			Assert.False(scTutorial.m_HUDMgr.ArrowLeft.gameObject.active);
+			Booted.Until(() => Saved() == 0x111111);
+			Pop.SetInvokePopupScrollMainQuestBackBtn();
+			// The next park load starts nothing; m_bNewFriend (set by the new friend button) is cleared as in a new session.
+			scTutorial.m_bNewFriend = false;
+			Login(g.GameCfg);
+			Assert.False(scTutorial.IsStart());
+			Assert.False(Pop.PopupTalk.gameObject.active);
+		}
+		finally
+		{
+			scTutorial.HidePopup();
+			scTutorial.m_bStart = false;
+			scTutorial.m_bNewFriend = friend;
+			scDataTable.InitLang = ini;
+			scDataTable.sLang = lang;
+			if (lang == "kor") scMultiLanguage.init_Kor();
+			EngineHost.DataPath = save;
+			Login(cfg);
+			// The clock as synced before: the later tests time their timers against it.
+			(sGameNet.syncdt, sGameNet.ltime, sGameNet.rtime) = (clock[0], clock[1], clock[2]);
+		}
 	}
 
 	[Fact]
