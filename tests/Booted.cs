@@ -46,6 +46,8 @@ public static class Booted
 		EngineHost.Reset();
 		Player.GameScene();
 		Until(() => sGameNet.LoginState == GameLoginState.READY && sGameDB.mydb.park.iParkId != 0 && scGameModel.vMos != null);
+		// No UFO comes while the other tests play, whatever level they reach; the UFO test sets its time.
+		scEnemyManager.lResetTime = long.MaxValue;
 		booted = true;
 	}
 
@@ -79,6 +81,9 @@ public static class Booted
 		Until(() => (it = sGameDB.mydb.items.Values.Cast<sGameDB.Item>().FirstOrDefault(i => i.iTypeId == type && !had.Contains(i.iItemId))) != null && scGameModel.FindItem(it.iItemId) != null);
 		return it;
 	}
+
+	// A button as the lists make them: named after the table index or id it stands for.
+	public static UIButton Btn(string name) { return new GameObject(name).AddComponent<UIButton>(); }
 
 	public static void Sell(sGameDB.Item it)
 	{

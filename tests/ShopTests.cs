@@ -10,9 +10,6 @@ public class ShopTests
 	static ButtonManagerScript Bms { get { return (ButtonManagerScript)GameObject.Find("HUDManager").GetComponent("ButtonManagerScript"); } }
 	static PaneManager Pane { get { return (PaneManager)GameObject.Find("HUDManager").GetComponent("PaneManager"); } }
 
-	// A list card as the scroll lists make them: a button named after its table index.
-	static UIButton Card(int index) { return (UIButton)new GameObject(index.ToString()).AddComponent(typeof(UIButton)); }
-
 	static sGameDB.Item[] Items(int type)
 	{
 		return sGameDB.mydb.items.Values.Cast<sGameDB.Item>().Where(i => i.iTypeId == type).ToArray();
@@ -22,7 +19,7 @@ public class ShopTests
 	static void BuyDino(int type)
 	{
 		Pm.SetInvokeDino();
-		Bms.SetDinoSelectScroll(Card(type));
+		Bms.SetDinoSelectScroll(Booted.Btn(type.ToString()));
 		Pane.SetInvokeCardOkBtn();
 		Booted.Place(type, true);
 		Settle();
@@ -52,7 +49,7 @@ public class ShopTests
 		Booted.Until(() => sGameDB.GetIncubateSlotCount() == 1);
 		Assert.Equal(coin - 100, sGameDB.Money);
 		Pm.SetInvokePopupincubator0btn();
-		Bms.SetDinoSelectScroll(Card(1000));
+		Bms.SetDinoSelectScroll(Booted.Btn("1000"));
 		Pane.SetInvokeCardOkBtn();
 		Booted.Until(() => sGameDB.GetIncubateItemId(0) > 0);
 		long dino = sGameDB.GetIncubateItemId(0);
@@ -89,7 +86,7 @@ public class ShopTests
 		Settle();
 		long coin = sGameDB.Money, star = sGameDB.SnowM;
 		Pm.SetInvokeDino();
-		Bms.SetDinoSelectScroll(Card(1000));
+		Bms.SetDinoSelectScroll(Booted.Btn("1000"));
 		Pane.SetInvokeCardOkBtn();
 		Booted.Place(1000, true);
 		Assert.Equal(coin - 100, sGameDB.Money);
@@ -101,7 +98,7 @@ public class ShopTests
 		int[] decos = Enumerable.Range(0, Pm.Decolist.Count).Select(i => (int)((UIListItemContainer)Pm.Decolist.GetItem(i)).data).ToArray();
 		Assert.Equal(scDataTable.GetArrangeInfoDecoCount(), decos.Length);
 		Assert.All(decos, d => Assert.NotNull(scDataTable.GetArrangeObjectInfo(d)));
-		Bms.SetDecoSelectScroll(Card(3000));
+		Bms.SetDecoSelectScroll(Booted.Btn("3000"));
 		Booted.Place(3000, true);
 		Assert.Equal(coin - 30, sGameDB.Money);
 		Settle();
@@ -114,7 +111,7 @@ public class ShopTests
 		UnityEngine.AndroidJavaObject.Calls.Clear();
 		coin = sGameDB.Money;
 		Pm.SetInvokeCoinandStar();
-		Bms.SetCoinSelectScroll(Card(0));
+		Bms.SetCoinSelectScroll(Booted.Btn("0"));
 		Pm.SetInvokePopupConformYesBtn();
 		Settle();
 		Assert.Equal(new[] { "g_Purchase", "g_PurchaseResult" }, UnityEngine.AndroidJavaObject.Calls.Select(c => (string)c[0]));
@@ -152,10 +149,10 @@ public class ShopTests
 		Booted.Until(() => sGameDB.GetHybridSlotCount() == 1);
 		Pm.SetInvokePopupDetailHybridLeftbtn();
 		Booted.Until(() => !Pm.PopupLoading.gameObject.active);
-		Bms.SetHybridLeftSelectScroll(Card(0));
+		Bms.SetHybridLeftSelectScroll(Booted.Btn("0"));
 		Pm.SetInvokePopupDetailHybridRightbtn();
 		Booted.Until(() => !Pm.PopupLoading.gameObject.active);
-		Bms.SetHybridRightSelectScroll(Card(0));
+		Bms.SetHybridRightSelectScroll(Booted.Btn("0"));
 		Assert.Equal(0, Bms.CheckHybrid());
 		Settle();
 		long coin = sGameDB.Money, star = sGameDB.SnowM;
