@@ -46,8 +46,7 @@ public static class Park
 			set = new Hashtable();
 			foreach (string f in new string[] { "GameSetting.csv", "GameInfo.csv" })
 				if (File.Exists(Path.Combine(dir, f)))
-					foreach (UnityScript.Lang.Array r in sUtility.ReadCSV(Path.Combine(dir, f)).Cast<UnityScript.Lang.Array>().Skip(6))
-						if (r.Count > 1) set[r[0]] = r[1];
+					using (Stream s = File.OpenRead(Path.Combine(dir, f))) sUtility.ReadCSVky(s, 6, set);
 			arr = new Dictionary<int, cArrangeObjectInfo>();
 			foreach (eArrangeType t in new eArrangeType[] { eArrangeType.Dino, eArrangeType.Food, eArrangeType.Deco, eArrangeType.Road })
 				foreach (cArrangeObjectInfo a in Rd<cArrangeObjectInfo>(dir, t + "Doc.csv"))
@@ -56,7 +55,8 @@ public static class Park
 					a.CalcWealth();
 					arr[a.itypeid] = a;
 				}
-			staff = Rd<cNpcInfo>(dir, "Staffs.csv").ToDictionary(n => n.iIndex);
+			// Rows below 100 are the guests, not for sale (scDataTable.ReadNpcs).
+			staff = Rd<cNpcInfo>(dir, "Staffs.csv").Where(n => n.iIndex >= 100).ToDictionary(n => n.iIndex);
 			foreach (cNpcInfo n in staff.Values) n.CalcWealth();
 			hybrids = Rd<cHybrid>(dir, "Hybrid.csv");
 			foreach (cHybrid h in hybrids) h.CalcWealth();
@@ -108,11 +108,7 @@ public static class Park
 
 	static void Count(P p)
 	{
-		IEnumerable<cArrangeObjectInfo> k = items[p.iParkId].Values.Select(i => { cArrangeObjectInfo a; arr.TryGetValue(i.iTypeId, out a); return a; }).Where(a => a != null);
-		p.iDinoCount = k.Count(a => a.iKind == 0);
-		p.iFoodCount = k.Count(a => a.iKind == 1);
-		p.iDecoCount = k.Count(a => a.iKind == 3);
-		p.iDinoGCount = items[p.iParkId].Values.Where(i => arr.ContainsKey(i.iTypeId) && arr[i.iTypeId].iKind == 0).Sum(i => i.iCount - 1);
+		p.iDinoCount = items[p.iParkId].Values.Count(i => arr.ContainsKey(i.iTypeId) && arr[i.iTypeId].iKind == 0);
 		p.iZoneCount = Enumerable.Range(0, 64).Count(z => Open(p, z));
 	}
 
@@ -160,7 +156,7 @@ public static class Park
 			{
 				object[] m = k.Recv();
 				string name = m[0] as string;
-				Console.WriteLine("channel " + name + (name == "Action" ? " " + ((object[])Arr(m[1]))[0] : ""));
+				Console.WriteLine("channel " + name + (name == "Action" ? " " + Arr(m[1])[0] : ""));
 				lock (gate)
 					try { Handle(name, m); }
 					catch (Exception e) when (Bad(e)) { k.Msg("Error", e.Message); }
@@ -174,7 +170,7 @@ public static class Park
 				|| e is NullReferenceException || e is FormatException;
 		}
 
-		static object[] Arr(object o) { return o as object[] ?? ((IEnumerable)o).Cast<object>().ToArray(); }
+		static object[] Arr(object o) { return ((IEnumerable)o).Cast<object>().ToArray(); }
 
 		static void Fail(string why) { throw new InvalidOperationException(why); }
 
@@ -386,8 +382,8 @@ public static class Park
 				{
 					int slot = Slot(a[1], p.iHyCount), type = Hy(slot);
 					if (type == 0) Fail("hybrid empty");
-					Hurry((long)typeof(P).GetField("iHy" + slot + "Time").GetValue(p));
 					Place(type, I(a[2]), 0);
+					Hurry((long)typeof(P).GetField("iHy" + slot + "Time").GetValue(p));
 					Hy(slot, 0, 0);
 					Update(Add(p, type, I(a[2]), I(a[3]), 1));
 					ev.Add(new object[] { "HybridUpdate" });

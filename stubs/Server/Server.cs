@@ -1,5 +1,5 @@
 // Stand-in for the game's servers on 127.0.0.1: session server (login -> GoChannel), channel server (Park.cs)
-// and the resource server (HTTP: seed/<version>, obj/<sha1>). Start/Stop are for tests; Main for the command line.
+// and the resource server (HTTP: seed/<version>, obj/<sha1>). Start is for tests; Main for the command line.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +11,6 @@ using System.Threading;
 
 public static class Server
 {
-	static readonly List<TcpListener> ls = new List<TcpListener>();
 	static readonly List<TcpClient> cs = new List<TcpClient>();
 	static readonly Dictionary<string, byte[]> objs = new Dictionary<string, byte[]>();
 	static byte[] seed;
@@ -36,8 +35,8 @@ public static class Server
 		Thread.Sleep(Timeout.Infinite);
 	}
 
-	// Binds the three servers (port 0 = any free one); returns { session, channel, resource } ports.
-	public static int[] Start(string data, int sessionPort, int resourcePort, int channelPort = 0)
+	// Binds the three servers (port 0 = any free one).
+	public static void Start(string data, int sessionPort, int resourcePort, int channelPort = 0)
 	{
 		if (data == null)
 			for (string d = Directory.GetCurrentDirectory(); d != null && data == null; d = Path.GetDirectoryName(d))
@@ -48,25 +47,12 @@ public static class Server
 		ResourcePort = Listen(resourcePort, Http);
 		ChannelPort = Listen(channelPort, c => { Conn k = new Conn(c); k.Handshake(); new Park.Channel(k).Run(); });
 		SessionPort = Listen(sessionPort, Session);
-		return new int[] { SessionPort, ChannelPort, ResourcePort };
-	}
-
-	public static void Stop()
-	{
-		lock (ls)
-		{
-			foreach (TcpListener l in ls) l.Stop();
-			foreach (TcpClient c in cs) c.Close();
-			ls.Clear();
-			cs.Clear();
-		}
 	}
 
 	static int Listen(int port, Action<TcpClient> run)
 	{
 		TcpListener l = new TcpListener(IPAddress.Loopback, port);
 		l.Start();
-		lock (ls) ls.Add(l);
 		new Thread(() =>
 		{
 			try
@@ -74,12 +60,12 @@ public static class Server
 				while (true)
 				{
 					TcpClient c = l.AcceptTcpClient();
-					lock (ls) cs.Add(c);
+					lock (cs) cs.Add(c);
 					new Thread(() =>
 					{
 						try { run(c); }
 						catch (Exception e) { if (!(e is IOException || e is ObjectDisposedException)) Console.WriteLine("error " + e); }
-						finally { c.Close(); lock (ls) cs.Remove(c); }
+						finally { c.Close(); lock (cs) cs.Remove(c); }
 					}) { IsBackground = true }.Start();
 				}
 			}
@@ -106,18 +92,14 @@ public static class Server
 	static void Pack(string data)
 	{
 		StringBuilder man = new StringBuilder();
-		foreach (string dir in new string[] { "tables", "img" })
+		string root = Path.Combine(data, "tables");
+		foreach (string f in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
 		{
-			string root = Path.Combine(data, dir);
-			if (!Directory.Exists(root)) continue;
-			foreach (string f in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
-			{
-				string name = Path.GetRelativePath(dir == "img" ? data : root, f).Replace('\\', '/');
-				byte[] b = File.ReadAllBytes(f);
-				string sha1 = scPackageSystem.GitSha1(b);
-				objs[sha1] = name.EndsWith(".png") || name.EndsWith(".jpg") ? b : Sbz(b);
-				man.Append(sha1 + "," + b.Length + ",src/" + name + "\n");
-			}
+			string name = Path.GetRelativePath(root, f).Replace('\\', '/');
+			byte[] b = File.ReadAllBytes(f);
+			string sha1 = scPackageSystem.GitSha1(b);
+			objs[sha1] = name.EndsWith(".png") || name.EndsWith(".jpg") ? b : Sbz(b);
+			man.Append(sha1 + "," + b.Length + ",src/" + name + "\n");
 		}
 		byte[] mb = Encoding.UTF8.GetBytes(man.ToString());
 		string ms = scPackageSystem.GitSha1(mb);
