@@ -1,6 +1,5 @@
 // Stand-in for Unity's Android Java bridge (AndroidJavaObject, AndroidJavaClass): no Java runs here.
-// Every CallStatic is recorded in Calls as { method, args... }. Billing answers unpaid; a test may put
-// its own answer for a method in Answers.
+// Every CallStatic is recorded in Calls as { method, args... }. Billing answers unpaid.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +7,6 @@ namespace UnityEngine
 	public class AndroidJavaObject
 	{
 		public static readonly List<object[]> Calls = new List<object[]>();
-		public static readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
 
 		public void CallStatic(string method, params object[] args)
 		{
@@ -21,7 +19,6 @@ namespace UnityEngine
 		{
 			CallStatic(method, args);
 			object answer;
-			if (Answers.TryGetValue(method, out answer)) return (T)answer;
 			if (method == "g_PurchaseResult") answer = new string[] { "RESULT_USER_CANCELED", "", "", "" };
 			else if (method == "g_PurchaseResulttstore") answer = "DlgPurchaseCancel";
 			else answer = typeof(T) == typeof(string[]) ? (object)new string[0] : "";

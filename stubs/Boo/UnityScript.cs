@@ -7,17 +7,12 @@ namespace UnityScript.Lang
 {
 	public class Array : CollectionBase
 	{
-		public Array() { }
 		public Array(params object[] items) { InnerList.AddRange(items); }
 		public Array(IEnumerable items) { foreach (object o in items) InnerList.Add(o); }
 
 		public object this[int i] { get { return InnerList[i]; } set { InnerList[i] = value; } }
 
-		public int length
-		{
-			get { return Count; }
-			set { if (value < Count) InnerList.RemoveRange(value, Count - value); else InnerList.AddRange(new object[value - Count]); }
-		}
+		public int length { get { return Count; } }
 
 		public int Add(object o) { return InnerList.Add(o); }
 		public int push(object o) { InnerList.Add(o); return Count; }

@@ -34,8 +34,7 @@ public class Object {
 	public static Object Instantiate(Object o) {
 		if (!Alive(o)) throw new ArgumentException("The thing you want to instantiate is null.");
 		var c0 = o as Component;
-		var src = c0 != null ? c0.go : o as GameObject;
-		if (src == null) return (Object)o.MemberwiseClone();
+		var src = c0 != null ? c0.go : (GameObject)o;
 		var map = new Dictionary<Object, Object>();
 		var g = Clone(src, map);
 		g.name = src.name + "(Clone)";

@@ -16,15 +16,13 @@ public class WaitForSeconds : YieldInstruction {
 	internal float seconds;
 	public WaitForSeconds(float seconds) { this.seconds = seconds; }
 }
-public class AsyncOperation : YieldInstruction {
-	public bool isDone { get { return true; } }
-}
+public class AsyncOperation : YieldInstruction { }
 public class ScriptableObject : Object { }
 
 public class Renderer : Component {
 	public bool enabled = true;
 	internal Material mat;
-	public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+	public Material material { get { return mat ?? (mat = new Material()); } }
 }
 public class Collider : Component {
 	public bool enabled = true;
@@ -38,13 +36,11 @@ public class Texture : Object {
 }
 public class Texture2D : Texture {
 	public TextureFormat format;
-	internal byte[] data;
 	Color[] px;
 	internal Texture2D() : this(1, 1, TextureFormat.ARGB32, false) { }
 	public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; this.format = format; }
-	// Keeps the file's bytes; a PNG's size is read from its header, the pixels are not decoded.
+	// A PNG's size is read from its header, the pixels are not decoded.
 	internal Texture2D(byte[] b) : this(1, 1, TextureFormat.ARGB32, false) {
-		data = b;
 		if (b != null && b.Length > 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G') {
 			width = b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19];
 			height = b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23];
@@ -63,7 +59,6 @@ public class Texture2D : Texture {
 }
 public class TextAsset : Object {
 	public byte[] bytes;
-	public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 }
 public class AudioClip : Object {
 	public bool isReadyToPlay { get { return true; } }
@@ -134,11 +129,6 @@ public static class Resources {
 			o = new TextAsset { bytes = File.ReadAllBytes(f + e) };
 		}
 		else if (typeof(Texture).IsAssignableFrom(type)) o = new Texture2D(File.Exists(f + ".png") ? File.ReadAllBytes(f + ".png") : null);
-		else if (type == typeof(GameObject)) {
-			var g = new GameObject(Path.GetFileName(path));
-			g.placeholder = g.asset = true;
-			return g;
-		}
 		else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract) o = (Object)Activator.CreateInstance(type, true);
 		if (o != null) o.name = Path.GetFileName(path);
 		return o;
@@ -153,7 +143,7 @@ public class WWW {
 	public string error;
 	public WWW(string url) {
 		if (url.StartsWith("file://")) {
-			try { bytes = File.ReadAllBytes(url.Substring(7)); } catch (Exception e) { error = e.Message; }
+			try { bytes = File.ReadAllBytes(new Uri(url).LocalPath); } catch (Exception e) { error = e.Message; }
 			done = true;
 			return;
 		}
