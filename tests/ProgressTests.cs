@@ -58,9 +58,17 @@ public class ProgressTests
 		int decos = scGameModel.iAObj_Deco;
 		sGameDB.Item palm = Booted.Place(3000), palm2 = Booted.Place(3000);
 		Assert.Equal(decos + 2, scGameModel.iAObj_Deco);
-		Booted.Until(() => Pop.PopupShare.gameObject.active && Pop.iShareType == 5 && sGameDB.QuestIsComplete(4));
+		Booted.Until(() => sGameDB.QuestIsComplete(4));
 		Assert.Equal(31, P.bQuestInfo[0] & 31);
-		Assert.Equal(4, scQuestMgr.m_pRewardQuest.index);
+		// Both quest-end popups were queued before the first shows; each names its own quest's reward, in order.
+		string fr = scMultiLanguage.GetV("systemmgr4") + " : ", coin = " " + scMultiLanguage.GetV("coin") + " ";
+		List<string> ends = new List<string>();
+		for (; ends.Count < 2; Pop.SetInvokePopupShareCloseBtn())
+		{
+			Booted.Until(() => scAlarmPopupMgr.bShowPopup && Pop.PopupShare.gameObject.active);
+			if (Pop.iShareType == 5) ends.Add(((SpriteText)Pop.PopupShare.FindChild("CLabel2").GetComponent("SpriteText")).Text);
+		}
+		Assert.Equal(new[] { fr + "100" + coin + "10 " + scMultiLanguage.GetV("exp"), fr + "200" + coin + "1 " + scMultiLanguage.GetV("star") + " 20 " + scMultiLanguage.GetV("exp") }, ends);
 		Booted.CloseAlarms();
 		Assert.False(scQuestMgr.HaveMainQuest(1));
 		Assert.False(scQuestMgr.HaveMainQuest(4));

@@ -311,7 +311,7 @@ public partial class PopupManager : MonoBehaviour {
 				string star = (string)scMultiLanguage.GetV("star");
 				string exp = (string)scMultiLanguage.GetV("exp");
 				
-				cQuestData qdata=scQuestMgr.m_pRewardQuest;
+				cQuestData qdata=scQuestMgr.GetUserMainQuest(iDinoIndex);
 				string rwcoin = scMultiLanguage.T(qdata.rwcoin);
 				string rwstar = scMultiLanguage.T(qdata.rwstar);
 				string rwexp = scMultiLanguage.T(qdata.rwexp);

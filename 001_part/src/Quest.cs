@@ -830,7 +830,7 @@ public static class scQuestMgr
 			{
 				pcData.bReward = sGameDB.QuestIsComplete( pcData.index );
 				m_pRewardQuest = pcData;
-				scAlarmPopupMgr.AddPopup( 5, 0, string.Empty );
+				scAlarmPopupMgr.AddPopup( 5, pcData.index, string.Empty );
 				sGameDB.QuestDone( pcData.index );
 
 				pcData.bReward = true;
