@@ -272,7 +272,7 @@ public static class scBattleMgr
 		int nPreMyHitCount = (m_nMyHp / m_nYourAtk);
 		nPreEnemyHitCount = Mathf.Max( 1 , nPreEnemyHitCount );
 		nPreMyHitCount = Mathf.Max( 1 , nPreMyHitCount );
-		m_nWinChance = System.Convert.ToInt32((nPreMyHitCount / nPreEnemyHitCount * 50));
+		m_nWinChance = System.Convert.ToInt32((nPreMyHitCount / (float)nPreEnemyHitCount * 50));
 	}
 
 	public static  void SetBattleResult( int nResult )
