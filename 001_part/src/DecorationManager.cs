@@ -348,8 +348,8 @@ public static class scPackageSystem {
 				ReadFileAsync(fi ,new ArgCallback((Array)new object[]{fi.sha1}, new System.Action<Array,WWW>(delegate(Array args,WWW www ) {
 					string sha1 = (string)args[0];
 					var ti = (TextureInfo)TextureCache[sha1];
-					ti.texture = www.texture;
-					ti.size = (int)www.size;
+					ti.texture = www == null ? null : www.texture;
+					ti.size = www == null ? 0 : (int)www.size;
 					ArgCallback acb;
 					var pandingcbnm = ti.pandingcb.GetEnumerator();
 					while(pandingcbnm.MoveNext()){
