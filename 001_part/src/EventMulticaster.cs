@@ -50,10 +50,12 @@ public class EventMulticaster
 	}
 
 	/// <summary>
-	/// Appends to the current list in place, after every listener already registered.
+	/// Copies the list first and appends to the copy, after every listener already registered. An
+	/// invoke that is already looping finishes over the old contents.
 	/// </summary>
 	public virtual void add(EventCallback cb)
 	{
+		cbs = new UnityScript.Lang.Array(cbs);
 		cbs.Add(cb);
 	}
 
