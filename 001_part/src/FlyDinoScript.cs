@@ -391,6 +391,7 @@ public class FlyDino
             
             bType = !bType;
         }    
+        nFrame = Mathf.Clamp(nFrame, 0, max - 1);
         
         int iFrame = 0;
         
@@ -610,9 +611,10 @@ public class DBFile : ObjectStream
     }
 
     /// <summary>
-    /// Leaves the stream open; the FileStream stays in f.
+    /// Closes the FileStream held in f.
     /// </summary>
     public virtual void Close()
     {
+        if(f != null){ f.Close(); f = null; }
     }
 }
