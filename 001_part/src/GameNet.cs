@@ -322,6 +322,8 @@ static public class sGameNet
             if (--tcnt <= 0) {
                 sLog.writeln("synctime error!", tcnt);
                 Stop();
+                LoginState = GameLoginState.DISCONNECT;
+                sGameEvent.onServerDisconnect.invoke("channel");
             }
             else {
                 long dt = now - ltime;
