@@ -349,6 +349,8 @@ public partial class PopupManager : MonoBehaviour
                 }
             }
 
+            if (iIndex < 0)
+                return false;
             // An item can be in only one incubator at a time. A second attempt shows the
             // "incubator6" message in the confirm dialog instead.
             if (sGameDB.IncubateingCheck(getObject.iItemId))
