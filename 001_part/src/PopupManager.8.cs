@@ -486,6 +486,8 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void IsCheckTexture(cArrangeObjectInfo cInfo)
 	{
+		if (UseArrangeTemp == null || scDataTable.GetArrangeObjectInfo(UseArrangeTemp.iArrangeObjTableIndex) != cInfo)
+			return;
 		if (cInfo.iLoadCardTex == 2)
 		{
 			Transform transform = PopupLikeAndBattle.FindChild("Card");
