@@ -496,12 +496,12 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             }
         }
         string text = string.Empty;
-        // The slot buttons are named HybridSlot1Btn to HybridSlot3Btn, numbered from 1, and are
+        // The slot buttons are named HybridSlot0Btn to HybridSlot2Btn, numbered from 0, and are
         // all shown whatever the slot count.
-        for (int j = 1; j < 4; j++)
+        for (int j = 0; j < 3; j++)
         {
             text = "HybridSlot" + j + "Btn";
-            Transform transform = PopupIncubator.FindChild(text);
+            Transform transform = PopupHyBrid.FindChild(text);
             if ((bool)transform)
             {
                 transform.gameObject.SetActiveRecursively(true);
