@@ -842,8 +842,8 @@ public static class scQuestMgr
 	}
 
 	/// <summary>
-	/// The mid increment runs on every offered main quest, even ones just removed. iMid keeps the
-	/// mid of the last one, and main quests that require it are added without a duplicate check.
+	/// iMid keeps the mid of the last offered main quest, even one just removed, and main quests
+	/// that require it are added when not already offered or complete.
 	/// </summary>
 	public static void UpdateUserQuest()
 	{
@@ -858,7 +858,6 @@ public static class scQuestMgr
 				RemoveQuest( pcData );
 
 			iMid = pcData.mid;
-			++pcData.mid;
 		}
 
 		if( iMid > 0 )
@@ -866,7 +865,7 @@ public static class scQuestMgr
 			for( j=0 ; j<m_apMainQuest.length ; ++j )
 			{
 				cQuestData pcData = (cQuestData)m_apMainQuest[j];
-				if( pcData.reqmid > 0 && pcData.reqmid == iMid )
+				if( pcData.reqmid > 0 && pcData.reqmid == iMid && !HaveMainQuest( pcData.index ) && !sGameDB.QuestIsComplete( pcData.index ) )
 				{
 					m_apUserMainQuest.Add( pcData );
 					FindUserSubQuest( pcData.mid );
