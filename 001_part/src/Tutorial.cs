@@ -480,15 +480,14 @@ public static class scTutorial
     }
 
     /// <summary>
-    /// Steps back and shows that row again; it stops at -1, but at -1 the table index below is out
-    /// of range.
+    /// Steps back and shows that row again; it stops at 0, the first row of the table.
     /// </summary>
     public static void PrevStep()
     {
         scTutorial.m_nStep = scTutorial.m_nStep - 1;
-        if (scTutorial.m_nStep < -1)
+        if (scTutorial.m_nStep < 0)
         {
-            scTutorial.m_nStep = -1;
+            scTutorial.m_nStep = 0;
         }
         scTutorial.HideArrowDown();
         scTutorial.HideArrowLeft();
