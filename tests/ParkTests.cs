@@ -106,6 +106,16 @@ public class ParkTests
 		Assert.Null(scGameModel.FindItem(it.iItemId));
 		Assert.Equal(-1, scGameModel.acNodes[node + 1].iArrangeIndex);
 		Assert.Equal(money - 25, sGameDB.Money);
+		// A road on the grid's last row keeps the cursor on the grid (its zone is opened on this client only, and
+		// the park load locks it again).
+		scGameModel.ZoneOpen(59, true);
+		Assert.True(M.ArrangeObjCreate(4000));
+		M.ArrangeObjectMoveInputProcess(79 * 80 + 35, 0);
+		Tap("arrangeok_ui");
+		Assert.Equal(4000, M.g_ObjInfoIndexForCurror);
+		Tap("arrangecal_ui");
+		sGameNet.NetCall((UnityScript.Lang.Array)(System.Array)new object[] { "ParkLoad" });
+		Booted.Until(() => scGameModel.GetZoneLocker(59).bLock);
 	}
 
 	[Fact]

@@ -1722,19 +1722,28 @@ public class MainObjectScript : MonoBehaviour
 					// Kinds 4, 5 and 6 (road, river and wall by their texture folders) keep the
 					// cursor open for repeated placement. It moves to the first free, unused
 					// neighbour in the order +80, +1, -1, -80. If none is free it still moves to
-					// +80.
+					// +80, or stays put on the last row.
 					if (6 != vInfo.iKind && 4 != vInfo.iKind && 5 != vInfo.iKind) {
 						sc_iGameTouchMode = 0;
 						ArrangeObjectHide();
 					} else {
+						int iBaseNode = sc_iLastArrargementNodeIndex;
 						int[] vMoveAdd = new int[] {
 								sc_iLastArrargementNodeIndex + 80, 
 								sc_iLastArrargementNodeIndex + 1, 
 								sc_iLastArrargementNodeIndex - 1, 
 								sc_iLastArrargementNodeIndex - 80
 							};
-						sc_iLastArrargementNodeIndex = vMoveAdd[0];
+						if (6400 > vMoveAdd[0]) {
+							sc_iLastArrargementNodeIndex = vMoveAdd[0];
+						}
 						for (int i = 0; i < vMoveAdd.Length; i++) {
+							if (0 > vMoveAdd[i] || 6400 <= vMoveAdd[i]) {
+								continue;
+							}
+							if ((1 == i && 0 == (iBaseNode + 1) % 80) || (2 == i && 0 == iBaseNode % 80)) {
+								continue;
+							}
 							cNode vNode = scGameModel.GetNode(vMoveAdd[i]);
 							if (-1 == vNode.iArrangeIndex && 0 == vNode.iNodeUseType) {
 								sc_iLastArrargementNodeIndex = vMoveAdd[i];
