@@ -137,8 +137,9 @@ public static class sLog
             text
         });
         // GameObject.Find returns null when no "HUDManager" exists, and GetComponent is then
-        // called on null.
-        HUDScript hUDScript = (HUDScript)GameObject.Find("HUDManager").GetComponent("HUDScript");
+        // skipped.
+        GameObject hudObject = GameObject.Find("HUDManager");
+        HUDScript hUDScript = (hudObject != null) ? (HUDScript)hudObject.GetComponent("HUDScript") : null;
         if ((bool)hUDScript)
         {
             hUDScript.SetDebugText(text);
