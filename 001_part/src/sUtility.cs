@@ -189,6 +189,7 @@ public static class sUtility {
 	        			// Keeps only the text after the opening quote; a cell with no text after
 	        			// it splits into two parts, so str[1] exists.
 	        			bufline = bufline + str[1] +"," ;
+	        			if( 2 < str.Length ) { ing = false; _csvline.Add(str[1]); }
 	        			}
 	        		else {
 	        			ing = false;
