@@ -112,7 +112,7 @@ using Object = UnityEngine.Object;
 	public static cNpcInfo GetNpcInfo(int iIndex)
     {
 		cNpcInfo sNpcInfo = null;
-		sNpcInfo = scNpcInfos[iIndex];
+		scNpcInfos.TryGetValue(iIndex, out sNpcInfo);
 		return sNpcInfo;
     }
     //존 정보 얻기
