@@ -173,6 +173,7 @@ public static class scGameModel
 		npcInfo.DeArrange();
 		eNpcDeArrange.invoke(acNpcObject[iIndex]);
 		acNpcObject[iIndex] = null;
+		iNpcObjectCount--;
 	}
 	
 	/// <summary>
@@ -188,6 +189,7 @@ public static class scGameModel
 				npcInfo.DeArrange();
 				eNpcDeArrange.invoke(acNpcObject[i]);
 				acNpcObject[i] = null;
+				iNpcObjectCount--;
 				break;
 			}
 		}
@@ -549,6 +551,7 @@ public static class scGameModel
 		if ( null == iHibrid ) return -1;
 		sTimer.Element element = iHibrid.kKey as sTimer.Element;
 		sTimer.KillDo(element);
+		iHibrid.Clear();
 		return 0;
 	}
 	
@@ -1118,9 +1121,9 @@ public static class scGameModel
 				iValue = iNodeIndex % 80;
 				if ( 0 == iValue ) bCheck = false;
 			}
-			// For size 4 this still allows row 78, but the footprint reaches +162, which is two
-			// rows down.
-			if ( true==bCheck && iNodeIndex >= 6320 ) bCheck = false;
+			// For size 4 the footprint reaches +162, which is two rows down, so rows 78 and 79 are
+			// rejected.
+			if ( true==bCheck && iNodeIndex >= 6240 ) bCheck = false;
 			if ( true==bCheck && iNodeIndex <= 79 ) bCheck = false;
 			if (true == bCheck) 
 				if ( ( ( ( ( ( ( ( ( ( ( ( ( ( ( 0 == acNodes[(iNodeIndex-81)].iNodeUseType && 0 == acNodes[(iNodeIndex-80)].iNodeUseType )
