@@ -1,4 +1,4 @@
-// Jobs 13 and 14: battles against a neighbour's dino, battle points, neighbour visits, favours, social rewards and
+// Battles against a neighbour's dino, battle points, neighbour visits, favours, social rewards and
 // the Facebook friend list.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Jobs 1, 2 and 6: the loading scenes, the boot from MainObjectScript.GameStart and the login to the park.
+// The loading scenes, the boot from MainObjectScript.GameStart and the login to the park.
 using System;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 7, 8, 9, 12 and 20: the park's load and view, arranging, rewards and level, zone unlock, the ambient parts.
+// The park's load and view, arranging, rewards and level, zone unlock, the ambient parts.
 using System;
 using System.Collections;
 using System.Linq;

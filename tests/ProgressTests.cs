@@ -1,4 +1,4 @@
-// Jobs 15 to 19: quests, tutorial, daily reward, UFO invasion, flying dinos.
+// Quests, tutorial, daily reward, UFO invasion, flying dinos.
 using System;
 using System.Collections.Generic;
 using System.Linq;

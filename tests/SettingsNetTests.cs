@@ -1,4 +1,4 @@
-// Jobs 1, 3, 4, 5, 6 (login error paths) and 24: loading scenes, settings, the resource package, tables and
+// Loading scenes, settings, the resource package, tables and
 // language, connect fail / kick / disconnect, logging.
 using System;
 using System.Collections;

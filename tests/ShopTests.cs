@@ -1,4 +1,4 @@
-// Jobs 10, 11, 21, 22 and 23: incubator, hybrid breeding, shops, popups and local notifications, driven from their handlers.
+// Incubator, hybrid breeding, shops, popups and local notifications, driven from their handlers.
 using System;
 using System.Linq;
 using UnityEngine;
