@@ -159,7 +159,6 @@ public static class scGameModel
 		for ( int i = 0; i < acNpcCount; i++ ) {
 			NpcDeArrange(i);
 		}
-		iNpcObjectCount = 0;
 	}
 	
 	/// <summary>
