@@ -391,7 +391,7 @@ public partial class PopupManager : MonoBehaviour {
 					if(HUDMgr.bCheckSocialReward == bTrue)
 					{
 						HUDMgr.bCheckSocialReward = false;
-						scAlarmPopupMgr.AddPopup(4, 0, null);
+						scAlarmPopupMgr.AddPopup((int)POPUP_TYPE.POPUP_TYPE_STAR_GET, 0, null);
 					}
 				}
 				RewardCard = null;

@@ -830,7 +830,7 @@ public static class scQuestMgr
 			{
 				pcData.bReward = sGameDB.QuestIsComplete( pcData.index );
 				m_pRewardQuest = pcData;
-				scAlarmPopupMgr.AddPopup( 5, pcData.index, string.Empty );
+				scAlarmPopupMgr.AddPopup( (int)POPUP_TYPE.POPUP_TYPE_QUEST_END, pcData.index, string.Empty );
 				sGameDB.QuestDone( pcData.index );
 
 				pcData.bReward = true;

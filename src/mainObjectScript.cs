@@ -1708,7 +1708,7 @@ public class MainObjectScript : MonoBehaviour
 							iBackupRot = 0;
 						}
 						
-						scAlarmPopupMgr.AddPopup(3, sc_iArrangeObjInfoIndex, string.Empty);
+						scAlarmPopupMgr.AddPopup((int)POPUP_TYPE.POPUP_TYPE_LV_SKILL, sc_iArrangeObjInfoIndex, string.Empty);
 						sGameDB.HybridEnd(PopupManager.iSelectHybrid, sc_iLastArrargementNodeIndex, iBackupRot);
 						com.DeleteDinoHybridCard(sc_iArrangeObjInfoIndex);
 						sc_iGameTouchMode = 0;
