@@ -59,8 +59,8 @@ public static class sEventManager
         {
             o = RuntimeServices.Coerce(o, typeof(string));
         }
-        Array array = sEventManager._get((string)o);
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+        Array handlers = sEventManager._get((string)o);
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(handlers);
         while (enumerator.MoveNext())
         {
             object current = enumerator.Current;
@@ -82,8 +82,8 @@ public static class sEventManager
         {
             o = RuntimeServices.Coerce(o, typeof(string));
         }
-        Array array = sEventManager._get((string)o);
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+        Array handlers = sEventManager._get((string)o);
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(handlers);
         while (enumerator.MoveNext())
         {
             object current = enumerator.Current;
@@ -104,8 +104,8 @@ public static class sEventManager
         {
             o = RuntimeServices.Coerce(o, typeof(string));
         }
-        Array array = sEventManager._get((string)o);
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+        Array handlers = sEventManager._get((string)o);
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(handlers);
         while (enumerator.MoveNext())
         {
             object current = enumerator.Current;
@@ -126,8 +126,8 @@ public static class sEventManager
         {
             o = RuntimeServices.Coerce(o, typeof(string));
         }
-        Array array = sEventManager._get((string)o);
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+        Array handlers = sEventManager._get((string)o);
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(handlers);
         while (enumerator.MoveNext())
         {
             object current = enumerator.Current;
@@ -148,8 +148,8 @@ public static class sEventManager
         {
             o = RuntimeServices.Coerce(o, typeof(string));
         }
-        Array array = sEventManager._get((string)o);
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+        Array handlers = sEventManager._get((string)o);
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(handlers);
         while (enumerator.MoveNext())
         {
             object current = enumerator.Current;

@@ -38,32 +38,30 @@ public static class sLog
     public static string tostring(string s, Array a, long offset, long length, string deli, ICallable fmtfn)
     {
         string text = (string.IsNullOrEmpty(s) ? string.Empty : s);
-        for (long num = offset; num < offset + length; num = num + 1)
+        for (long i = offset; i < offset + length; i = i + 1)
         {
             // A delimiter goes before each item except the first, unless a prefix s exists.
-            if (num > offset || !string.IsNullOrEmpty(s))
+            if (i > offset || !string.IsNullOrEmpty(s))
             {
                 text = RuntimeServices.op_Addition(text, deli);
             }
-            string text2 = text;
             object t_;
             if (fmtfn != null)
             {
-                object call = fmtfn.Call(new object[1]
+                t_ = fmtfn.Call(new object[1]
                 {
-                    a[(int)num]
+                    a[(int)i]
                 });
-                t_ = call;
             }
-            else if (RuntimeServices.EqualityOperator(null, a[(int)num]))
+            else if (RuntimeServices.EqualityOperator(null, a[(int)i]))
             {
                 t_ = "<nil>";
             }
             else
             {
-                t_ = a[(int)num].ToString();
+                t_ = a[(int)i].ToString();
             }
-            text = RuntimeServices.op_Addition(text2, t_);
+            text = RuntimeServices.op_Addition(text, t_);
         }
         return text;
     }
