@@ -16,26 +16,25 @@ public partial class PopupManager : MonoBehaviour
 		if (!HUDMgr.onGetCheckFBLogin())
 		{
 			bFBLogIn = true;
-			Transform transform = PopupConform.FindChild("CLabel");
-			var spriteText = (SpriteText)((Component)transform).GetComponent("SpriteText");
-			var labelText = spriteText;
-			object v = scMultiLanguage.GetV("fblogin");
-			if (!(v is string)) v = Boo.Lang.Runtime.RuntimeServices.Coerce(v, typeof(string));
-			labelText.Text = (string)v;
+			Transform labelTransform = PopupConform.FindChild("CLabel");
+			var labelText = (SpriteText)labelTransform.GetComponent("SpriteText");
+			object loginText = scMultiLanguage.GetV("fblogin");
+			if (!(loginText is string)) loginText = Boo.Lang.Runtime.RuntimeServices.Coerce(loginText, typeof(string));
+			labelText.Text = (string)loginText;
 			SetConformDialogOpen();
 		}
 		else
 		{
-			((Component)PopupShare).gameObject.SetActiveRecursively(false);
+			PopupShare.gameObject.SetActiveRecursively(false);
 			// The post is sent before the tutorial and quest state change, so it reads iShareType,
 			// strCheckDinoName and strCheckRank as they were when the popup opened.
 			SetFacebookShare(iShareType);
 			if (scTutorial.IsStart())
 			{
-				int num = scTutorial.GetStep();
+				int nStep = scTutorial.GetStep();
 				// Tutorial steps 5, 11, 22 and 34 advance by one. Step 9 goes back to 8, 14 to 13,
 				// and 20 or 21 jump to 23. Step 48 advances only for share type 5.
-				switch (num)
+				switch (nStep)
 				{
 					case 5:
 					case 11:
@@ -44,16 +43,16 @@ public partial class PopupManager : MonoBehaviour
 						scTutorial.NextStep();
 						break;
 					default:
-						if (num == 9)
+						if (nStep == 9)
 							scTutorial.SetStep(8);
-						else if (num == 48)
+						else if (nStep == 48)
 						{
 							if (iShareType == 5)
 								scTutorial.NextStep();
 						}
 						else
 						{
-							switch (num)
+							switch (nStep)
 							{
 								case 44:
 								case 43:
@@ -65,9 +64,9 @@ public partial class PopupManager : MonoBehaviour
 										scTutorial.SetStep(39);
 									break;
 								default:
-									if (num == 14)
+									if (nStep == 14)
 										scTutorial.SetStep(13);
-									else if (num == 21 || num == 20)
+									else if (nStep == 21 || nStep == 20)
 										scTutorial.SetStep(23);
 									break;
 							}
@@ -94,11 +93,11 @@ public partial class PopupManager : MonoBehaviour
 	public virtual void SetInvokePopupShareCloseBtn()
 	{
 		com.SoundPlay(1);
-		((Component)PopupShare).gameObject.SetActiveRecursively(false);
+		PopupShare.gameObject.SetActiveRecursively(false);
 		if (scTutorial.IsStart())
 		{
-			int num = scTutorial.GetStep();
-			switch (num)
+			int nStep = scTutorial.GetStep();
+			switch (nStep)
 			{
 				case 5:
 				case 11:
@@ -107,16 +106,16 @@ public partial class PopupManager : MonoBehaviour
 					scTutorial.NextStep();
 					break;
 				default:
-					if (num == 9)
+					if (nStep == 9)
 						scTutorial.SetStep(8);
-					else if (num == 48)
+					else if (nStep == 48)
 					{
 						if (iShareType == 5)
 							scTutorial.NextStep();
 					}
 					else
 					{
-						switch (num)
+						switch (nStep)
 						{
 							case 44:
 							case 43:
@@ -125,9 +124,9 @@ public partial class PopupManager : MonoBehaviour
 									scTutorial.SetStep(39);
 								break;
 							default:
-								if (num == 14)
+								if (nStep == 14)
 									scTutorial.SetStep(13);
-								else if (num == 21 || num == 20)
+								else if (nStep == 21 || nStep == 20)
 									scTutorial.SetStep(23);
 								break;
 						}
@@ -149,11 +148,11 @@ public partial class PopupManager : MonoBehaviour
 	public virtual void SetInvokePopupShareNoBtn()
 	{
 		com.SoundPlay(1);
-		((Component)PopupShare).gameObject.SetActiveRecursively(false);
+		PopupShare.gameObject.SetActiveRecursively(false);
 		if (scTutorial.IsStart())
 		{
-			int num = scTutorial.GetStep();
-			switch (num)
+			int nStep = scTutorial.GetStep();
+			switch (nStep)
 			{
 				case 5:
 				case 11:
@@ -162,18 +161,18 @@ public partial class PopupManager : MonoBehaviour
 					scTutorial.NextStep();
 					break;
 				default:
-					if (num == 9)
+					if (nStep == 9)
 						scTutorial.SetStep(8);
-					else if (num == 48)
+					else if (nStep == 48)
 					{
 						if (iShareType == 5)
 							scTutorial.NextStep();
 					}
-					else if (num == 14)
+					else if (nStep == 14)
 						scTutorial.SetStep(13);
 					else
 					{
-						switch (num)
+						switch (nStep)
 						{
 							case 44:
 							case 43:
@@ -182,7 +181,7 @@ public partial class PopupManager : MonoBehaviour
 									scTutorial.SetStep(39);
 								break;
 							default:
-								if (num == 21 || num == 20)
+								if (nStep == 21 || nStep == 20)
 									scTutorial.SetStep(23);
 								break;
 						}
@@ -246,9 +245,9 @@ public partial class PopupManager : MonoBehaviour
 			}
 			case 4:
 			{
-				object v = scMultiLanguage.GetV("conform27");
-				if (!(v is string)) v = Boo.Lang.Runtime.RuntimeServices.Coerce(v, typeof(string));
-				HUDMgr.onSetWallPhoto(0, string.Empty, string.Empty, (string)v, strlink, strlink);
+				object wallText = scMultiLanguage.GetV("conform27");
+				if (!(wallText is string)) wallText = Boo.Lang.Runtime.RuntimeServices.Coerce(wallText, typeof(string));
+				HUDMgr.onSetWallPhoto(0, string.Empty, string.Empty, (string)wallText, strlink, strlink);
 				break;
 			}
 		}
@@ -263,35 +262,34 @@ public partial class PopupManager : MonoBehaviour
 		string strlink = "Hello Dino";
 		if (RankUpArrange != null)
 		{
-			string str = scMultiLanguage.GetV("ZoologicalName") + ": " + RankUpArrange.strZoologicalName;
-			string text = string.Empty;
+			string strZoological = scMultiLanguage.GetV("ZoologicalName") + ": " + RankUpArrange.strZoologicalName;
+			string strSize = string.Empty;
 			// Weights of 1000 or more are shown in the "weight1" unit after integer division, so
 			// 2500 shows as 2. Smaller weights are shown in kg.
 			if (RankUpArrange.iWeight >= 1000)
 			{
-				int num = checked((int)(RankUpArrange.iWeight / 1000));
-				text = scMultiLanguage.GetV("weight") + ": " + num + scMultiLanguage.GetV("weight1");
+				int weightUnit = checked((int)(RankUpArrange.iWeight / 1000));
+				strSize = scMultiLanguage.GetV("weight") + ": " + weightUnit + scMultiLanguage.GetV("weight1");
 			}
 			else
-				text = scMultiLanguage.GetV("weight") + ": " + RankUpArrange.iWeight + "kg";
+				strSize = scMultiLanguage.GetV("weight") + ": " + RankUpArrange.iWeight + "kg";
 
-			string str2 = scMultiLanguage.GetV("length") + ": " + RankUpArrange.fLength + "m";
-			int num2 = 0;
+			string strLength = scMultiLanguage.GetV("length") + ": " + RankUpArrange.fLength + "m";
+			int iGrade = 0;
 			// Maps the grade letter to an index into the stat arrays: N=0, R=1, U=2, L=3. Any
 			// other letter falls back to index 0.
-			string text2 = strCheckRank;
-			if (text2 == "N")
-				num2 = 0;
-			else if (text2 == "R")
-				num2 = 1;
-			else if (text2 == "U")
-				num2 = 2;
-			else if (text2 == "L")
-				num2 = 3;
-			string str3 = scMultiLanguage.GetV("grade1") + ": " + strCheckRank;
-			string str4 = scMultiLanguage.GetV("attack") + ": " + RankUpArrange.aigradeAttack[num2];
-			string str5 = scMultiLanguage.GetV("stamina") + ": " + RankUpArrange.aiAgradeVal[num2];
-			strlink = " / " + str + " / " + text + " / " + str2 + " / " + str3 + " / " + str4 + " / " + str5 + " / ";
+			if (strCheckRank == "N")
+				iGrade = 0;
+			else if (strCheckRank == "R")
+				iGrade = 1;
+			else if (strCheckRank == "U")
+				iGrade = 2;
+			else if (strCheckRank == "L")
+				iGrade = 3;
+			string strGrade = scMultiLanguage.GetV("grade1") + ": " + strCheckRank;
+			string strAttack = scMultiLanguage.GetV("attack") + ": " + RankUpArrange.aigradeAttack[iGrade];
+			string strStamina = scMultiLanguage.GetV("stamina") + ": " + RankUpArrange.aiAgradeVal[iGrade];
+			strlink = " / " + strZoological + " / " + strSize + " / " + strLength + " / " + strGrade + " / " + strAttack + " / " + strStamina + " / ";
 		}
 
 		return strlink;
@@ -307,20 +305,19 @@ public partial class PopupManager : MonoBehaviour
 		if (!HUDMgr.onGetCheckFBLogin())
 		{
 			bFBLogIn = true;
-			Transform transform = PopupConform.FindChild("CLabel");
-			var spriteText = (SpriteText)((Component)transform).GetComponent("SpriteText");
-			var labelText = spriteText;
-			object v = scMultiLanguage.GetV("fblogin");
-			if (!(v is string)) v = Boo.Lang.Runtime.RuntimeServices.Coerce(v, typeof(string));
-			labelText.Text = (string)v;
+			Transform labelTransform = PopupConform.FindChild("CLabel");
+			var labelText = (SpriteText)labelTransform.GetComponent("SpriteText");
+			object loginText = scMultiLanguage.GetV("fblogin");
+			if (!(loginText is string)) loginText = Boo.Lang.Runtime.RuntimeServices.Coerce(loginText, typeof(string));
+			labelText.Text = (string)loginText;
 			SetConformDialogOpen();
 		}
 		else
 		{
 			if (scTutorial.IsStart())
 			{
-				int num = scTutorial.GetStep();
-				switch (num)
+				int nStep = scTutorial.GetStep();
+				switch (nStep)
 				{
 					case 5:
 					case 11:
@@ -328,7 +325,7 @@ public partial class PopupManager : MonoBehaviour
 						scTutorial.NextStep();
 						break;
 					default:
-						if (num == 48)
+						if (nStep == 48)
 						{
 							// Marks the TRAINING tutorial flag as complete in the saved tutorial
 							// bits, if it is not set yet, before the step can advance.
@@ -338,7 +335,7 @@ public partial class PopupManager : MonoBehaviour
 						}
 						else
 						{
-							switch (num)
+							switch (nStep)
 							{
 								case 44:
 								case 43:
@@ -347,9 +344,9 @@ public partial class PopupManager : MonoBehaviour
 										scTutorial.SetStep(39);
 									break;
 								default:
-									if (num == 14)
+									if (nStep == 14)
 										scTutorial.SetStep(13);
-									else if (num == 21 || num == 20)
+									else if (nStep == 21 || nStep == 20)
 										scTutorial.SetStep(23);
 									break;
 							}
@@ -359,7 +356,7 @@ public partial class PopupManager : MonoBehaviour
 				}
 			}
 
-			((Component)PopupShare).gameObject.SetActiveRecursively(false);
+			PopupShare.gameObject.SetActiveRecursively(false);
 			scAlarmPopupMgr.bShowPopup = false;
 			if (iShareType == 5)
 				scQuestMgr.RemoveMainQuest();
@@ -375,23 +372,23 @@ public partial class PopupManager : MonoBehaviour
 		// Buttons are found while inactive (includeInactive is true) and bound by their object
 		// name. A renamed button gets no handler.
 		PopupLikeAndBattle = (Transform)UnityEngine.Object.Instantiate(PopupLikeAndBattle);
-		UIButton uIButton = null;
+		UIButton button = null;
 		Component[] componentsInChildren = PopupLikeAndBattle.GetComponentsInChildren(typeof(UIButton), true);
 		for (int i = 0; i < componentsInChildren.Length; i = checked(i + 1))
 		{
-			uIButton = (UIButton)componentsInChildren[i];
-			if (uIButton)
+			button = (UIButton)componentsInChildren[i];
+			if (button)
 			{
-				uIButton.scriptWithMethodToInvoke = this;
-				string name = ((UnityEngine.Object)uIButton).name;
-				if (name == "PopupCloseBtn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokePopupLikeCloseBtn(); });
-				else if (name == "BattleBtn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokePopupLikeBattleBtn(); });
+				button.scriptWithMethodToInvoke = this;
+				string buttonName = button.name;
+				if (buttonName == "PopupCloseBtn")
+					button.SetValueChangedDelegate(delegate { SetInvokePopupLikeCloseBtn(); });
+				else if (buttonName == "BattleBtn")
+					button.SetValueChangedDelegate(delegate { SetInvokePopupLikeBattleBtn(); });
 			}
 		}
 
-		((Component)PopupLikeAndBattle).gameObject.SetActiveRecursively(false);
+		PopupLikeAndBattle.gameObject.SetActiveRecursively(false);
 	}
 
 	/// <summary>
@@ -400,80 +397,78 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void SetLikeAndBattleSet(cArrangeObject UseArrangeObj)
 	{
-		((Component)PopupLikeAndBattle).gameObject.SetActiveRecursively(true);
-		cArrangeObjectInfo cArrangeObjectInfo = null;
-		Transform transform = null;
-		Transform transform2 = null;
-		cArrangeObjectInfo = scDataTable.GetArrangeObjectInfo(UseArrangeObj.iArrangeObjTableIndex);
+		PopupLikeAndBattle.gameObject.SetActiveRecursively(true);
+		cArrangeObjectInfo arrangeInfo = null;
+		Transform cardTransform = null;
+		Transform labelTransform = null;
+		arrangeInfo = scDataTable.GetArrangeObjectInfo(UseArrangeObj.iArrangeObjTableIndex);
 		// Asks for the card texture to be loaded. Until it arrives, a placeholder at reduced scale
 		// is shown and IsCheckTexture swaps in the real one.
 		scObjTexLoadingManager.ReserveLoadCard(UseArrangeObj.iArrangeObjTableIndex);
 		UseArrangeTemp = UseArrangeObj;
-		transform2 = PopupLikeAndBattle.FindChild("CLabel");
-		var spriteText = (SpriteText)((Component)transform2).GetComponent("SpriteText");
-		spriteText.Text = cArrangeObjectInfo.sLocalName;
-		transform = PopupLikeAndBattle.FindChild("Card");
-		var uIButton = (UIButton)((Component)transform.FindChild("DinoImage")).GetComponent("UIButton");
-		if ((bool)cArrangeObjectInfo.tCardTexture)
+		labelTransform = PopupLikeAndBattle.FindChild("CLabel");
+		var labelText = (SpriteText)labelTransform.GetComponent("SpriteText");
+		labelText.Text = arrangeInfo.sLocalName;
+		cardTransform = PopupLikeAndBattle.FindChild("Card");
+		var dinoImageBtn = (UIButton)cardTransform.FindChild("DinoImage").GetComponent("UIButton");
+		if ((bool)arrangeInfo.tCardTexture)
 		{
-			((Component)uIButton).renderer.material.mainTexture = (Texture)cArrangeObjectInfo.tCardTexture;
-			((Component)uIButton).transform.localScale = new Vector3(1, 1, 1);
+			dinoImageBtn.renderer.material.mainTexture = arrangeInfo.tCardTexture;
+			dinoImageBtn.transform.localScale = new Vector3(1, 1, 1);
 		}
 		else
 		{
-			((Component)uIButton).renderer.material.mainTexture = (Texture)TMgr.Get("card/notloading");
-			((Component)uIButton).transform.localScale = new Vector3(0.2f, 0.3f, 1);
+			dinoImageBtn.renderer.material.mainTexture = TMgr.Get("card/notloading");
+			dinoImageBtn.transform.localScale = new Vector3(0.2f, 0.3f, 1);
 		}
 
-		IsCheckTexture(cArrangeObjectInfo);
-		var uIButton2 = (UIButton)((Component)transform.FindChild("DinoMoneyImage")).GetComponent("UIButton");
-		var spriteText2 = (SpriteText)((Component)transform.FindChild("Money")).GetComponent("SpriteText");
-		string text = scMultiLanguage.T(cArrangeObjectInfo.iCost);
-		if ((int)cArrangeObjectInfo.eWealthType == 0)
+		IsCheckTexture(arrangeInfo);
+		var moneyImageBtn = (UIButton)cardTransform.FindChild("DinoMoneyImage").GetComponent("UIButton");
+		var moneyText = (SpriteText)cardTransform.FindChild("Money").GetComponent("SpriteText");
+		string strCost = scMultiLanguage.T(arrangeInfo.iCost);
+		if ((int)arrangeInfo.eWealthType == 0)
 		{
-			((Component)uIButton2).renderer.material.mainTexture = (Texture)TMgr.Get("card/card_coin");
-			spriteText2.Text = string.Empty + text;
+			moneyImageBtn.renderer.material.mainTexture = TMgr.Get("card/card_coin");
+			moneyText.Text = string.Empty + strCost;
 		}
 		else
 		{
-			((Component)uIButton2).renderer.material.mainTexture = (Texture)TMgr.Get("card/card_star");
-			spriteText2.Text = string.Empty + text;
+			moneyImageBtn.renderer.material.mainTexture = TMgr.Get("card/card_star");
+			moneyText.Text = string.Empty + strCost;
 		}
 
 		// The item grade (0 to 3) picks the frame, the rank letter and the index into the attack
 		// and stamina arrays. A grade outside 0 to 3 leaves the frame texture null and the rank
 		// text unchanged.
-		int num = sGameDB.GetItemGrade(UseArrangeObj.iItemId);
-		var uIButton3 = (UIButton)((Component)transform.FindChild("DinoCardImage")).GetComponent("UIButton");
-		Texture2D texture2D = null;
-		if (num == 0)
-			texture2D = TMgr.GetLang("card_nomal");
-		else if (num == 1)
-			texture2D = TMgr.GetLang("card_rare");
-		else if (num == 2)
-			texture2D = TMgr.GetLang("card_unique");
-		else if (num == 3)
-			texture2D = TMgr.GetLang("card_legend");
-		((Component)uIButton3).renderer.material.mainTexture = (Texture)texture2D;
-		var spriteText3 = (SpriteText)((Component)transform.FindChild("DinoName")).GetComponent("SpriteText");
-		spriteText3.Text = cArrangeObjectInfo.sLocalName;
-		var spriteText4 = (SpriteText)((Component)transform.FindChild("Level")).GetComponent("SpriteText");
-		int num2 = cArrangeObjectInfo.iLevel;
-		spriteText4.Text = num2.ToString();
-		var spriteText5 = (SpriteText)((Component)transform.FindChild("Rank")).GetComponent("SpriteText");
-		int num3 = num;
-		if (num3 == 0)
-			spriteText5.Text = "N";
-		else if (num3 == 1)
-			spriteText5.Text = "R";
-		else if (num3 == 2)
-			spriteText5.Text = "U";
-		else if (num3 == 3)
-			spriteText5.Text = "L";
-		var spriteText6 = (SpriteText)((Component)transform.FindChild("Attack")).GetComponent("SpriteText");
-		spriteText6.Text = string.Empty + cArrangeObjectInfo.aigradeAttack[num];
-		var spriteText7 = (SpriteText)((Component)transform.FindChild("Stamina")).GetComponent("SpriteText");
-		spriteText7.Text = string.Empty + cArrangeObjectInfo.aiAgradeVal[num];
+		int iGrade = sGameDB.GetItemGrade(UseArrangeObj.iItemId);
+		var cardFrameBtn = (UIButton)cardTransform.FindChild("DinoCardImage").GetComponent("UIButton");
+		Texture2D frameTexture = null;
+		if (iGrade == 0)
+			frameTexture = TMgr.GetLang("card_nomal");
+		else if (iGrade == 1)
+			frameTexture = TMgr.GetLang("card_rare");
+		else if (iGrade == 2)
+			frameTexture = TMgr.GetLang("card_unique");
+		else if (iGrade == 3)
+			frameTexture = TMgr.GetLang("card_legend");
+		cardFrameBtn.renderer.material.mainTexture = frameTexture;
+		var dinoNameText = (SpriteText)cardTransform.FindChild("DinoName").GetComponent("SpriteText");
+		dinoNameText.Text = arrangeInfo.sLocalName;
+		var levelText = (SpriteText)cardTransform.FindChild("Level").GetComponent("SpriteText");
+		levelText.Text = arrangeInfo.iLevel.ToString();
+		var rankText = (SpriteText)cardTransform.FindChild("Rank").GetComponent("SpriteText");
+		if (iGrade == 0)
+			rankText.Text = "N";
+		else if (iGrade == 1)
+			rankText.Text = "R";
+		else if (iGrade == 2)
+			rankText.Text = "U";
+		else if (iGrade == 3)
+			rankText.Text = "L";
+		var attackText = (SpriteText)cardTransform.FindChild("Attack").GetComponent("SpriteText");
+		attackText.Text = string.Empty + arrangeInfo.aigradeAttack[iGrade];
+		var staminaText = (SpriteText)cardTransform.FindChild("Stamina").GetComponent("SpriteText");
+		staminaText.Text = string.Empty + arrangeInfo.aiAgradeVal[iGrade];
 		// Tutorial step 29 advances when the card is shown. Closing the popup at step 30 sends it
 		// back.
 		if (scTutorial.IsStart() && scTutorial.GetStep() == 29)
@@ -490,10 +485,10 @@ public partial class PopupManager : MonoBehaviour
 			return;
 		if (cInfo.iLoadCardTex == 2)
 		{
-			Transform transform = PopupLikeAndBattle.FindChild("Card");
-			var uIButton = (UIButton)((Component)transform.FindChild("DinoImage")).GetComponent("UIButton");
-			((Component)uIButton).renderer.material.mainTexture = (Texture)cInfo.tCardTexture;
-			((Component)uIButton).transform.localScale = new Vector3(1, 1, 1);
+			Transform cardTransform = PopupLikeAndBattle.FindChild("Card");
+			var dinoImageBtn = (UIButton)cardTransform.FindChild("DinoImage").GetComponent("UIButton");
+			dinoImageBtn.renderer.material.mainTexture = cInfo.tCardTexture;
+			dinoImageBtn.transform.localScale = new Vector3(1, 1, 1);
 			return;
 		}
 
@@ -505,7 +500,7 @@ public partial class PopupManager : MonoBehaviour
 	public virtual void SetInvokePopupLikeCloseBtn()
 	{
 		com.SoundPlay(1);
-		((Component)PopupLikeAndBattle).gameObject.SetActiveRecursively(false);
+		PopupLikeAndBattle.gameObject.SetActiveRecursively(false);
 		if (scTutorial.IsStart() && scTutorial.GetStep() == 30)
 			scTutorial.PrevStep();
 	}
@@ -518,15 +513,15 @@ public partial class PopupManager : MonoBehaviour
 	{
 		if (HUDMgr.iBattlePoint == 0)
 		{
-			Transform transform = PopupConform.FindChild("CLabel");
-			var spriteText = (SpriteText)((Component)transform).GetComponent("SpriteText");
-			if ((bool)spriteText)
-				spriteText.Text = scMultiLanguage.GetV("reBattlepoint3") + "\n" + scMultiLanguage.GetV("reBattlepoint4");
+			Transform labelTransform = PopupConform.FindChild("CLabel");
+			var labelText = (SpriteText)labelTransform.GetComponent("SpriteText");
+			if ((bool)labelText)
+				labelText.Text = scMultiLanguage.GetV("reBattlepoint3") + "\n" + scMultiLanguage.GetV("reBattlepoint4");
 			SetConformDialogOpen();
 		}
 		else
 		{
-			((Component)PopupLikeAndBattle).gameObject.SetActiveRecursively(false);
+			PopupLikeAndBattle.gameObject.SetActiveRecursively(false);
 			SetInvokeBattle();
 		}
 	}
@@ -538,27 +533,27 @@ public partial class PopupManager : MonoBehaviour
 	public virtual void StartPopupParkGrade()
 	{
 		PopupParkGrade = (Transform)UnityEngine.Object.Instantiate(PopupParkGrade);
-		UIButton uIButton = null;
+		UIButton button = null;
 		Component[] componentsInChildren = PopupParkGrade.GetComponentsInChildren(typeof(UIButton), true);
 		for (int i = 0; i < componentsInChildren.Length; i = checked(i + 1))
 		{
-			uIButton = (UIButton)componentsInChildren[i];
-			if (uIButton)
+			button = (UIButton)componentsInChildren[i];
+			if (button)
 			{
-				uIButton.scriptWithMethodToInvoke = this;
-				string name = ((UnityEngine.Object)uIButton).name;
-				if (name == "PopupCloseBtn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokeParkGradeCloseBtn(); });
+				button.scriptWithMethodToInvoke = this;
+				string buttonName = button.name;
+				if (buttonName == "PopupCloseBtn")
+					button.SetValueChangedDelegate(delegate { SetInvokeParkGradeCloseBtn(); });
 			}
 		}
 
-		((Component)PopupParkGrade).gameObject.SetActiveRecursively(false);
+		PopupParkGrade.gameObject.SetActiveRecursively(false);
 	}
 
 	public virtual void SetInvokeParkGradeCloseBtn()
 	{
 		com.SoundPlay(1);
-		((Component)PopupParkGrade).gameObject.SetActiveRecursively(false);
+		PopupParkGrade.gameObject.SetActiveRecursively(false);
 	}
 
 	public virtual void SetFavorTime()
@@ -578,23 +573,23 @@ public partial class PopupManager : MonoBehaviour
 	public virtual void StartPopupBattleReCharge()
 	{
 		PopupBattleReCharge = (Transform)UnityEngine.Object.Instantiate(PopupBattleReCharge);
-		UIButton uIButton = null;
+		UIButton button = null;
 		Component[] componentsInChildren = PopupBattleReCharge.GetComponentsInChildren(typeof(UIButton), true);
 		for (int i = 0; i < componentsInChildren.Length; i = checked(i + 1))
 		{
-			uIButton = (UIButton)componentsInChildren[i];
-			if (uIButton)
+			button = (UIButton)componentsInChildren[i];
+			if (button)
 			{
-				uIButton.scriptWithMethodToInvoke = this;
-				string name = ((UnityEngine.Object)uIButton).name;
-				if (name == "CBattleBtn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokePopupBattleReChargeBattlebtn(); });
-				else if (name == "CChargeBtn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokePopupBattleReChargeReChargebtn(); });
+				button.scriptWithMethodToInvoke = this;
+				string buttonName = button.name;
+				if (buttonName == "CBattleBtn")
+					button.SetValueChangedDelegate(delegate { SetInvokePopupBattleReChargeBattlebtn(); });
+				else if (buttonName == "CChargeBtn")
+					button.SetValueChangedDelegate(delegate { SetInvokePopupBattleReChargeReChargebtn(); });
 			}
 		}
 
-		((Component)PopupBattleReCharge).gameObject.SetActiveRecursively(false);
+		PopupBattleReCharge.gameObject.SetActiveRecursively(false);
 	}
 
 	/// <summary>
@@ -607,9 +602,9 @@ public partial class PopupManager : MonoBehaviour
 		if (sGameDB.CheckVandMy())
 		{
 			sNeighborlist.ClearList(true);
-			var uIButton = (UIButton)((Component)PopupNeighborScroll.FindChild("PopupSocialBtn")).GetComponent("UIButton");
-			((Component)uIButton).renderer.material.mainTexture = (Texture)TMgr.GetLang("battleto");
-			((Component)PopupNeighborScroll).gameObject.SetActiveRecursively(true);
+			var socialBtn = (UIButton)PopupNeighborScroll.FindChild("PopupSocialBtn").GetComponent("UIButton");
+			socialBtn.renderer.material.mainTexture = TMgr.GetLang("battleto");
+			PopupNeighborScroll.gameObject.SetActiveRecursively(true);
 			HUDMgr.onGetFriends();
 			if (scTutorial.IsStart() && scTutorial.GetStep() == 25)
 				scTutorial.SetStep(27);
@@ -619,7 +614,7 @@ public partial class PopupManager : MonoBehaviour
 
 		// The recharge popup closes on both paths.
 		HUDMgr.bBattleCheck = false;
-		((Component)PopupBattleReCharge).gameObject.SetActiveRecursively(false);
+		PopupBattleReCharge.gameObject.SetActiveRecursively(false);
 	}
 
 	public virtual void SetInvokePopupBattleReChargeReChargebtn()
@@ -643,33 +638,33 @@ public partial class PopupManager : MonoBehaviour
 	public virtual void StartPopupSocialReward()
 	{
 		PopupSocialReward = (Transform)UnityEngine.Object.Instantiate(PopupSocialReward);
-		UIButton uIButton = null;
+		UIButton button = null;
 		Component[] componentsInChildren = PopupSocialReward.GetComponentsInChildren(typeof(UIButton), true);
 		for (int i = 0; i < componentsInChildren.Length; i = checked(i + 1))
 		{
-			uIButton = (UIButton)componentsInChildren[i];
-			if (uIButton)
+			button = (UIButton)componentsInChildren[i];
+			if (button)
 			{
-				uIButton.scriptWithMethodToInvoke = this;
-				string name = ((UnityEngine.Object)uIButton).name;
-				if (name == "PopupCloseBtn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokeSRewardCloseBtn(); });
-				else if (name == "img1Btn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokeSRewardimg1Btn(); });
-				else if (name == "img2Btn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokeSRewardimg2Btn(); });
-				else if (name == "img3Btn")
-					uIButton.SetValueChangedDelegate(delegate { SetInvokeSRewardimg3Btn(); });
+				button.scriptWithMethodToInvoke = this;
+				string buttonName = button.name;
+				if (buttonName == "PopupCloseBtn")
+					button.SetValueChangedDelegate(delegate { SetInvokeSRewardCloseBtn(); });
+				else if (buttonName == "img1Btn")
+					button.SetValueChangedDelegate(delegate { SetInvokeSRewardimg1Btn(); });
+				else if (buttonName == "img2Btn")
+					button.SetValueChangedDelegate(delegate { SetInvokeSRewardimg2Btn(); });
+				else if (buttonName == "img3Btn")
+					button.SetValueChangedDelegate(delegate { SetInvokeSRewardimg3Btn(); });
 			}
 		}
 
-		((Component)PopupSocialReward).gameObject.SetActiveRecursively(false);
+		PopupSocialReward.gameObject.SetActiveRecursively(false);
 	}
 
 	public virtual void SetInvokeSRewardCloseBtn()
 	{
 		com.SoundPlay(1);
-		((Component)PopupSocialReward).gameObject.SetActiveRecursively(false);
+		PopupSocialReward.gameObject.SetActiveRecursively(false);
 	}
 
 	/// <summary>
@@ -678,8 +673,7 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void SetInvokeSRewardimg1Btn()
 	{
-		bool flag = true;
-		if (bOneCheck == flag)
+		if (bOneCheck)
 			return;
 		sGameDB.SocialReward();
 		RewardCard = PopupSocialReward.FindChild("img1Btn");
@@ -688,8 +682,7 @@ public partial class PopupManager : MonoBehaviour
 
 	public virtual void SetInvokeSRewardimg2Btn()
 	{
-		bool flag = true;
-		if (bOneCheck == flag)
+		if (bOneCheck)
 			return;
 		sGameDB.SocialReward();
 		RewardCard = PopupSocialReward.FindChild("img2Btn");
@@ -698,8 +691,7 @@ public partial class PopupManager : MonoBehaviour
 
 	public virtual void SetInvokeSRewardimg3Btn()
 	{
-		bool flag = true;
-		if (bOneCheck == flag)
+		if (bOneCheck)
 			return;
 		sGameDB.SocialReward();
 		RewardCard = PopupSocialReward.FindChild("img3Btn");
