@@ -12,8 +12,8 @@ public partial class PopupManager : MonoBehaviour {
 		// button. For example, day 3 hides buttons 4 and 5, and day 5 or more hides none.
 		for(int i =5; i > day; i--)
 		{
-			string num = "CheckBtn"+i;
-			Transform checkbtn =PopupDailyReward.FindChild(num);
+			string checkBtnName = "CheckBtn"+i;
+			Transform checkbtn =PopupDailyReward.FindChild(checkBtnName);
 			if(checkbtn)checkbtn.gameObject.SetActiveRecursively(false);
 		}
 		//슬롯에 번들 지급표시
@@ -22,8 +22,8 @@ public partial class PopupManager : MonoBehaviour {
 			// Bonus rows are zero-based, while the Label and MoneyImg names are one-based. So row
 			// i fills Label(i+1).
 			cDayRewardBonus daybonus =scDataTable.GetDayRewardBonus(i);
-			string num = "Label"+(i+1);
-			Transform goldnum = PopupDailyReward.FindChild(num);
+			string labelName = "Label"+(i+1);
+			Transform goldnum = PopupDailyReward.FindChild(labelName);
 			SpriteText goldnumLabel = goldnum.GetComponent("SpriteText") as SpriteText;
 			goldnumLabel.Text = "x " +daybonus.coinrate;
 			//버튼눌렀을때 지급해야하는 재화에대한 이미지
@@ -33,17 +33,17 @@ public partial class PopupManager : MonoBehaviour {
 			// texture, and the label keeps the "x coinrate" text set above.
 			if(culer.coin>0 && daybonus.star>0)
 			{
-				moneyImg.renderer.material.mainTexture =(Texture)TMgr.Get("card/card_coin_star");
+				moneyImg.renderer.material.mainTexture =TMgr.Get("card/card_coin_star");
 				goldnumLabel.Text = "x " +daybonus.coinrate+", + "+daybonus.star;
 			}
 			else if(culer.coin>0 && daybonus.star <= 0)
 			{
-				moneyImg.renderer.material.mainTexture=(Texture)TMgr.Get("card/card_coin");
+				moneyImg.renderer.material.mainTexture=TMgr.Get("card/card_coin");
 				goldnumLabel.Text = "x " +daybonus.coinrate;
 			}
 			else if(culer.coin <= 0 && daybonus.star > 0 )
 			{
-				moneyImg.renderer.material.mainTexture = (Texture)TMgr.Get("card/card_star");
+				moneyImg.renderer.material.mainTexture = TMgr.Get("card/card_star");
 				goldnumLabel.Text = "+ "+daybonus.star;
 			}
 		}
@@ -67,14 +67,14 @@ public partial class PopupManager : MonoBehaviour {
 		SpriteText dayjamnumLabel = dayjamnum.GetComponent("SpriteText") as SpriteText;
 		if(culer.coin > 0 && today.star>0)
 		{
-			daygoldbtn.renderer.material.mainTexture =(Texture)TMgr.Get("card/card_coin");
-			dayjambtn.renderer.material.mainTexture = (Texture)TMgr.Get("card/card_star");
+			daygoldbtn.renderer.material.mainTexture =TMgr.Get("card/card_coin");
+			dayjambtn.renderer.material.mainTexture = TMgr.Get("card/card_star");
 			daygoldnumLabel.Text = "+ "+culer.coin;
 			dayjamnumLabel.Text = "+ "+ today.star;
 		}
 		else if(culer.coin > 0 && today.star <=0)
 		{
-			daygoldbtn.renderer.material.mainTexture =(Texture)TMgr.Get("card/card_coin");
+			daygoldbtn.renderer.material.mainTexture =TMgr.Get("card/card_coin");
 			daygoldnumLabel.Text = "+ "+culer.coin;
 			dayjamnumLabel.Text = string.Empty;
 			// With a single reward, the second main slot is hidden entirely.
@@ -85,7 +85,7 @@ public partial class PopupManager : MonoBehaviour {
 		{
 			// When there is no coin reward, the star is shown in the gold slot, so the lone reward
 			// sits in the first position.
-			daygoldbtn.renderer.material.mainTexture =(Texture)TMgr.Get("card/card_star");
+			daygoldbtn.renderer.material.mainTexture =TMgr.Get("card/card_star");
 			daygoldnumLabel.Text = "+ "+today.star;
 			dayjamnumLabel.Text = string.Empty;
 			dayjambtn.gameObject.SetActiveRecursively(false);
@@ -163,15 +163,15 @@ public partial class PopupManager : MonoBehaviour {
 			// filled, and labels from the previous popup stay.
 			if(iDinoIndex > 1){
 				cLevelInfo levelrewardinfo= scDataTable.GetLevelInfo(iDinoIndex-1);
-				CLabel1Text.Text = (string)scMultiLanguage.GetV("conform16");
-				CLabel2Text.Text = (string)scMultiLanguage.GetV("congratulation");
+				CLabel1Text.Text = scMultiLanguage.GetV("conform16");
+				CLabel2Text.Text = scMultiLanguage.GetV("congratulation");
 				CLabel2_2Text.Text = string.Empty+scMultiLanguage.GetV("levelup")+" "+iDinoIndex;
 				text = scMultiLanguage.T(levelrewardinfo.iCoinReward);
 				CLabel3Text.Text = string.Empty+text+" "+scMultiLanguage.GetV("coin");
 				
 				CardTexImage.transform.localPosition = new Vector3(0.08324f, -0.36f, -0.3f);
 				CardTexImage.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-				CardTexImageBtn.renderer.material.mainTexture = (Texture)TMgr.Get("card/p_coin");
+				CardTexImageBtn.renderer.material.mainTexture = TMgr.Get("card/p_coin");
 
 
 				CardTexImageBtn.renderer.enabled=true;
@@ -194,8 +194,8 @@ public partial class PopupManager : MonoBehaviour {
 			strCheckPickURL = scDataTable.GetObjTextureURL(iDinoIndex,0);
 			strCheckRank = strRank;
 			strCheckDinoName = arrangeInfo.sLocalName;
-			CLabel1Text.Text = (string)scMultiLanguage.GetV("conform17");
-			CLabel2Text.Text = (string)scMultiLanguage.GetV("congratulation");
+			CLabel1Text.Text = scMultiLanguage.GetV("conform17");
+			CLabel2Text.Text = scMultiLanguage.GetV("congratulation");
 			// Word order differs by language. English puts grade words around the rank, while
 			// Korean and every other language append conform18 after the rank.
 			if(scDataTable.sLang=="kor")
@@ -208,7 +208,7 @@ public partial class PopupManager : MonoBehaviour {
 			
 			CardTexImage.transform.localPosition = new Vector3(0.08324f, -0.36f, -0.3f);
 			CardTexImage.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			CardTexImageBtn.renderer.material.mainTexture = (Texture)arrangeInfo.tCardTexture;
+			CardTexImageBtn.renderer.material.mainTexture = arrangeInfo.tCardTexture;
 			CardTexImageBtn.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
 			CardTexImageBtn.renderer.enabled=true;
 			
@@ -238,13 +238,13 @@ public partial class PopupManager : MonoBehaviour {
 			
 			strCheckPickURL = scDataTable.GetObjTextureURL(iDinoIndex,0);
 			strCheckDinoName = arrangeInfo.sLocalName;
-			CLabel1Text.Text = (string)scMultiLanguage.GetV("conform20");
-			CLabel2Text.Text = (string)scMultiLanguage.GetV("congratulation");
+			CLabel1Text.Text = scMultiLanguage.GetV("conform20");
+			CLabel2Text.Text = scMultiLanguage.GetV("congratulation");
 			CLabel2_2Text.Text = arrangeInfo.sLocalName+" "+scMultiLanguage.GetV("conform19");
 			CLabel3Text.Text ="";
 			CardTexImage.transform.localPosition = new Vector3(0.08324f, -0.36f, -0.3f);
 			CardTexImage.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			CardTexImageBtn.renderer.material.mainTexture = (Texture)arrangeInfo.tCardTexture;
+			CardTexImageBtn.renderer.material.mainTexture = arrangeInfo.tCardTexture;
 			CardTexImageBtn.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
 			
 			CardTexImageBtn.renderer.enabled=true;
@@ -258,9 +258,9 @@ public partial class PopupManager : MonoBehaviour {
 			
 			break;
 		case (int)POPUP_TYPE.POPUP_TYPE_STAR_GET : //별획득.
-			CLabel1Text.Text = (string)scMultiLanguage.GetV("faverman");
+			CLabel1Text.Text = scMultiLanguage.GetV("faverman");
 		
-			CLabel2Text.Text = (string)scMultiLanguage.GetV("congratulation");
+			CLabel2Text.Text = scMultiLanguage.GetV("congratulation");
 			CLabel2_2Text.Text = "";
 			// A star reward takes precedence; the coin amount is shown only when no star was
 			// given.
@@ -269,13 +269,13 @@ public partial class PopupManager : MonoBehaviour {
 				text =scMultiLanguage.T(HUDMgr.iRewardStar);
 				CLabel3Text.Text = string.Empty+text+" "+scMultiLanguage.GetV("star");
 				
-				CardTexImageBtn.renderer.material.mainTexture = (Texture)TMgr.Get("Quest/star");
+				CardTexImageBtn.renderer.material.mainTexture = TMgr.Get("Quest/star");
 			}
 			else
 			{
 				text =scMultiLanguage.T(HUDMgr.iRewardCoin);
 				CLabel3Text.Text = string.Empty+text+" "+scMultiLanguage.GetV("coin");
-				CardTexImageBtn.renderer.material.mainTexture = (Texture)TMgr.Get("card/p_coin");
+				CardTexImageBtn.renderer.material.mainTexture = TMgr.Get("card/p_coin");
 			}
 			CardTexImage.transform.localPosition = new Vector3(0.08324f, -0.36f, -0.3f);
 			CardTexImage.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -297,19 +297,19 @@ public partial class PopupManager : MonoBehaviour {
 		// already hold.
 		case (int)POPUP_TYPE.POPUP_TYPE_QUEST_END :
 			
-				CLabel1Text.Text = (string)scMultiLanguage.GetV("questcomplete");
+				CLabel1Text.Text = scMultiLanguage.GetV("questcomplete");
 				
 				CLabel3Text.Text = "";
 				CLabel2_2Text.Text = "";
-				CardTexImageBtn.renderer.material.mainTexture = (Texture)TMgr.Get("card/p_coin");
+				CardTexImageBtn.renderer.material.mainTexture = TMgr.Get("card/p_coin");
 				// This scale is overwritten only in the single-coin branch; the multi-icon layouts
 				// scale the transform instead.
 				CardTexImageBtn.transform.localScale=new Vector3(1.2f, 1.0f, 1.0f);
 				CardTexImage4Btn.renderer.enabled=false;
-				string fr = (string)scMultiLanguage.GetV("systemmgr4");
-				string coin = (string)scMultiLanguage.GetV("coin");
-				string star = (string)scMultiLanguage.GetV("star");
-				string exp = (string)scMultiLanguage.GetV("exp");
+				string fr = scMultiLanguage.GetV("systemmgr4");
+				string coin = scMultiLanguage.GetV("coin");
+				string star = scMultiLanguage.GetV("star");
+				string exp = scMultiLanguage.GetV("exp");
 				
 				cQuestData qdata=scQuestMgr.GetUserMainQuest(iDinoIndex);
 				string rwcoin = scMultiLanguage.T(qdata.rwcoin);
@@ -440,20 +440,20 @@ public partial class PopupManager : MonoBehaviour {
 			
 			// fr was declared in the quest case. C# scopes it to the whole switch, so it is
 			// assigned again here before use.
-			fr =(string)scMultiLanguage.GetV("systemmgr4");
+			fr =scMultiLanguage.GetV("systemmgr4");
 			CLabel3Text.Text = "";
 			CLabel2_2Text.Text = "";
 			// Any non-zero result counts as a win.
 			if(scBattleMgr.GetBattleResult()!= 0)
 			{
-				CLabel1Text.Text = (string)scMultiLanguage.GetV("win");
+				CLabel1Text.Text = scMultiLanguage.GetV("win");
 				
 				CLabel2Text.Text = fr+" : "+scGameSettingInfo.GetS("BattleWinSocial")+" "+scMultiLanguage.GetV("social");
 			}
 			else
 			{
 			
-				CLabel1Text.Text = (string)scMultiLanguage.GetV("lose");
+				CLabel1Text.Text = scMultiLanguage.GetV("lose");
 			CLabel2Text.Text = fr+" : "+scGameSettingInfo.GetS("BattleLoseSocial")+" "+scMultiLanguage.GetV("social");
 			}
 			
