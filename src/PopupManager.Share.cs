@@ -458,7 +458,7 @@ public partial class PopupManager : MonoBehaviour {
 			}
 			
 			// Battle results show no reward icons. Unlike the other cases, whole objects are
-			// deactivated here, and the next call brings them back at line 114.
+			// deactivated here, and the next call brings them back when it reactivates the popup.
 			CardTexImage.gameObject.SetActiveRecursively(false);
 			CardTexImage2.gameObject.SetActiveRecursively(false);
 			CardTexImage3.gameObject.SetActiveRecursively(false);

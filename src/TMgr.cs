@@ -119,7 +119,7 @@ public static class TMgr{
 		
 		// store panel
 		uiBtn = (UIButton)PopMgr.PopupStore.FindChild("PopupStoreBtn").GetComponent("UIButton");
-		// The store title uses a different texture than the menu's store button at line 83, even
+		// The store title uses a different texture than the menu's store button (PopupEtc), even
 		// though both children are named PopupStoreBtn.
 		uiBtn.renderer.material.mainTexture = TMgr.GetLang( "menu_2" );
 
@@ -177,7 +177,7 @@ public static class TMgr{
 		uiBtn.renderer.material.mainTexture = TMgr.GetLang( "newfriend" );
 
 		// This button is found under PopupNeighborScroll, not PopupSocial, even though it has the
-		// same child name as the one at line 133.
+		// same child name as the one under PopupSocial.
 		uiBtn = (UIButton)PopMgr.PopupNeighborScroll.FindChild("PopupSocialBtn").GetComponent("UIButton");
 		uiBtn.renderer.material.mainTexture = TMgr.GetLang( "friendto" );
 		
