@@ -135,14 +135,13 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
         // confirm button can tell which failure it is answering.
         onServerConnectFail = delegate(string type)
         {
-            bool flag = true;
             Transform t = PopupConform.FindChild("CLabel");
             SpriteText spriteText = (SpriteText)t.GetComponent("SpriteText");
             spriteText.Text = scMultiLanguage.GetV("connectmgr1") + "\n" + scMultiLanguage.GetV("connectmgr2");
             bConnect1 = true;
             // The loading scene object can sit above the confirm popup; it is hidden first so the
             // notice is visible. The disconnect handler does not do this.
-            if ((bool)vLsgo && vLsgo.gameObject.active == flag)
+            if ((bool)vLsgo && vLsgo.gameObject.active == true)
             {
                 vLsgo.SetActiveRecursively(false);
             }
@@ -158,7 +157,6 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
         };
         onServerKick = delegate(string reasion)
         {
-            bool flag = true;
             // Only this exact reason text shows the version notice; any other kick reason leaves
             // the screen as it is.
             if (reasion == "version missmatch")
@@ -167,7 +165,7 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
                 SpriteText spriteText = (SpriteText)t.GetComponent("SpriteText");
                 spriteText.Text = scMultiLanguage.GetV("connectmgr4") + "\n" + scMultiLanguage.GetV("connectmgr5");
                 bConnect3 = true;
-                if ((bool)vLsgo && vLsgo.gameObject.active == flag)
+                if ((bool)vLsgo && vLsgo.gameObject.active == true)
                 {
                     vLsgo.SetActiveRecursively(false);
                 }
@@ -254,12 +252,11 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual IEnumerator DoDino(int iType)
     {
-        bool flag = true;
-        PopupLoading.gameObject.SetActiveRecursively(flag);
+        PopupLoading.gameObject.SetActiveRecursively(true);
         yield return new WaitForSeconds(0.1f);
         if (iType == 0)
         {
-            if (PopupDinoScroll.gameObject.active == flag)
+            if (PopupDinoScroll.gameObject.active == true)
             {
                 // Type 0 fills the store dino list and type 1 fills the player's own dinos; any
                 // other value only shows the loading overlay.
@@ -269,7 +266,7 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
         }
         else if (iType == 1)
         {
-            if (PopupMyDinoScroll.gameObject.active == flag)
+            if (PopupMyDinoScroll.gameObject.active == true)
             {
                 com.SetDinoScrollSetting(1);
                 IsCheckTextureMyDino();
@@ -286,9 +283,9 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
         StartCoroutine_Auto(DoDino(0));
         if (scTutorial.IsStart())
         {
-            int num = scTutorial.GetStep();
+            int nStep = scTutorial.GetStep();
             // Steps 3 and 9 are the steps that point at the dino store button.
-            if (num == 3 || num == 9)
+            if (nStep == 3 || nStep == 9)
             {
                 scTutorial.NextStep();
             }
@@ -331,8 +328,8 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             }
             else
             {
-                int num = scTutorial.GetStep();
-                if (num == 40)
+                int nStep = scTutorial.GetStep();
+                if (nStep == 40)
                 {
                     scTutorial.NextStep();
                 }
@@ -371,8 +368,8 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             {
                 if (sGameDB.GetHybridTypeId(0) < 1 && sGameDB.GetHybridTypeId(1) < 1 && sGameDB.GetHybridTypeId(2) < 1)
                 {
-                    int num = scTutorial.GetStep();
-                    if (num == 14)
+                    int nStep = scTutorial.GetStep();
+                    if (nStep == 14)
                     {
                         scTutorial.NextStep();
                     }
@@ -390,8 +387,8 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             }
             else
             {
-                int num = scTutorial.GetStep();
-                if (num == 14)
+                int nStep = scTutorial.GetStep();
+                if (nStep == 14)
                 {
                     scTutorial.NextStep();
                 }
@@ -401,22 +398,22 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
 
     public virtual void SetHybridHide()
     {
-        long num = 0L;
-        num = sGameDB.GetHybridTime(0);
+        long hybridTime = 0L;
+        hybridTime = sGameDB.GetHybridTime(0);
         // A stored time of zero or less means the slot is idle, so its countdown label is hidden.
-        if (!(num > 0.0))
+        if (!(hybridTime > 0.0))
         {
             Transform t = PopupHyBrid.FindChild("TimeLabel0");
             t.gameObject.SetActiveRecursively(false);
         }
-        num = sGameDB.GetHybridTime(1);
-        if (!(num > 0.0))
+        hybridTime = sGameDB.GetHybridTime(1);
+        if (!(hybridTime > 0.0))
         {
             Transform t = PopupHyBrid.FindChild("TimeLabel1");
             t.gameObject.SetActiveRecursively(false);
         }
-        num = sGameDB.GetHybridTime(2);
-        if (!(num > 0.0))
+        hybridTime = sGameDB.GetHybridTime(2);
+        if (!(hybridTime > 0.0))
         {
             Transform t = PopupHyBrid.FindChild("TimeLabel2");
             t.gameObject.SetActiveRecursively(false);
@@ -460,16 +457,16 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             {
                 SetImage(2, 0, 3);
             }
-            long hybridTime2 = sGameDB.GetHybridTime(1);
-            if ((int)hybridTime2 == 0)
+            long secondHybridTime = sGameDB.GetHybridTime(1);
+            if ((int)secondHybridTime == 0)
             {
                 SetImage(2, 1, 1);
             }
-            else if (!(hybridTime2 <= 0L) && !(hybridTime2 - sGameDB.GetTime() <= 0L))
+            else if (!(secondHybridTime <= 0L) && !(secondHybridTime - sGameDB.GetTime() <= 0L))
             {
                 SetImage(2, 1, 2);
             }
-            else if (!(hybridTime2 <= 0L) && hybridTime2 < sGameDB.GetTime())
+            else if (!(secondHybridTime <= 0L) && secondHybridTime < sGameDB.GetTime())
             {
                 SetImage(2, 1, 3);
             }
@@ -543,28 +540,28 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             switch (uIButton.name)
             {
                 case "PopupCloseBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeDinoEtcClose(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeDinoEtcClose(); });
                     break;
                 case "PopupDinoBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeDino(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeDino(); });
                     break;
                 case "PopupStoreBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeStore(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeStore(); });
                     break;
                 case "PopupSocialBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeSocial(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeSocial(); });
                     break;
                 case "PopupCoinandStarBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeCoinandStar(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeCoinandStar(); });
                     break;
                 case "PopupTrainingBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeIncubator(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeIncubator(); });
                     break;
                 case "PopupLabBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeHybrid(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeHybrid(); });
                     break;
                 case "PopupMyDinoBtn":
-                    ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeMydino(); });
+                    uIButton.SetValueChangedDelegate(delegate { SetInvokeMydino(); });
                     break;
                 case "PopupCouponBtn":
                     ((AutoSpriteControlBase)uIButton).SetValueChangedDelegate(delegate { SetInvokeCoupon(); });
@@ -603,10 +600,10 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             PopupEtc.gameObject.SetActiveRecursively(false);
         if (scTutorial.IsStart())
         {
-            int num = scTutorial.GetStep();
+            int nStep = scTutorial.GetStep();
             // Closing this menu undoes the advance that opening a window from it made at steps 3,
             // 9, 14 or 40, so the tutorial returns to pointing at the same button.
-            if (num == 3 || num == 9 || num == 14 || num == 40)
+            if (nStep == 3 || nStep == 9 || nStep == 14 || nStep == 40)
             {
                 scTutorial.PrevStep();
             }
@@ -696,11 +693,11 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             t = PopupBattle.FindChild("CriYellow");
             t.gameObject.SetActiveRecursively(false);
             t = PopupBattle.FindChild("MyDinoBtn");
-            Transform t2 = t.FindChild("CardEffect");
-            t2.gameObject.SetActiveRecursively(false);
+            Transform cardEffect = t.FindChild("CardEffect");
+            cardEffect.gameObject.SetActiveRecursively(false);
             t = PopupBattle.FindChild("YourDinoBtn");
-            t2 = t.FindChild("CardEffect");
-            t2.gameObject.SetActiveRecursively(false);
+            cardEffect = t.FindChild("CardEffect");
+            cardEffect.gameObject.SetActiveRecursively(false);
             t = PopupBattle.FindChild("MyDamage");
             t.gameObject.SetActiveRecursively(false);
             t = PopupBattle.FindChild("YourDamage");
@@ -730,14 +727,14 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             scBattleMgr.SetYourMaxHp(arrangeObjectInfo.aiAgradeVal[itemGrade]);
             scBattleMgr.SetYourLv(arrangeObjectInfo.iLevel);
             t = PopupBattle.FindChild("YourDinoBtn");
-            Transform t3 = t.FindChild("Level");
-            SpriteText spriteText = (SpriteText)t3.GetComponent("SpriteText");
-            spriteText.Text = arrangeObjectInfo.iLevel.ToString();
-            t3 = t.FindChild("DinoName");
-            SpriteText spriteText2 = (SpriteText)t3.GetComponent("SpriteText");
-            spriteText2.Text = arrangeObjectInfo.sLocalName;
-            t3 = t.FindChild("DinoImage");
-            UIButton uIButton = (UIButton)t3.GetComponent("UIButton");
+            Transform child = t.FindChild("Level");
+            SpriteText levelText = (SpriteText)child.GetComponent("SpriteText");
+            levelText.Text = arrangeObjectInfo.iLevel.ToString();
+            child = t.FindChild("DinoName");
+            SpriteText nameText = (SpriteText)child.GetComponent("SpriteText");
+            nameText.Text = arrangeObjectInfo.sLocalName;
+            child = t.FindChild("DinoImage");
+            UIButton uIButton = (UIButton)child.GetComponent("UIButton");
             if ((bool)uIButton.collider)
             {
                 // The opponent card image is turned off for clicks so it cannot be selected as the
@@ -746,50 +743,50 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             }
             if ((bool)uIButton && (bool)arrangeObjectInfo.tCardTexture)
             {
-                uIButton.renderer.material.mainTexture = (UnityEngine.Texture)arrangeObjectInfo.tCardTexture;
+                uIButton.renderer.material.mainTexture = arrangeObjectInfo.tCardTexture;
             }
-            UIButton uIButton2 = (UIButton)t.GetComponent("UIButton");
-            UnityEngine.Texture2D tex3 = null;
+            UIButton yourDinoButton = (UIButton)t.GetComponent("UIButton");
+            UnityEngine.Texture2D gradeTexture = null;
             // Grades outside 0 to 3 leave the texture null and the rank letter unchanged.
             switch (itemGrade)
             {
                 case 0:
-                    tex3 = TMgr.GetLang("card_nomal");
+                    gradeTexture = TMgr.GetLang("card_nomal");
                     break;
                 case 1:
-                    tex3 = TMgr.GetLang("card_rare");
+                    gradeTexture = TMgr.GetLang("card_rare");
                     break;
                 case 2:
-                    tex3 = TMgr.GetLang("card_unique");
+                    gradeTexture = TMgr.GetLang("card_unique");
                     break;
                 case 3:
-                    tex3 = TMgr.GetLang("card_legend");
+                    gradeTexture = TMgr.GetLang("card_legend");
                     break;
             }
-            uIButton2.renderer.material.mainTexture = (UnityEngine.Texture)tex3;
-            t3 = t.FindChild("Rank");
-            SpriteText spriteText3 = (SpriteText)t3.GetComponent("SpriteText");
+            yourDinoButton.renderer.material.mainTexture = gradeTexture;
+            child = t.FindChild("Rank");
+            SpriteText rankText = (SpriteText)child.GetComponent("SpriteText");
             switch (itemGrade)
             {
                 case 0:
-                    spriteText3.Text = "N";
+                    rankText.Text = "N";
                     break;
                 case 1:
-                    spriteText3.Text = "R";
+                    rankText.Text = "R";
                     break;
                 case 2:
-                    spriteText3.Text = "U";
+                    rankText.Text = "U";
                     break;
                 case 3:
-                    spriteText3.Text = "L";
+                    rankText.Text = "L";
                     break;
             }
-            t3 = t.FindChild("Attack");
-            SpriteText spriteText4 = (SpriteText)t3.GetComponent("SpriteText");
-            spriteText4.Text = string.Empty + arrangeObjectInfo.aigradeAttack[itemGrade];
-            t3 = t.FindChild("Stamina");
-            SpriteText spriteText5 = (SpriteText)t3.GetComponent("SpriteText");
-            spriteText5.Text = string.Empty + arrangeObjectInfo.aiAgradeVal[itemGrade];
+            child = t.FindChild("Attack");
+            SpriteText attackText = (SpriteText)child.GetComponent("SpriteText");
+            attackText.Text = string.Empty + arrangeObjectInfo.aigradeAttack[itemGrade];
+            child = t.FindChild("Stamina");
+            SpriteText staminaText = (SpriteText)child.GetComponent("SpriteText");
+            staminaText.Text = string.Empty + arrangeObjectInfo.aiAgradeVal[itemGrade];
         }
         // Step 30 advances only when the battle really opened, since the method returns early
         // without battle points.
@@ -808,9 +805,9 @@ public partial class PopupManager : UnityEngine.MonoBehaviour
             PopupSocial.gameObject.SetActiveRecursively(true);
         if (scTutorial.IsStart())
         {
-            int num = scTutorial.GetStep();
+            int nStep = scTutorial.GetStep();
             // Step 25 is the step that points at the social button.
-            if (num == 25)
+            if (nStep == 25)
             {
                 scTutorial.NextStep();
             }
