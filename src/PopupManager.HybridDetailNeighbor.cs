@@ -70,7 +70,7 @@ public partial class PopupManager :MonoBehaviour{
 		{
 			UIButton ba= (UIButton)tt.FindChild("DinoBliendImageC").GetComponent("UIButton");			
 			tt.FindChild("DinoBliendImageC").gameObject.SetActiveRecursively(true);
-			ba.renderer.material.mainTexture = (Texture)TMgr.Get("Popup2/popupAlphabg");
+			ba.renderer.material.mainTexture = TMgr.Get("Popup2/popupAlphabg");
 		}		
 		
 	}
@@ -128,7 +128,7 @@ public partial class PopupManager :MonoBehaviour{
 							
 							cHybrid hy = scDataTable.GetHybrid(find);
 							
-							cArrangeObjectInfo aiF = (cArrangeObjectInfo)scDataTable.GetArrangeObjectInfo(hy.C);
+							cArrangeObjectInfo aiF = scDataTable.GetArrangeObjectInfo(hy.C);
 							
 							// A result dinosaur the player already owns is not bred again; the
 							// confirm dialog opens instead and no breeding starts.
@@ -191,7 +191,7 @@ public partial class PopupManager :MonoBehaviour{
 		// The remaining time is worked out as a long. For example, an end time of 1000 with
 		// GetTime() at 940 leaves 60, so breeding is still running and the player is asked to
 		// confirm.
-		if( iTempTime > 0 && ((long)0 < (long)(iTempTime- sGameDB.GetTime()) ) )
+		if( iTempTime > 0 && ((long)0 < (iTempTime- sGameDB.GetTime()) ) )
 		{
 				
 				
@@ -222,10 +222,10 @@ public partial class PopupManager :MonoBehaviour{
 					int fff= 0;
 					cNpcInfo cNi;
 					
-					for( int nni = 0 ; nni < (int)scDataTable.GetNpcStaffCount();nni+=1 )
+					for( int nni = 0 ; nni < scDataTable.GetNpcStaffCount();nni+=1 )
 					{
 					
-						cNi = (cNpcInfo)scDataTable.GetNpcInfo( (int )(100+nni) );
+						cNi = scDataTable.GetNpcInfo( 100+nni );
 						if( cNi.iOwnerCount > 0 )fff += cNi.iOwnerCount;
 					}
 					
@@ -315,18 +315,18 @@ public partial class PopupManager :MonoBehaviour{
 				ii.gameObject.SetActiveRecursively(true);
 				
 				Cb = (UIButton)ii.FindChild("DinoBliendImageA").GetComponent("UIButton");
-				Cb.renderer.material.mainTexture = (Texture)TMgr.Get("Battle/card_quest");
+				Cb.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 				
 				
 				ii1 = PopupHybridDetail.FindChild("BHybrid");
 				ii1.gameObject.SetActiveRecursively(true);
 				
 				Cb1 = (UIButton)ii1.FindChild("DinoBliendImageB").GetComponent("UIButton");
-				Cb1.renderer.material.mainTexture = (Texture)TMgr.Get("Battle/card_quest");
+				Cb1.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 				
 					ii2 = PopupHybridDetail.FindChild("CHybrid");
 					Cb2 =  (UIButton)ii2.FindChild("DinoBliendImageC").GetComponent("UIButton");		
-					Cb2.renderer.material.mainTexture = (Texture)TMgr.Get("Battle/card_quest");
+					Cb2.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 					
 					Cb3= (UIButton)PopupHybridDetail.FindChild("PopupLove").GetComponent("UIButton");						
 					Cb3.renderer.enabled = false;
@@ -385,7 +385,7 @@ public partial class PopupManager :MonoBehaviour{
 			ii2.gameObject.SetActiveRecursively(true);
 			
 			Cb2 =  (UIButton)ii2.FindChild("DinoBliendImageC").GetComponent("UIButton");							
-			Cb2.renderer.material.mainTexture = (Texture)TMgr.Get("Battle/card_quest");
+			Cb2.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 			Cb2.renderer.enabled = true;
 			
 			ss3 = (SpriteText)PopupHybridDetail.FindChild("PopupTimeLabel").GetComponent("SpriteText");			
@@ -411,19 +411,19 @@ public partial class PopupManager :MonoBehaviour{
 			ii = PopupHybridDetail.FindChild("AHybrid");
 			ii.gameObject.SetActiveRecursively(true);
 			Cb =  (UIButton)ii.FindChild("DinoBliendImageA").GetComponent("UIButton");
-			Cb.renderer.material.mainTexture = (Texture)TMgr.Get("Battle/card_quest");
+			Cb.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 			
 			
 			ii1 = PopupHybridDetail.FindChild("BHybrid");
 			ii1.gameObject.SetActiveRecursively(true);
 			Cb1 =  (UIButton)ii1.FindChild("DinoBliendImageB").GetComponent("UIButton");
-			Cb1.renderer.material.mainTexture = (Texture)TMgr.Get("Battle/card_quest");
+			Cb1.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 			
 			
 			ii2 = PopupHybridDetail.FindChild("CHybrid");
 			ii2.gameObject.SetActiveRecursively(true);
 			Cb2 =  (UIButton)ii2.FindChild("DinoBliendImageC").GetComponent("UIButton");		
-			Cb2.renderer.material.mainTexture = (Texture)TMgr.Get("Battle/card_quest");
+			Cb2.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 			Cb2.renderer.enabled = true;
 			
 			ss3 = (SpriteText)PopupHybridDetail.FindChild("PopupTimeLabel").GetComponent("SpriteText");			
@@ -441,7 +441,7 @@ public partial class PopupManager :MonoBehaviour{
 			com.iLeftSelectDinoIndex = 0;
 			com.iRightSelectDinoIndex = 0;
 			
-		}else if( iTempTime > 0 && (long)0 < (long)(iTempTime - sGameDB.GetTime()))
+		}else if( iTempTime > 0 && (long)0 < (iTempTime - sGameDB.GetTime()))
 		{
 			
 			
@@ -505,7 +505,7 @@ public partial class PopupManager :MonoBehaviour{
 		
 		
 		SpriteText ss = (SpriteText)PopupHybridDetail.FindChild("PopupPageLabel").GetComponent("SpriteText");
-		int iz = (int)(iCurrentPage+1);
+		int iz = iCurrentPage+1;
 			
 		// The page label is shown 1-based, so iCurrentPage 0 displays "1 / 3 Page".
 		ss.Text = ""+iz+" / 3 Page";
@@ -545,7 +545,7 @@ public partial class PopupManager :MonoBehaviour{
 		
 		
 		
-		iSelectHybrid = (int)iCurrentPage;
+		iSelectHybrid = iCurrentPage;
 		
 		Transform ii1 = PopupHybridDetail.FindChild("RightBtn");
 		ii1.gameObject.SetActiveRecursively(true);
@@ -585,7 +585,7 @@ public partial class PopupManager :MonoBehaviour{
 		
 		}
 		
-		iSelectHybrid = (int)iCurrentPage;
+		iSelectHybrid = iCurrentPage;
 		
 		Transform ii1 = PopupHybridDetail.FindChild("LeftBtn");
 		ii1.gameObject.SetActiveRecursively(true);
@@ -668,7 +668,7 @@ public partial class PopupManager :MonoBehaviour{
 	        if(button)
 	        {
 	        	button.scriptWithMethodToInvoke = this;
-	        	string objName = ((UnityEngine.Object)button).name;
+	        	string objName = button.name;
 	        	if(objName=="PopupCloseBtn")button.SetValueChangedDelegate(delegate {		
 		        	this.SetInvokePopupNeighborClosebtn();
 				});
@@ -739,7 +739,7 @@ public partial class PopupManager :MonoBehaviour{
 	        if(tempButton)
 	        {
 	        	tempButton.scriptWithMethodToInvoke = this;
-	        	string objName = ((UnityEngine.Object)tempButton).name;
+	        	string objName = tempButton.name;
 	        	if(objName=="CYesBtn")tempButton.SetValueChangedDelegate(delegate {		
 		        	this.SetInvokePopupConformYesBtn();
 				});
@@ -768,14 +768,13 @@ public partial class PopupManager :MonoBehaviour{
 	public virtual void SetProcessOffVisible()
 	{
 		
-		bool b = true;
 		
 		
 		
 		
 		// The quit confirmation is skipped while vLsgo is active. bProcessQuit marks the confirm
 		// dialog so that Yes is handled as a quit.
-		if( vLsgo &&  vLsgo.gameObject.active == b)return;
+		if( vLsgo &&  vLsgo.gameObject.active == true)return;
 		
 		
 		
@@ -784,7 +783,7 @@ public partial class PopupManager :MonoBehaviour{
 		
 		SpriteText ss = (SpriteText)tr.GetComponent("SpriteText");
 		
-		ss.Text =(string)scMultiLanguage.GetV("quit");
+		ss.Text =scMultiLanguage.GetV("quit");
 		
 		
 	
