@@ -18,7 +18,7 @@ public partial class PopupManager : MonoBehaviour {
 		
 		for(int i = 0 ; i < btn1.Length ; ++i)
 		{
-			btn = btn1[i] as UIButton;
+			btn = btn1[i];
 			
 			if(btn)
 			{	
@@ -53,13 +53,11 @@ public partial class PopupManager : MonoBehaviour {
 	
 		#region 상점_장식
 		public IEnumerator DoDeco(ScrollData data){
-			const bool b = true;
-
 			// Waits 0.1 s before filling the list, and then only if the panel is still open, so a
 			// tab closed in that time is not filled.
 			yield return new WaitForSeconds(0.1f);
 			
-			if (PopupDecoScroll.gameObject.active == b){
+			if (PopupDecoScroll.gameObject.active == true){
 				com.SetDecoScrollSetting (data);
 				IsCheckTextureDeco();
 			}
@@ -91,10 +89,9 @@ public partial class PopupManager : MonoBehaviour {
 		
 		#region 상점_시설
 		public IEnumerator DoFac(ScrollData data){
-            const bool b = true;
 			yield return new WaitForSeconds(0.1f);
 			
-			if (PopupFacScroll.gameObject.active == b){
+			if (PopupFacScroll.gameObject.active == true){
 				com.SetFacScrollSetting (data);
 				IsCheckTextureFac();			
 			}
@@ -127,10 +124,9 @@ public partial class PopupManager : MonoBehaviour {
 		
 		#region 상점_음식
 		public IEnumerator DoFood(ScrollData data){
-            const bool b = true;
 			yield return new WaitForSeconds(0.1f);
 			
-			if (PopupFoodScroll.gameObject.active == b){
+			if (PopupFoodScroll.gameObject.active == true){
 				com.SetFoodScrollSetting (data);
 				IsCheckTextureFood();
 			}
@@ -169,10 +165,9 @@ public partial class PopupManager : MonoBehaviour {
 		/// Only turns off the loading overlay, 0.1 s after the staff tab opens.
 		/// </summary>
 		public IEnumerator DoStaff(){
-            const bool b = true;
 			yield return new WaitForSeconds(0.1f);
 			
-			if (PopupLoading.gameObject.active == b){
+			if (PopupLoading.gameObject.active == true){
 				PopupLoading.gameObject.SetActiveRecursively(false);
 			}
 		}
@@ -240,7 +235,7 @@ public partial class PopupManager : MonoBehaviour {
         UIButton[] btn1 = PopupSocial.GetComponentsInChildren<UIButton>(true);
 
         for (int i = 0; i < btn1.Length; ++i) {
-            btn = btn1[i] as UIButton;
+            btn = btn1[i];
 
             if (btn) {
                 btn.scriptWithMethodToInvoke = this;
@@ -318,7 +313,7 @@ public partial class PopupManager : MonoBehaviour {
 				
 				var lb = LabelTransform.GetComponent ("SpriteText");
 				
-				(lb as SpriteText).Text = (string)scMultiLanguage.GetV ("fblogin");
+				(lb as SpriteText).Text = scMultiLanguage.GetV ("fblogin");
 				
 				SetConformDialogOpen();
 			}
@@ -343,7 +338,7 @@ public partial class PopupManager : MonoBehaviour {
 				
 				var lb = LabelTransform.GetComponent ("SpriteText");
 				
-				(lb as SpriteText).Text = (string)scMultiLanguage.GetV ("fblogin");
+				(lb as SpriteText).Text = scMultiLanguage.GetV ("fblogin");
 				
 				SetConformDialogOpen();
 			}
@@ -366,7 +361,7 @@ public partial class PopupManager : MonoBehaviour {
 		sNeighborlist.ClearList(true);
 		
 		var button = PopupNeighborScroll.FindChild ("PopupSocialBtn").GetComponent ("UIButton");
-		(button as UIButton).renderer.material.mainTexture = (Texture)TMgr.GetLang ("friendto");
+		(button as UIButton).renderer.material.mainTexture = TMgr.GetLang ("friendto");
 		
 		PopupNeighborScroll.gameObject.SetActiveRecursively(true);
 		
@@ -380,7 +375,7 @@ public partial class PopupManager : MonoBehaviour {
 		// new 친구 배틀하기 !!!!!!!!!!!!!!!!!!!!!!!!!!
 		sNeighborlist.ClearList(true);
 		var button = PopupNeighborScroll.FindChild ("PopupSocialBtn").GetComponent ("UIButton");
-		(button as UIButton).renderer.material.mainTexture = (Texture)TMgr.GetLang ("battleto");
+		(button as UIButton).renderer.material.mainTexture = TMgr.GetLang ("battleto");
 		
 		
 		PopupNeighborScroll.gameObject.SetActiveRecursively(true);
@@ -406,30 +401,26 @@ public partial class PopupManager : MonoBehaviour {
 	}
 	
 	public virtual void SetSocialScroll( string strInfo) {
-        string str = strInfo;
-
         // Expects "name:id"; with no colon IndexOf gives -1 and Substring(0, -1) throws.
-        var ind = str.IndexOf(":");
-        string strName = str.Substring(0, ind);
-        string id = str.Substring(ind + 1);
-        var num = GetMySocialServerId("FB", id);
+        var ind = strInfo.IndexOf(":");
+        string strName = strInfo.Substring(0, ind);
+        string id = strInfo.Substring(ind + 1);
+        var serverId = GetMySocialServerId("FB", id);
 
 		IsCheckMyId(id);
 	}
 
 	public virtual void IsCheckMyId(string MyId){
-		string fe = MyId;
-		long num = GetMySocialServerId ("FB", fe);
+		long serverId = GetMySocialServerId ("FB", MyId);
 		
 		// Retries once per second until the server id is known; nothing here caps the retries, so
 		// a -1 that never changes keeps rescheduling forever.
-		if (num != -1)
-			SetSocial (num);
+		if (serverId != -1)
+			SetSocial (serverId);
 		else{
 			i++;
-			// The lambda captures the local copy fe, so each retry checks the same id that started
-			// the chain.
-			sTimer.SetDelay (1000, new ArgCallback(new UnityScript.Lang.Array(this), arg => IsCheckMyId(fe)));
+			// The lambda captures MyId, so each retry checks the same id that started the chain.
+			sTimer.SetDelay (1000, new ArgCallback(new UnityScript.Lang.Array(this), arg => IsCheckMyId(MyId)));
 		}
 	}
 	
