@@ -6,8 +6,6 @@ public partial class PopupManager : MonoBehaviour
 {
 	public virtual void SetInvokePopupConformYesBtn() //ConFormYes
 	{
-		bool bTemp = true;
-
 		if (null == com)
 			return;
 		
@@ -22,7 +20,7 @@ public partial class PopupManager : MonoBehaviour
 			return;
 		}
 
-		if(bFBLogIn == bTemp)
+		if(bFBLogIn == true)
 		{
 			HUDMgr.onFaceBookLogIn();
 			bFBLogIn = false;
@@ -30,13 +28,13 @@ public partial class PopupManager : MonoBehaviour
 
 		// Quit is handled before the connect flags, and the flags are not exclusive, so more than
 		// one branch can run in a single press.
-		if(bProcessQuit == bTemp)
+		if(bProcessQuit == true)
 		{
 			bProcessQuit = false;			
 			sGameNet.Stop();
 			Application.Quit();
 		}
-		if(bConnect1 == bTemp)
+		if(bConnect1 == true)
 		{
 			// Resets the popup to its default spot (y = 97) and unit scale; the No handler
 			// restores the same y of 97.
@@ -53,13 +51,13 @@ public partial class PopupManager : MonoBehaviour
 			bConnect1 = false;
 		}
 
-		if(bConnect2 == bTemp)
+		if(bConnect2 == true)
 		{
 			sGameNet.Start();
 			bConnect2 = false;
 		}
 
-		if(bConnect3 == bTemp)
+		if(bConnect3 == true)
 		{
 			PopupConform.transform.localPosition = new Vector3(0.896574f, 97.0f, -499.9085f);
 			PopupConform.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);			
@@ -101,7 +99,7 @@ public partial class PopupManager : MonoBehaviour
 		}
 		else
 		{
-			if(HUDMgr.iBattleCheck == bTemp)
+			if(HUDMgr.iBattleCheck == true)
 			{
 				// A battle reset costs one SnowM; with less than 1 the charge dialog opens instead
 				// and nothing is reset.
@@ -272,30 +270,28 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void SetInvokePopupConformNoBtn() //ConFormNo
 	{
-		bool bTemp = true;
-
 		if (null == com)
 			return;
 		
 		com.SoundPlay(MusicId.Confirm);
 		
-		if(bFBLogIn == bTemp)
+		if(bFBLogIn == true)
 			bFBLogIn = false;
 
-		if	(bProcessQuit == bTemp)
+		if	(bProcessQuit == true)
 			bProcessQuit = false;
 
 		iConformState = (int)ConformState.NO_STATE;
 		
-		if(HUDMgr.iBattleCheck == bTemp)
+		if(HUDMgr.iBattleCheck == true)
 			HUDMgr.iBattleCheck = false;
-		if(bConnect1 == bTemp)
+		if(bConnect1 == true)
 		{
 			bConnect1 = false;		
 			Application.Quit();
 		}
 
-		if(bConnect2 == bTemp)
+		if(bConnect2 == true)
 		{
 			bConnect2 = false;		
 			Application.Quit();
@@ -303,7 +299,7 @@ public partial class PopupManager : MonoBehaviour
 
 
 
-		if(bConnect3 == bTemp)
+		if(bConnect3 == true)
 			bConnect3 = false;
 
 		// A started incubator is put back to stop when the player declines; iSelectIncubator must
@@ -717,8 +713,6 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void SetInvokePopupConform2YesBtn()
 	{
-		bool bTemp = true;
-		
 		if(bCheckStaff)
 		{
 			if(PopupConform)
@@ -740,7 +734,7 @@ public partial class PopupManager : MonoBehaviour
 		{
 			PopupConform2.gameObject.SetActiveRecursively(false);
 		}
-		else if(HUDMgr.iBattleCheck == bTemp)
+		else if(HUDMgr.iBattleCheck == true)
 		{
 			PopupConform2.gameObject.SetActiveRecursively(false);
 			HUDMgr.iBattleCheck = false;
