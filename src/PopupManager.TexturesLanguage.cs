@@ -11,7 +11,6 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void IsCheckTextureDinoStore()
 	{
-		bool active = true;
 		cArrangeObjectInfo arrangeObjectInfo = null;
 		DinoCardData dinoCardData = null;
 		int objIndex = -1;
@@ -39,25 +38,25 @@ public partial class PopupManager : MonoBehaviour
 		// loop.
 		if (pendingCount <= 0)
 		{
-			if (PopupLoading.gameObject.active == active)
+			if (PopupLoading.gameObject.active == true)
 			{
 				PopupLoading.gameObject.SetActiveRecursively(false);
 			}
 			return;
 		}
-		if (PopupDinoScroll.gameObject.active == active)
+		if (PopupDinoScroll.gameObject.active == true)
 		{
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoCardGroup);
-			while (enumerator2.MoveNext())
+			IEnumerator fillEnumerator = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoCardGroup);
+			while (fillEnumerator.MoveNext())
 			{
-				DictionaryEntry item2 = (DictionaryEntry)enumerator2.Current;
-				object value2 = item2.Value;
-				if (!(value2 is DinoCardData))
+				DictionaryEntry item = (DictionaryEntry)fillEnumerator.Current;
+				object value = item.Value;
+				if (!(value is DinoCardData))
 				{
-					value2 = Boo.Lang.Runtime.RuntimeServices.Coerce(value2, typeof(DinoCardData));
+					value = Boo.Lang.Runtime.RuntimeServices.Coerce(value, typeof(DinoCardData));
 				}
-				dinoCardData = (DinoCardData)value2;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, item2);
+				dinoCardData = (DinoCardData)value;
+				UnityScript.Lang.UnityRuntimeServices.Update(fillEnumerator, item);
 				objIndex = dinoCardData.iObjindex;
 				// The null test comes after dinoCardData.iObjindex has already been read, so it
 				// cannot guard that read.
@@ -115,7 +114,7 @@ public partial class PopupManager : MonoBehaviour
 		// Re-arms the same check after 500 ms, so polling continues until the pending count
 		// reaches zero. While the scroll popup is hidden, cards are not updated, so this keeps
 		// polling and the loading overlay stays up.
-		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)(System.Array)new PopupManager[] { this }, delegate
+		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)new PopupManager[] { this }, delegate
 		{
 			IsCheckTextureDinoStore();
 		}));
@@ -127,7 +126,6 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void IsCheckTextureMyDino()
 	{
-		bool active = true;
 		cArrangeObjectInfo arrangeObjectInfo = null;
 		DinoCardData dinoCardData = null;
 		int objIndex = -1;
@@ -152,25 +150,25 @@ public partial class PopupManager : MonoBehaviour
 		}
 		if (pendingCount <= 0)
 		{
-			if (PopupLoading.gameObject.active == active)
+			if (PopupLoading.gameObject.active == true)
 			{
 				PopupLoading.gameObject.SetActiveRecursively(false);
 			}
 			return;
 		}
-		if (PopupMyDinoScroll.gameObject.active == active)
+		if (PopupMyDinoScroll.gameObject.active == true)
 		{
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoMyCardGroup);
-			while (enumerator2.MoveNext())
+			IEnumerator fillEnumerator = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoMyCardGroup);
+			while (fillEnumerator.MoveNext())
 			{
-				DictionaryEntry item2 = (DictionaryEntry)enumerator2.Current;
-				object value2 = item2.Value;
-				if (!(value2 is DinoCardData))
+				DictionaryEntry item = (DictionaryEntry)fillEnumerator.Current;
+				object value = item.Value;
+				if (!(value is DinoCardData))
 				{
-					value2 = Boo.Lang.Runtime.RuntimeServices.Coerce(value2, typeof(DinoCardData));
+					value = Boo.Lang.Runtime.RuntimeServices.Coerce(value, typeof(DinoCardData));
 				}
-				dinoCardData = (DinoCardData)value2;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, item2);
+				dinoCardData = (DinoCardData)value;
+				UnityScript.Lang.UnityRuntimeServices.Update(fillEnumerator, item);
 				objIndex = dinoCardData.iObjindex;
 				if (!dinoCardData.bTextureLoading)
 				{
@@ -213,7 +211,7 @@ public partial class PopupManager : MonoBehaviour
 				}
 			}
 		}
-		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)(System.Array)new PopupManager[] { this }, delegate
+		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)new PopupManager[] { this }, delegate
 		{
 			IsCheckTextureMyDino();
 		}));
@@ -224,7 +222,6 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void IsCheckTextureDeco()
 	{
-		bool active = true;
 		cArrangeObjectInfo arrangeObjectInfo = null;
 		DinoCardData dinoCardData = null;
 		int objIndex = -1;
@@ -249,25 +246,25 @@ public partial class PopupManager : MonoBehaviour
 		}
 		if (pendingCount <= 0)
 		{
-			if (PopupLoading.gameObject.active == active)
+			if (PopupLoading.gameObject.active == true)
 			{
 				PopupLoading.gameObject.SetActiveRecursively(false);
 			}
 			return;
 		}
-		if (PopupDecoScroll.gameObject.active == active)
+		if (PopupDecoScroll.gameObject.active == true)
 		{
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoDecoCardGroup);
-			while (enumerator2.MoveNext())
+			IEnumerator fillEnumerator = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoDecoCardGroup);
+			while (fillEnumerator.MoveNext())
 			{
-				DictionaryEntry item2 = (DictionaryEntry)enumerator2.Current;
-				object value2 = item2.Value;
-				if (!(value2 is DinoCardData))
+				DictionaryEntry item = (DictionaryEntry)fillEnumerator.Current;
+				object value = item.Value;
+				if (!(value is DinoCardData))
 				{
-					value2 = Boo.Lang.Runtime.RuntimeServices.Coerce(value2, typeof(DinoCardData));
+					value = Boo.Lang.Runtime.RuntimeServices.Coerce(value, typeof(DinoCardData));
 				}
-				dinoCardData = (DinoCardData)value2;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, item2);
+				dinoCardData = (DinoCardData)value;
+				UnityScript.Lang.UnityRuntimeServices.Update(fillEnumerator, item);
 				objIndex = dinoCardData.iObjindex;
 				if (!dinoCardData.bTextureLoading)
 				{
@@ -310,7 +307,7 @@ public partial class PopupManager : MonoBehaviour
 				}
 			}
 		}
-		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)(System.Array)new PopupManager[] { this }, delegate
+		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)new PopupManager[] { this }, delegate
 		{
 			IsCheckTextureDeco();
 		}));
@@ -322,7 +319,6 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void IsCheckTextureFood()
 	{
-		bool active = true;
 		cArrangeObjectInfo arrangeObjectInfo = null;
 		DinoCardData dinoCardData = null;
 		int objIndex = -1;
@@ -347,25 +343,25 @@ public partial class PopupManager : MonoBehaviour
 		}
 		if (pendingCount <= 0)
 		{
-			if (PopupLoading.gameObject.active == active)
+			if (PopupLoading.gameObject.active == true)
 			{
 				PopupLoading.gameObject.SetActiveRecursively(false);
 			}
 			return;
 		}
-		if (PopupFoodScroll.gameObject.active == active)
+		if (PopupFoodScroll.gameObject.active == true)
 		{
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoFoodCardGroup);
-			while (enumerator2.MoveNext())
+			IEnumerator fillEnumerator = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoFoodCardGroup);
+			while (fillEnumerator.MoveNext())
 			{
-				DictionaryEntry item2 = (DictionaryEntry)enumerator2.Current;
-				object value2 = item2.Value;
-				if (!(value2 is DinoCardData))
+				DictionaryEntry item = (DictionaryEntry)fillEnumerator.Current;
+				object value = item.Value;
+				if (!(value is DinoCardData))
 				{
-					value2 = Boo.Lang.Runtime.RuntimeServices.Coerce(value2, typeof(DinoCardData));
+					value = Boo.Lang.Runtime.RuntimeServices.Coerce(value, typeof(DinoCardData));
 				}
-				dinoCardData = (DinoCardData)value2;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, item2);
+				dinoCardData = (DinoCardData)value;
+				UnityScript.Lang.UnityRuntimeServices.Update(fillEnumerator, item);
 				objIndex = dinoCardData.iObjindex;
 				if (!dinoCardData.bTextureLoading)
 				{
@@ -388,7 +384,7 @@ public partial class PopupManager : MonoBehaviour
 				}
 			}
 		}
-		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)(System.Array)new PopupManager[] { this }, delegate
+		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)new PopupManager[] { this }, delegate
 		{
 			IsCheckTextureFood();
 		}));
@@ -399,7 +395,6 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public virtual void IsCheckTextureFac()
 	{
-		bool active = true;
 		cArrangeObjectInfo arrangeObjectInfo = null;
 		DinoCardData dinoCardData = null;
 		int objIndex = -1;
@@ -424,25 +419,25 @@ public partial class PopupManager : MonoBehaviour
 		}
 		if (pendingCount <= 0)
 		{
-			if (PopupLoading.gameObject.active == active)
+			if (PopupLoading.gameObject.active == true)
 			{
 				PopupLoading.gameObject.SetActiveRecursively(false);
 			}
 			return;
 		}
-		if (PopupFacScroll.gameObject.active == active)
+		if (PopupFacScroll.gameObject.active == true)
 		{
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoFacCardGroup);
-			while (enumerator2.MoveNext())
+			IEnumerator fillEnumerator = UnityRuntimeServices.GetEnumerator(ButtonManagerScript.DinoFacCardGroup);
+			while (fillEnumerator.MoveNext())
 			{
-				DictionaryEntry item2 = (DictionaryEntry)enumerator2.Current;
-				object value2 = item2.Value;
-				if (!(value2 is DinoCardData))
+				DictionaryEntry item = (DictionaryEntry)fillEnumerator.Current;
+				object value = item.Value;
+				if (!(value is DinoCardData))
 				{
-					value2 = Boo.Lang.Runtime.RuntimeServices.Coerce(value2, typeof(DinoCardData));
+					value = Boo.Lang.Runtime.RuntimeServices.Coerce(value, typeof(DinoCardData));
 				}
-				dinoCardData = (DinoCardData)value2;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, item2);
+				dinoCardData = (DinoCardData)value;
+				UnityScript.Lang.UnityRuntimeServices.Update(fillEnumerator, item);
 				objIndex = dinoCardData.iObjindex;
 				if (!dinoCardData.bTextureLoading)
 				{
@@ -465,7 +460,7 @@ public partial class PopupManager : MonoBehaviour
 				}
 			}
 		}
-		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)(System.Array)new PopupManager[] { this }, delegate
+		sTimer.SetDelay(500L, new ArgCallback((UnityScript.Lang.Array)new PopupManager[] { this }, delegate
 		{
 			IsCheckTextureFac();
 		}));
