@@ -208,9 +208,9 @@ public partial class PopupManager :MonoBehaviour{
 		if( iTempTime > 0 && iTempTime < sGameDB.GetTime())
 		{
 			
-				int ittt = sGameDB.GetHybridTypeId(iCurrentPage);
+				int iHybridTypeId = sGameDB.GetHybridTypeId(iCurrentPage);
 				
-				if(ittt != -1 )
+				if(iHybridTypeId != -1 )
 				{
 
 					// Collecting is blocked when staff are too few for the park: one owned staff
@@ -219,19 +219,19 @@ public partial class PopupManager :MonoBehaviour{
 					// read from NPC table index 100 upward, one per staff count.
 					int iDinoAll =  sGameDB.mydb.park.iDinoCount;
 					
-					int fff= 0;
+					int iStaffOwned= 0;
 					cNpcInfo cNi;
 					
 					for( int nni = 0 ; nni < scDataTable.GetNpcStaffCount();nni+=1 )
 					{
 					
 						cNi = scDataTable.GetNpcInfo( 100+nni );
-						if( cNi.iOwnerCount > 0 )fff += cNi.iOwnerCount;
+						if( cNi.iOwnerCount > 0 )iStaffOwned += cNi.iOwnerCount;
 					}
 					
-						int iiiM = iDinoAll/10;								
+						int iStaffNeeded = iDinoAll/10;								
 					
-					if( iiiM > fff )
+					if( iStaffNeeded > iStaffOwned )
 					{
 						SetLimitComformVisible(5);
 						return;
@@ -240,7 +240,7 @@ public partial class PopupManager :MonoBehaviour{
 					
 					// The placement is tried before the slot flag is cleared, so a full map leaves
 					// the slot uncollected and the player can try again.
-					if( !comMapObj.ArrangeObjCreate(ittt))
+					if( !comMapObj.ArrangeObjCreate(iHybridTypeId))
 					{
 						
 						SetMapEmptyVisible();
@@ -494,9 +494,9 @@ public partial class PopupManager :MonoBehaviour{
 			Cb5.renderer.enabled = false;
 			
 			
-			long tttt = sGameDB.GetHybridTypeId(iCurrentPage);
+			long iHybridTypeId = sGameDB.GetHybridTypeId(iCurrentPage);
 			
-			com.SetHybridreSetResultCard((int)tttt);
+			com.SetHybridreSetResultCard((int)iHybridTypeId);
 			
 			SetImage(2,0,3);										
 			

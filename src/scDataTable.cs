@@ -279,14 +279,14 @@ public static int GetArrangeObjectInfoTexStyle(int iIndex)
 /// </summary>
 public static void LanguageSet()
 {
-	foreach(int kkkk in scArrangeObjInfos.Keys)
+	foreach(int iTableIndex in scArrangeObjInfos.Keys)
 	{
-		String sKey = ("dino_sLocalName_" + kkkk);
-		if(null != GetArrangeObjectInfo(kkkk))
+		String sKey = ("dino_sLocalName_" + iTableIndex);
+		if(null != GetArrangeObjectInfo(iTableIndex))
 		{
-		GetArrangeObjectInfo(kkkk).sLocalName =  (string)scMultiLanguage.GetV(sKey );
-		sKey = ("dino_strZoologicalName_" + kkkk);
-		GetArrangeObjectInfo(kkkk).strZoologicalName =  (string)scMultiLanguage.GetV(sKey );
+		GetArrangeObjectInfo(iTableIndex).sLocalName =  (string)scMultiLanguage.GetV(sKey );
+		sKey = ("dino_strZoologicalName_" + iTableIndex);
+		GetArrangeObjectInfo(iTableIndex).strZoologicalName =  (string)scMultiLanguage.GetV(sKey );
 		}
 	}
 	for(int ii=0;ii<iArrangeTableCountFood;ii++)
