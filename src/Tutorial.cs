@@ -185,19 +185,19 @@ public static class scTutorial
     /// </summary>
     public static void LoadTable()
     {
-        Array array = scPackageSystem.ReadCSVObj("TutorialTable.csv", typeof(CTutorialData), 3, 6);
-        scTutorial.m_nMaxStep = array.length;
+        Array aRows = scPackageSystem.ReadCSVObj("TutorialTable.csv", typeof(CTutorialData), 3, 6);
+        scTutorial.m_nMaxStep = aRows.length;
         scTutorial.m_apTutorialData = new CTutorialData[scTutorial.m_nMaxStep];
-        for (int num = 0; num < scTutorial.m_nMaxStep; num++)
+        for (int i = 0; i < scTutorial.m_nMaxStep; i++)
         {
             CTutorialData mInstance = new CTutorialData();
-            object value = array[num];
+            object oRow = aRows[i];
             // Rows may come back untyped, so they are coerced before the cast.
-            if (!(value is CTutorialData))
+            if (!(oRow is CTutorialData))
             {
-                value = RuntimeServices.Coerce(value, typeof(CTutorialData));
+                oRow = RuntimeServices.Coerce(oRow, typeof(CTutorialData));
             }
-            CTutorialData cTutorialData = (CTutorialData)value;
+            CTutorialData cTutorialData = (CTutorialData)oRow;
             mInstance.Init();
             mInstance.nIndex = cTutorialData.nIndex;
             mInstance.nType = cTutorialData.nType;
@@ -208,7 +208,7 @@ public static class scTutorial
             mInstance.vPos.x = cTutorialData.fPosX;
             mInstance.vPos.y = cTutorialData.fPosY;
             mInstance.vPos.z = cTutorialData.fPosZ;
-            scTutorial.m_apTutorialData[num] = mInstance;
+            scTutorial.m_apTutorialData[i] = mInstance;
         }
         // Must run after m_HUDMgr is assigned, since CreateArrow hides the HUD arrows through it.
         scTutorial.CreateArrow();
@@ -222,12 +222,12 @@ public static class scTutorial
     {
         scTutorial.m_apArrowDownTex = new Texture2D[4];
         scTutorial.m_apArrowLeftTex = new Texture2D[4];
-        for (int num = 0; num < 4; num++)
+        for (int i = 0; i < 4; i++)
         {
-            string text = "Tutorial/Arrow/down" + (num + 1);
-            scTutorial.m_apArrowDownTex[num] = TMgr.Get(text);
-            text = "Tutorial/Arrow/left" + (num + 1);
-            scTutorial.m_apArrowLeftTex[num] = TMgr.Get(text);
+            string sPath = "Tutorial/Arrow/down" + (i + 1);
+            scTutorial.m_apArrowDownTex[i] = TMgr.Get(sPath);
+            sPath = "Tutorial/Arrow/left" + (i + 1);
+            scTutorial.m_apArrowLeftTex[i] = TMgr.Get(sPath);
         }
         scTutorial.m_HUDMgr.ArrowDown.gameObject.SetActiveRecursively(false);
         scTutorial.m_HUDMgr.ArrowLeft.gameObject.SetActiveRecursively(false);
@@ -239,19 +239,19 @@ public static class scTutorial
     /// </summary>
     public static void Start()
     {
-        string text = null;
+        string sOne = null;
         if (scDataTable.sLang == "NULL")
         {
             scTutorial.m_HUDMgr.SetLang();
             return;
         }
-        text = scDataTable.InitLang.Get("one");
+        sOne = scDataTable.InitLang.Get("one");
         // A missing, empty or "false" value sends the player to the language screen.
-        if (text == null || text == string.Empty || text == "false")
+        if (sOne == null || sOne == string.Empty || sOne == "false")
         {
             scTutorial.m_HUDMgr.SetLang();
         }
-        else if (text == "true")
+        else if (sOne == "true")
         {
             scTutorial.StartTutorial();
         }
@@ -294,38 +294,38 @@ public static class scTutorial
             {
                 return;
             }
-            int tutorialStep = sGameDB.GetTutorialStep() & scTutorial.BUY_DINO;
-            int tutorialStep2 = sGameDB.GetTutorialStep() & scTutorial.BUY_SEC_DINO;
-            int tutorialStep3 = sGameDB.GetTutorialStep() & scTutorial.HYBRID;
-            int tutorialStep4 = sGameDB.GetTutorialStep() & scTutorial.NEIGHBOR;
-            int tutorialStep5 = sGameDB.GetTutorialStep() & scTutorial.TRAINING;
-            int tutorialStep6 = sGameDB.GetTutorialStep() & scTutorial.QUEST;
+            int nBuyDino = sGameDB.GetTutorialStep() & scTutorial.BUY_DINO;
+            int nBuySecDino = sGameDB.GetTutorialStep() & scTutorial.BUY_SEC_DINO;
+            int nHybrid = sGameDB.GetTutorialStep() & scTutorial.HYBRID;
+            int nNeighbor = sGameDB.GetTutorialStep() & scTutorial.NEIGHBOR;
+            int nTraining = sGameDB.GetTutorialStep() & scTutorial.TRAINING;
+            int nQuest = sGameDB.GetTutorialStep() & scTutorial.QUEST;
             // All six bits set means nothing is left, so no state is touched.
-            if (tutorialStep != 0 && tutorialStep2 != 0 && tutorialStep3 != 0 && tutorialStep4 != 0 && tutorialStep5 != 0 && tutorialStep6 != 0)
+            if (nBuyDino != 0 && nBuySecDino != 0 && nHybrid != 0 && nNeighbor != 0 && nTraining != 0 && nQuest != 0)
             {
                 return;
             }
-            if (tutorialStep == 0)
+            if (nBuyDino == 0)
             {
                 scTutorial.m_nStep = -1;
             }
-            else if (tutorialStep2 == 0)
+            else if (nBuySecDino == 0)
             {
                 scTutorial.m_nStep = 5;
             }
-            else if (tutorialStep3 == 0)
+            else if (nHybrid == 0)
             {
                 scTutorial.m_nStep = 11;
             }
-            else if (tutorialStep4 == 0)
+            else if (nNeighbor == 0)
             {
                 scTutorial.m_nStep = 22;
             }
-            else if (tutorialStep5 == 0)
+            else if (nTraining == 0)
             {
                 scTutorial.m_nStep = 36;
             }
-            else if (tutorialStep6 == 0)
+            else if (nQuest == 0)
             {
                 scTutorial.m_nStep = 48;
             }
@@ -377,22 +377,22 @@ public static class scTutorial
         }
         bool bAllComplete = false;
         scTutorial.m_nArrowVisible = 0;
-        int num = scTutorial.m_nStep;
-        if (num == 5)
+        int nStep = scTutorial.m_nStep;
+        if (nStep == 5)
         {
             if (!scTutorial.GetComplete(scTutorial.BUY_DINO))
             {
                 sGameDB.TutorialStep(sGameDB.GetTutorialStep() | scTutorial.BUY_DINO);
             }
         }
-        else if (num == 11)
+        else if (nStep == 11)
         {
             if (!scTutorial.GetComplete(scTutorial.BUY_SEC_DINO))
             {
                 sGameDB.TutorialStep(sGameDB.GetTutorialStep() | scTutorial.BUY_SEC_DINO);
             }
         }
-        else if (num == 22)
+        else if (nStep == 22)
         {
             if (!scTutorial.GetComplete(scTutorial.HYBRID))
             {
@@ -409,7 +409,7 @@ public static class scTutorial
                 scTutorial.m_nStep = 36;
             }
         }
-        else if (num == 36)
+        else if (nStep == 36)
         {
             if (!scTutorial.GetComplete(scTutorial.NEIGHBOR))
             {
@@ -420,14 +420,14 @@ public static class scTutorial
                 scTutorial.m_nStep = 48;
             }
         }
-        else if (num == 48)
+        else if (nStep == 48)
         {
             if (!scTutorial.GetComplete(scTutorial.TRAINING))
             {
                 sGameDB.TutorialStep(sGameDB.GetTutorialStep() | scTutorial.TRAINING);
             }
         }
-        else if (num == 53)
+        else if (nStep == 53)
         {
             if (!scTutorial.GetComplete(scTutorial.QUEST))
             {
@@ -514,12 +514,12 @@ public static class scTutorial
     {
         Transform transform = scTutorial.m_PopMgr.PopupTalk.FindChild("Talk");
         SpriteText spriteText = (SpriteText)transform.GetComponent("SpriteText");
-        object o__ = scMultiLanguage.GetV(scTutorial.m_apTutorialData[scTutorial.m_nStep].GetNote());
-        if (!(o__ is string))
+        object oNote = scMultiLanguage.GetV(scTutorial.m_apTutorialData[scTutorial.m_nStep].GetNote());
+        if (!(oNote is string))
         {
-            o__ = RuntimeServices.Coerce(o__, typeof(string));
+            oNote = RuntimeServices.Coerce(oNote, typeof(string));
         }
-        spriteText.Text = (string)o__;
+        spriteText.Text = (string)oNote;
         scTutorial.m_PopMgr.PopupTalk.gameObject.SetActiveRecursively(true);
     }
 
@@ -750,8 +750,8 @@ public class TutorialScript : MonoBehaviour
         scTutorial.Update();
         // The notice image is shown once per session, only when the "Notice" setting is "1" and
         // both the popup manager and image exist.
-        string v = scGameSettingInfo.GetS("Notice");
-        if (v != "1")
+        string sNotice = scGameSettingInfo.GetS("Notice");
+        if (sNotice != "1")
         {
             return;
         }
