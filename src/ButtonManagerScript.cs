@@ -275,14 +275,11 @@ public class ButtonManagerScript : MonoBehaviour
 	/// </summary>
 	public virtual void EzGUIClickCheck(POINTER_INFO ptr)
 	{
-		// The name of this constant does not describe it; in this file it is simply true and is
-		// compared against flags.
-		const bool kIENeedH5Mode = true;
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE)
 		{
 			return;
 		}
-		if (kIENeedH5Mode == bBattleTutorial)
+		if (true == bBattleTutorial)
 		{
 			return;
 		}
@@ -292,7 +289,7 @@ public class ButtonManagerScript : MonoBehaviour
 		}
 		// The "usemouse" flag in the developer config picks mouse input over touch. Without a
 		// config, touch is used.
-		if (RuntimeServices.ToBool(g.DevCfg) && RuntimeServices.ToBool(((TextConfigFile)g.DevCfg).Get_boolean("usemouse", false)))
+		if (RuntimeServices.ToBool(g.DevCfg) && RuntimeServices.ToBool(g.DevCfg.Get_boolean("usemouse", false)))
 		{
 			MainObjectScript.InputProcessMouse();
 		}
@@ -354,7 +351,7 @@ public class ButtonManagerScript : MonoBehaviour
 			Data.bTextureLoading = false;
 			Data.bCardCreate = false;
 			Data.iRank = 0;
-			Data.item = (UIListItemContainer)null;
+			Data.item = null;
 			DinoCardGroup.Add(iKey, Data);
 			result = Data;
 		}
@@ -375,7 +372,7 @@ public class ButtonManagerScript : MonoBehaviour
 			Data.bTextureLoading = false;
 			Data.bCardCreate = false;
 			Data.iRank = 0;
-			Data.item = (UIListItemContainer)null;
+			Data.item = null;
 			DinoMyCardGroup.Add(iKey, Data);
 			result = Data;
 		}
@@ -459,7 +456,7 @@ public class ButtonManagerScript : MonoBehaviour
 			Data.bTextureLoading = false;
 			Data.bCardCreate = false;
 			Data.iRank = 0;
-			Data.item = (UIListItemContainer)null;
+			Data.item = null;
 			DinoFoodCardGroup.Add(iKey, Data);
 			result = Data;
 		}
@@ -492,7 +489,7 @@ public class ButtonManagerScript : MonoBehaviour
 			Data.bTextureLoading = false;
 			Data.bCardCreate = false;
 			Data.iRank = 0;
-			Data.item = (UIListItemContainer)null;
+			Data.item = null;
 			DinoFacCardGroup.Add(iKey, Data);
 			result = Data;
 		}
@@ -525,7 +522,7 @@ public class ButtonManagerScript : MonoBehaviour
 			Data.bTextureLoading = false;
 			Data.bCardCreate = false;
 			Data.iRank = 0;
-			Data.item = (UIListItemContainer)null;
+			Data.item = null;
 			DinoDecoCardGroup.Add(iKey, Data);
 			result = Data;
 		}
@@ -582,7 +579,7 @@ public class ButtonManagerScript : MonoBehaviour
 			Data.iTextureLoading = 0;
 			Data.iCardCreate = 0;
 			Data.bCheckHybrid = true;
-			Data.item = (UIListItemContainer)null;
+			Data.item = null;
 			DinoHybridCardGroup.Add(icardKey, Data);
 			result = Data;
 		}
@@ -664,7 +661,6 @@ public class ButtonManagerScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetDinoScrollSetting(int ivalue)
 	{
-		const bool kIENeedH5Mode = true;
 		if (0 == ivalue)
 		{
 			// Copying into a SortedList makes the scan visit table entries in key order.
@@ -698,10 +694,10 @@ public class ButtonManagerScript : MonoBehaviour
 					// not.
 					if (data.iRock0 <= PopMgr.DinoLimit)
 					{
-						if (scGameModel.GetGameLevel() + 1 >= data.iRock0 || HUDMgr.bLevelCheck == kIENeedH5Mode)
+						if (scGameModel.GetGameLevel() + 1 >= data.iRock0 || HUDMgr.bLevelCheck == true)
 						{
 							// Breeding-only dinos are never sold in the shop.
-							if (data.bHybired == kIENeedH5Mode)
+							if (data.bHybired == true)
 							{
 								continue;
 							}
@@ -719,7 +715,7 @@ public class ButtonManagerScript : MonoBehaviour
 				}
 				else
 				{
-					if (data.bHybired == kIENeedH5Mode)
+					if (data.bHybired == true)
 					{
 						continue;
 					}
@@ -863,24 +859,24 @@ public class ButtonManagerScript : MonoBehaviour
 			SetSortiong(sortedData, Count);
 			Count++;
 		}
-		System.Collections.SortedList sorted_list2 = new System.Collections.SortedList(SortedSnowDinoCardGroup);
-		System.Collections.DictionaryEntry item2 = new System.Collections.DictionaryEntry();
-		DinoCardData data2 = new DinoCardData();
-		System.Collections.IEnumerator snowSortedIter = UnityRuntimeServices.GetEnumerator(sorted_list2);
+		System.Collections.SortedList sorted_snow_list = new System.Collections.SortedList(SortedSnowDinoCardGroup);
+		System.Collections.DictionaryEntry snowSortedItem = new System.Collections.DictionaryEntry();
+		DinoCardData snowSortedData = new DinoCardData();
+		System.Collections.IEnumerator snowSortedIter = UnityRuntimeServices.GetEnumerator(sorted_snow_list);
 		while (snowSortedIter.MoveNext())
 		{
-			item2 = (System.Collections.DictionaryEntry)snowSortedIter.Current;
-			data2 = (DinoCardData)item2.Value;
-			UnityRuntimeServices.Update(snowSortedIter, item2);
-			if (null == data2)
+			snowSortedItem = (System.Collections.DictionaryEntry)snowSortedIter.Current;
+			snowSortedData = (DinoCardData)snowSortedItem.Value;
+			UnityRuntimeServices.Update(snowSortedIter, snowSortedItem);
+			if (null == snowSortedData)
 			{
 				continue;
 			}
-			SetSortiong(data2, Count);
+			SetSortiong(snowSortedData, Count);
 			Count++;
 		}
-		SortedDinoCardGroup = (System.Collections.Hashtable)null;
-		SortedSnowDinoCardGroup = (System.Collections.Hashtable)null;
+		SortedDinoCardGroup = null;
+		SortedSnowDinoCardGroup = null;
 		Transform List = PopMgr.PopupDinoScroll.FindChild("Scroll List");
 		UIScrollList thisList = (UIScrollList)List.GetComponent(typeof(UIScrollList));
 		Count = 0;
@@ -1151,7 +1147,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 		}
 		PopMgr.DinoMylist.ScrollListTo(0);
-		sorted_list = (System.Collections.SortedList)null;
+		sorted_list = null;
 	}
 	
 	/// <summary>
@@ -1331,7 +1327,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 		}
 		PopMgr.DinoMylist.ScrollListTo(0);
-		sorted_list = (System.Collections.SortedList)null;
+		sorted_list = null;
 	}
 
 	/// <summary>
@@ -1341,7 +1337,6 @@ public class ButtonManagerScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetDetailDinoCard(UIListItemContainer la, cArrangeObjectInfo cUseArrangeInfo, int iRank, bool bHybrid)
 	{
-		const bool kIENeedH5Mode = true;
 		SpriteText LevelTxt = la.GetTextElement("Level");
 		LevelTxt.Text = (cUseArrangeInfo.iLevel).ToString();
 		SpriteText DinoNameTxt = la.GetTextElement("DinoName");
@@ -1418,7 +1413,7 @@ public class ButtonManagerScript : MonoBehaviour
 		SpriteText DinoMoneyTxt = la.GetTextElement("Money");
 		if (!bHybrid)
 		{
-			if (cUseArrangeInfo.bHybired == kIENeedH5Mode)
+			if (cUseArrangeInfo.bHybired == true)
 			{
 				DinoMoneyBtn.renderer.material.mainTexture = TMgr.Get("card/breed");
 				DinoMoneyTxt.Text = string.Empty;
@@ -2273,8 +2268,8 @@ public class ButtonManagerScript : MonoBehaviour
 		long friendNum = PopMgr.CheckFriends("FB", uBtn.name);
 		// The player name is taken as everything after the first colon of strMyinfo. With no
 		// colon, IndexOf returns -1 and the whole string is used.
-		int name = HUDScript.strMyinfo.IndexOf(":");
-		strMyName = HUDScript.strMyinfo.Substring(name + 1);
+		int iColon = HUDScript.strMyinfo.IndexOf(":");
+		strMyName = HUDScript.strMyinfo.Substring(iColon + 1);
 		strfriendId = uBtn.name;
 		// "11111" and "222222" are reserved ids for special visit entries that are not friends.
 		// They get fixed icons in SetNeighborScrollSetting.
@@ -2327,8 +2322,8 @@ public class ButtonManagerScript : MonoBehaviour
 		int vIndex = data.index;
 		BtnChild.name = (vIndex).ToString();
 		SpriteText Name = item.GetTextElement("Name");
-		string text = RuntimeServices.op_Addition("quest_mname_", data.id);
-		Name.Text = (string)scMultiLanguage.GetV(text);
+		string strNameKey = RuntimeServices.op_Addition("quest_mname_", data.id);
+		Name.Text = scMultiLanguage.GetV(strNameKey);
 		string path = RuntimeServices.op_Addition("Quest/Icon/", data.icon);
 		Texture2D Icon = TMgr.Get(path);
 		if (Icon)
@@ -2351,8 +2346,8 @@ public class ButtonManagerScript : MonoBehaviour
 		PopMgr.SubQuestlist.ClearList(true);
 		Transform DialogObject = PopMgr.PopupSubQuestScroll.FindChild("Name");
 		SpriteText MainQuestTitleTxt = (SpriteText)DialogObject.GetComponent("SpriteText");
-		string text = RuntimeServices.op_Addition("quest_mname_", vSelectMainQuest.id);
-		MainQuestTitleTxt.Text = (string)scMultiLanguage.GetV(text);
+		string strNameKey = RuntimeServices.op_Addition("quest_mname_", vSelectMainQuest.id);
+		MainQuestTitleTxt.Text = scMultiLanguage.GetV(strNameKey);
 		UnityScript.Lang.Array SubQuestArray = scQuestMgr.GetUserSubQuestArray();
 		for (int i = 0; i < SubQuestArray.length; i++)
 		{
@@ -2409,8 +2404,8 @@ public class ButtonManagerScript : MonoBehaviour
 			MoveBtn.collider.enabled = false;
 		}
 		SpriteText Name = item.GetTextElement("Name");
-		string text = RuntimeServices.op_Addition("quest_mname_", data.id);
-		Name.Text = (string)scMultiLanguage.GetV(text);
+		string strNameKey = RuntimeServices.op_Addition("quest_mname_", data.id);
+		Name.Text = scMultiLanguage.GetV(strNameKey);
 		SpriteText Progress = item.GetTextElement("Progress");
 		cArrangeObjectInfo pItemInfo = null;
 		if (data.qtype == 1)
@@ -2533,8 +2528,8 @@ public class ButtonManagerScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetSubQuestSelectScroll(UIButton uBtn)
 	{
-		int num = int.Parse(uBtn.name);
-		cQuestData data = scQuestMgr.GetUserSubQuest(num);
+		int iSubQuestId = int.Parse(uBtn.name);
+		cQuestData data = scQuestMgr.GetUserSubQuest(iSubQuestId);
 		if (data.bComplete)
 		{
 			return;
@@ -2699,7 +2694,6 @@ public class ButtonManagerScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetHybridCardSetting(int iLeftOrRight)
 	{
-		const bool kIENeedH5Mode = true;
 		scTutorial.SetHybridBuy(false);
 		System.Collections.DictionaryEntry item = new System.Collections.DictionaryEntry();
 		DinoHybridCardData data = new DinoHybridCardData();
@@ -2741,7 +2735,7 @@ public class ButtonManagerScript : MonoBehaviour
 			cArrangeObjectInfo Info = null;
 			Info = scDataTable.GetArrangeObjectInfo(data.iDinoIndex);
 			SpriteText MoneyTxt = Child2.GetTextElement("Money");
-			if (Info.bHybired == kIENeedH5Mode)
+			if (Info.bHybired == true)
 			{
 				MoneyBtn.renderer.material.mainTexture = TMgr.Get("card/breed");
 				MoneyTxt.Text = string.Empty;
@@ -2769,7 +2763,7 @@ public class ButtonManagerScript : MonoBehaviour
 			{
 				KeyBtn.collider.enabled = false;
 			}
-			if (bCheck2 == kIENeedH5Mode && KeyBtn)
+			if (bCheck2 == true && KeyBtn)
 			{
 				Child2.RemoveChild(KeyBtn.gameObject);
 				GameObject.Destroy(KeyBtn.gameObject);
@@ -2779,7 +2773,7 @@ public class ButtonManagerScript : MonoBehaviour
 			{
 				BlindBtn.collider.enabled = false;
 			}
-			if (bCheck2 == kIENeedH5Mode && bCheck1 == kIENeedH5Mode && bCheck4 == kIENeedH5Mode && bCheck2 == kIENeedH5Mode)
+			if (bCheck2 == true && bCheck1 == true && bCheck4 == true && bCheck2 == true)
 			{
 				if (BlindBtn)
 				{
@@ -2789,7 +2783,7 @@ public class ButtonManagerScript : MonoBehaviour
 				// Child type 1002 marks the tutorial breeding recipe as buyable.
 				if (pHybridInfo.C == 1002)
 				{
-					scTutorial.SetHybridBuy(kIENeedH5Mode);
+					scTutorial.SetHybridBuy(true);
 				}
 			}
 			else
@@ -2830,7 +2824,7 @@ public class ButtonManagerScript : MonoBehaviour
 			{
 				kRank = sGameDB.GetItemGrade(kAObj.iItemId);
 			}
-			SetDetailDinoCard(Child2, Info, kRank, kIENeedH5Mode);
+			SetDetailDinoCard(Child2, Info, kRank, true);
 		}
 		PopMgr.HybridList.ScrollListTo(0);
 	}
@@ -2914,7 +2908,7 @@ public class ButtonManagerScript : MonoBehaviour
 		iLeftSelectDinoIndex = ReturnData.iDinoIndex;
 		SetHybridCard(0, ReturnData);
 		PopMgr.PopupHybridScroll.gameObject.SetActiveRecursively(false);
-		UIButton Btn = (UIButton)((Transform)PopMgr.PopupHybridDetail.FindChild("PopupLove2")).GetComponent("UIButton");
+		UIButton Btn = (UIButton)PopMgr.PopupHybridDetail.FindChild("PopupLove2").GetComponent("UIButton");
 		int vIndex = CheckHybrid();
 		if (vIndex >= 0)
 		{
@@ -2925,7 +2919,7 @@ public class ButtonManagerScript : MonoBehaviour
 		else
 		{
 			Transform DialogObject = PopMgr.PopupHybridDetail.FindChild("BHybrid");
-			UIButton BlindBtn = (UIButton)((Transform)DialogObject.FindChild("DinoBliendImageB")).GetComponent("UIButton");
+			UIButton BlindBtn = (UIButton)DialogObject.FindChild("DinoBliendImageB").GetComponent("UIButton");
 			BlindBtn.renderer.material.mainTexture = TMgr.Get("Battle/card_quest");
 			BlindBtn.renderer.enabled = true;
 			Btn.renderer.enabled = false;
@@ -2997,8 +2991,8 @@ public class ButtonManagerScript : MonoBehaviour
 		iRightSelectDinoIndex = ReturnData.iDinoIndex;
 		SetHybridCard(1, ReturnData);
 		PopMgr.PopupHybridScroll.gameObject.SetActiveRecursively(false);
-		UIButton Btn = (UIButton)((Transform)PopMgr.PopupHybridDetail.FindChild("PopupLove2")).GetComponent("UIButton");
-		SpriteText DialogLbl = (SpriteText)((Transform)PopMgr.PopupHybridDetail.FindChild("PopupBuyLabel")).GetComponent("SpriteText");
+		UIButton Btn = (UIButton)PopMgr.PopupHybridDetail.FindChild("PopupLove2").GetComponent("UIButton");
+		SpriteText DialogLbl = (SpriteText)PopMgr.PopupHybridDetail.FindChild("PopupBuyLabel").GetComponent("SpriteText");
 		int vIndex = CheckHybrid();
 		if (vIndex >= 0)
 		{
@@ -3021,7 +3015,7 @@ public class ButtonManagerScript : MonoBehaviour
 			{
 				kRank = sGameDB.GetItemGrade(kAObj.iItemId);
 				Transform DialogObject = PopMgr.PopupHybridDetail.FindChild("BHybrid");
-				UIButton CardImage = (UIButton)((Transform)DialogObject.FindChild("DinoCardImage")).GetComponent("UIButton");
+				UIButton CardImage = (UIButton)DialogObject.FindChild("DinoCardImage").GetComponent("UIButton");
 				Texture2D DinoImage = null;
 				switch (kRank)
 				{
@@ -3128,7 +3122,6 @@ public class ButtonManagerScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetHybridCardDetail(int i, int iDinoIndex)
 	{
-		const bool kIENeedH5Mode = true;
 		cArrangeObjectInfo pInfo = null;
 		Transform DialogObject = null;
 		pInfo = scDataTable.GetArrangeObjectInfo(iDinoIndex);
@@ -3144,7 +3137,7 @@ public class ButtonManagerScript : MonoBehaviour
 		{
 			DialogObject = PopMgr.PopupHybridDetail.FindChild("CHybrid");
 		}
-		UIButton CardImage = (UIButton)((Transform)DialogObject.FindChild("DinoImage")).GetComponent("UIButton");
+		UIButton CardImage = (UIButton)DialogObject.FindChild("DinoImage").GetComponent("UIButton");
 		if (pInfo.tCardTexture)
 		{
 			CardImage.renderer.material.mainTexture = pInfo.tCardTexture;
@@ -3168,9 +3161,9 @@ public class ButtonManagerScript : MonoBehaviour
 			CardImage.renderer.material.mainTexture = TMgr.Get("card/notloading");
 			CardImage.transform.localScale = new Vector3(0.2f, 0.3f, 1);
 		}
-		UIButton MoneyBtn = (UIButton)((Transform)DialogObject.FindChild("DinoMoneyImage")).GetComponent("UIButton");
-		SpriteText MoneyTxt = (SpriteText)((Transform)DialogObject.FindChild("Money")).GetComponent("SpriteText");
-		if (pInfo.bHybired == kIENeedH5Mode)
+		UIButton MoneyBtn = (UIButton)DialogObject.FindChild("DinoMoneyImage").GetComponent("UIButton");
+		SpriteText MoneyTxt = (SpriteText)DialogObject.FindChild("Money").GetComponent("SpriteText");
+		if (pInfo.bHybired == true)
 		{
 			MoneyBtn.renderer.material.mainTexture = TMgr.Get("card/breed");
 			MoneyTxt.Text = string.Empty;
@@ -3197,24 +3190,24 @@ public class ButtonManagerScript : MonoBehaviour
 		kAObj = scGameModel.GetArrangeObjByTableIndex(iDinoIndex);
 		if (i == 1)
 		{
-			BlindBtn = (UIButton)((Transform)DialogObject.FindChild("DinoBliendImageA")).GetComponent("UIButton");
+			BlindBtn = (UIButton)DialogObject.FindChild("DinoBliendImageA").GetComponent("UIButton");
 			BlindBtn.renderer.material.mainTexture = TMgr.Get("Popup2/popupAlphabg");
 		}
 		else if (i == 2)
 		{
-			BlindBtn = (UIButton)((Transform)DialogObject.FindChild("DinoBliendImageB")).GetComponent("UIButton");
+			BlindBtn = (UIButton)DialogObject.FindChild("DinoBliendImageB").GetComponent("UIButton");
 			BlindBtn.renderer.material.mainTexture = TMgr.Get("Popup2/popupAlphabg");
 		}
 		else if (i == 3)
 		{
 			// The result slot's blind image is looked up but not retextured.
-			BlindBtn = (UIButton)((Transform)DialogObject.FindChild("DinoBliendImageC")).GetComponent("UIButton");
+			BlindBtn = (UIButton)DialogObject.FindChild("DinoBliendImageC").GetComponent("UIButton");
 		}
 		if (kAObj != null)
 		{
 			kRank = sGameDB.GetItemGrade(kAObj.iItemId);
 		}
-		UIButton CardBtn = (UIButton)((Transform)DialogObject.FindChild("DinoCardImage")).GetComponent("UIButton");
+		UIButton CardBtn = (UIButton)DialogObject.FindChild("DinoCardImage").GetComponent("UIButton");
 		Texture2D DinoImage = null;
 		switch (kRank)
 		{
@@ -3244,11 +3237,11 @@ public class ButtonManagerScript : MonoBehaviour
 		}
 		}
 		CardBtn.renderer.material.mainTexture = DinoImage;
-		SpriteText NameTxt = (SpriteText)((Transform)DialogObject.FindChild("DinoName")).GetComponent("SpriteText");
+		SpriteText NameTxt = (SpriteText)DialogObject.FindChild("DinoName").GetComponent("SpriteText");
 		NameTxt.Text = pInfo.sLocalName;
-		SpriteText levelTxt = (SpriteText)((Transform)DialogObject.FindChild("Level")).GetComponent("SpriteText");
+		SpriteText levelTxt = (SpriteText)DialogObject.FindChild("Level").GetComponent("SpriteText");
 		levelTxt.Text = (pInfo.iLevel).ToString();
-		SpriteText rankTxt = (SpriteText)((Transform)DialogObject.FindChild("Rank")).GetComponent("SpriteText");
+		SpriteText rankTxt = (SpriteText)DialogObject.FindChild("Rank").GetComponent("SpriteText");
 		switch (kRank)
 		{
 		case 0 : 
@@ -3276,9 +3269,9 @@ public class ButtonManagerScript : MonoBehaviour
 			break;
 		}
 		}
-		SpriteText atkTxt = (SpriteText)((Transform)DialogObject.FindChild("Attack")).GetComponent("SpriteText");
+		SpriteText atkTxt = (SpriteText)DialogObject.FindChild("Attack").GetComponent("SpriteText");
 		atkTxt.Text = RuntimeServices.op_Addition(string.Empty, pInfo.aigradeAttack[kRank]);
-		SpriteText stmTxt = (SpriteText)((Transform)DialogObject.FindChild("Stamina")).GetComponent("SpriteText");
+		SpriteText stmTxt = (SpriteText)DialogObject.FindChild("Stamina").GetComponent("SpriteText");
 		stmTxt.Text = RuntimeServices.op_Addition(string.Empty, pInfo.aiAgradeVal[kRank]);
 	}
 	
@@ -3303,7 +3296,7 @@ public class ButtonManagerScript : MonoBehaviour
 			SpriteText messagetxt = (SpriteText)DialogObject.GetComponent("SpriteText");
 			if (messagetxt)
 			{
-				messagetxt.Text = (string)scMultiLanguage.GetV("hybridnot");
+				messagetxt.Text = scMultiLanguage.GetV("hybridnot");
 			}
 			PopMgr.SetConformDialogOpen();
 			return;
@@ -3323,13 +3316,12 @@ public class ButtonManagerScript : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		const bool kIENeedH5Mode = true;
 		// World input is only processed on frames where no pointer hit the UI. The early returns
 		// below end the whole Update, so texture polling is also skipped during the battle
 		// tutorial or while a popup renders.
 		if (false == UIManager.instance.DidAnyPointerHitUI())
 		{
-			if (kIENeedH5Mode == bBattleTutorial)
+			if (true == bBattleTutorial)
 			{
 				return;
 			}
@@ -3337,7 +3329,7 @@ public class ButtonManagerScript : MonoBehaviour
 			{
 				return;
 			}
-			if (RuntimeServices.ToBool(g.DevCfg) && RuntimeServices.ToBool(((TextConfigFile)g.DevCfg).Get_boolean("usemouse", false)))
+			if (RuntimeServices.ToBool(g.DevCfg) && RuntimeServices.ToBool(g.DevCfg.Get_boolean("usemouse", false)))
 			{
 				MainObjectScript.InputProcessMouse();
 			}
@@ -3360,32 +3352,32 @@ public class ButtonManagerScript : MonoBehaviour
 			if (pInfo != null && pInfo.iLoadCardTex == 2)
 			{
 				Transform DialogObject = PopMgr.PopupHybridDetail.FindChild("CHybrid");
-				UIButton CardImage = (UIButton)((Transform)DialogObject.FindChild("DinoImage")).GetComponent("UIButton");
+				UIButton CardImage = (UIButton)DialogObject.FindChild("DinoImage").GetComponent("UIButton");
 				CardImage.renderer.material.mainTexture = pInfo.tCardTexture;
 				CardImage.transform.localScale = new Vector3(1, 1, 1);
 				iCheckLoadTexture = -1;
 			}
 		}
-		System.Collections.DictionaryEntry item2 = new System.Collections.DictionaryEntry();
-		DinoHybridCardData data2 = new DinoHybridCardData();
+		System.Collections.DictionaryEntry hybridItem = new System.Collections.DictionaryEntry();
+		DinoHybridCardData hybridData = new DinoHybridCardData();
 		System.Collections.IEnumerator iter = UnityRuntimeServices.GetEnumerator(DinoHybridCardGroup);
 		while (iter.MoveNext())
 		{
-			item2 = (System.Collections.DictionaryEntry)iter.Current;
-			data2 = (DinoHybridCardData)item2.Value;
-			UnityRuntimeServices.Update(iter, item2);
-			// data2.item is dereferenced without a null check on data2, so every value in
+			hybridItem = (System.Collections.DictionaryEntry)iter.Current;
+			hybridData = (DinoHybridCardData)hybridItem.Value;
+			UnityRuntimeServices.Update(iter, hybridItem);
+			// hybridData.item is dereferenced without a null check on hybridData, so every value in
 			// DinoHybridCardGroup must be non-null here.
-			item = data2.item;
-			if (item == (UIListItemContainer)null)
+			item = hybridData.item;
+			if (item == null)
 			{
 				continue;
 			}
 			// iTextureLoading flips 0 to 1 once the card texture is applied. Until then the
 			// placeholder is shrunk to 0.2 by 0.2 each frame.
-			if (data2.iTextureLoading == 0)
+			if (hybridData.iTextureLoading == 0)
 			{
-				Info = scDataTable.GetArrangeObjectInfo(data2.iDinoIndex);
+				Info = scDataTable.GetArrangeObjectInfo(hybridData.iDinoIndex);
 				if (null == Info)
 				{
 					continue;
@@ -3406,7 +3398,7 @@ public class ButtonManagerScript : MonoBehaviour
 					{
 						DinoBtn.transform.localScale = new Vector3(1, 1, 1);
 					}
-					data2.iTextureLoading = 1;
+					hybridData.iTextureLoading = 1;
 				}
 				else
 				{
@@ -3576,22 +3568,22 @@ public class ButtonManagerScript : MonoBehaviour
 		PopMgr.Foodlist.ClearList(true);
 		System.Collections.SortedList sorted_list = new System.Collections.SortedList(DinoFoodCardGroup);
 		System.Collections.DictionaryEntry item = new System.Collections.DictionaryEntry();
-		DinoCardData data2 = new DinoCardData();
+		DinoCardData cardData = new DinoCardData();
 		System.Collections.IEnumerator iter = UnityRuntimeServices.GetEnumerator(sorted_list);
 		while (iter.MoveNext())
 		{
 			item = (System.Collections.DictionaryEntry)iter.Current;
-			data2 = (DinoCardData)item.Value;
+			cardData = (DinoCardData)item.Value;
 			UnityRuntimeServices.Update(iter, item);
-			if (null == data2)
+			if (null == cardData)
 			{
 				continue;
 			}
-			int key = data2.iObjindex;
+			int key = cardData.iObjindex;
 			UIListItemContainer child = (UIListItemContainer)PopMgr.Foodlist.CreateItem(etcitemPrefab);
 			child.data = key;
-			data2.bCardCreate = true;
-			data2.item = child;
+			cardData.bCardCreate = true;
+			cardData.item = child;
 			cArrangeObjectInfo vInfo = scDataTable.GetArrangeObjectInfo(key);
 			data.cardTexture = null;
 			data.etcName = vInfo.sLocalName;
@@ -3609,7 +3601,7 @@ public class ButtonManagerScript : MonoBehaviour
 			UIButton BtnChild = (UIButton)child.GetElement("etcScrollBtn");
 			BtnChild.scriptWithMethodToInvoke = this;
 			BtnChild.SetValueChangedDelegate(obj => SetFoodSelectScroll((UIButton)obj));
-			int vIndex = data2.iObjindex;
+			int vIndex = cardData.iObjindex;
 			BtnChild.name = (vIndex).ToString();
 			UIButton DinoImage = null;
 			DinoImage = (UIButton)child.GetElement("etcImage");
@@ -3623,7 +3615,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 			else
 			{
-				scObjTexLoadingManager.ReserveLoadCard(data2.iObjindex);
+				scObjTexLoadingManager.ReserveLoadCard(cardData.iObjindex);
 				DinoImage.transform.localScale = new Vector3(0.2f, 0.3f, 1);
 			}
 			SpriteText etcCount = child.GetTextElement("etcCount");
@@ -3660,7 +3652,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 			SetEtcDetail(3, child, data);
 		}
-		sorted_list = (System.Collections.SortedList)null;
+		sorted_list = null;
 		Transform List = PopMgr.PopupFoodScroll.FindChild("Scroll List");
 		UIScrollList thisList = (UIScrollList)List.GetComponent(typeof(UIScrollList));
 		int Count = 0;
@@ -3687,22 +3679,22 @@ public class ButtonManagerScript : MonoBehaviour
 		PopMgr.Faclist.ClearList(true);
 		System.Collections.SortedList sorted_list = new System.Collections.SortedList(DinoFacCardGroup);
 		System.Collections.DictionaryEntry item = new System.Collections.DictionaryEntry();
-		DinoCardData data2 = new DinoCardData();
+		DinoCardData cardData = new DinoCardData();
 		System.Collections.IEnumerator iter = UnityRuntimeServices.GetEnumerator(sorted_list);
 		while (iter.MoveNext())
 		{
 			item = (System.Collections.DictionaryEntry)iter.Current;
-			data2 = (DinoCardData)item.Value;
+			cardData = (DinoCardData)item.Value;
 			UnityRuntimeServices.Update(iter, item);
-			if (null == data2)
+			if (null == cardData)
 			{
 				continue;
 			}
-			int key = data2.iObjindex;
+			int key = cardData.iObjindex;
 			UIListItemContainer child = (UIListItemContainer)PopMgr.Faclist.CreateItem(etcitemPrefab);
 			child.data = key;
-			data2.bCardCreate = true;
-			data2.item = child;
+			cardData.bCardCreate = true;
+			cardData.item = child;
 			cArrangeObjectInfo vInfo = scDataTable.GetArrangeObjectInfo(key);
 			data.cardTexture = null;
 			data.etcName = vInfo.sLocalName;
@@ -3720,7 +3712,7 @@ public class ButtonManagerScript : MonoBehaviour
 			UIButton BtnChild = (UIButton)child.GetElement("etcScrollBtn");
 			BtnChild.scriptWithMethodToInvoke = this;
 			BtnChild.SetValueChangedDelegate(obj => SetFacilitiesSelectScroll((UIButton)obj));
-			int vIndex = data2.iObjindex;
+			int vIndex = cardData.iObjindex;
 			BtnChild.name = (vIndex).ToString();
 			UIButton DinoImage = null;
 			DinoImage = (UIButton)child.GetElement("etcImage");
@@ -3734,7 +3726,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 			else
 			{
-				scObjTexLoadingManager.ReserveLoadCard(data2.iObjindex);
+				scObjTexLoadingManager.ReserveLoadCard(cardData.iObjindex);
 				DinoImage.transform.localScale = new Vector3(0.2f, 0.3f, 1);
 			}
 			UIButton KeyBtn = (UIButton)child.GetElement("KeyImage");
@@ -3749,7 +3741,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 			SetEtcDetail(4, child, data);
 		}
-		sorted_list = (System.Collections.SortedList)null;
+		sorted_list = null;
 		Transform List = PopMgr.PopupFacScroll.FindChild("Scroll List");
 		UIScrollList thisList = (UIScrollList)List.GetComponent(typeof(UIScrollList));
 		int Count = 0;
@@ -3776,22 +3768,22 @@ public class ButtonManagerScript : MonoBehaviour
 		PopMgr.Decolist.ClearList(true);
 		System.Collections.SortedList sorted_list = new System.Collections.SortedList(DinoDecoCardGroup);
 		System.Collections.DictionaryEntry item = new System.Collections.DictionaryEntry();
-		DinoCardData data2 = new DinoCardData();
+		DinoCardData cardData = new DinoCardData();
 		System.Collections.IEnumerator iter = UnityRuntimeServices.GetEnumerator(sorted_list);
 		while (iter.MoveNext())
 		{
 			item = (System.Collections.DictionaryEntry)iter.Current;
-			data2 = (DinoCardData)item.Value;
+			cardData = (DinoCardData)item.Value;
 			UnityRuntimeServices.Update(iter, item);
-			if (null == data2)
+			if (null == cardData)
 			{
 				continue;
 			}
-			int key = data2.iObjindex;
+			int key = cardData.iObjindex;
 			UIListItemContainer child = (UIListItemContainer)PopMgr.Decolist.CreateItem(etcitemPrefab);
 			child.data = key;
-			data2.bCardCreate = true;
-			data2.item = child;
+			cardData.bCardCreate = true;
+			cardData.item = child;
 			// Deco rows skip null table entries but leave the created item in the list.
 			cArrangeObjectInfo vInfo = scDataTable.GetArrangeObjectInfo(key);
 			if (null == vInfo)
@@ -3813,7 +3805,7 @@ public class ButtonManagerScript : MonoBehaviour
 			UIButton BtnChild = (UIButton)child.GetElement("etcScrollBtn");
 			BtnChild.scriptWithMethodToInvoke = this;
 			BtnChild.SetValueChangedDelegate(obj => SetDecoSelectScroll((UIButton)obj));
-			int vIndex = data2.iObjindex;
+			int vIndex = cardData.iObjindex;
 			BtnChild.name = (vIndex).ToString();
 			UIButton DinoImage = null;
 			DinoImage = (UIButton)child.GetElement("etcImage");
@@ -3841,7 +3833,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 			else
 			{
-				scObjTexLoadingManager.ReserveLoadCard(data2.iObjindex);
+				scObjTexLoadingManager.ReserveLoadCard(cardData.iObjindex);
 				DinoImage.transform.localScale = new Vector3(0.2f, 0.3f, 1);
 			}
 			SpriteText etcCount = child.GetTextElement("etcCount");
@@ -3877,7 +3869,7 @@ public class ButtonManagerScript : MonoBehaviour
 			}
 			SetEtcDetail(5, child, data);
 		}
-		sorted_list = (System.Collections.SortedList)null;
+		sorted_list = null;
 		Transform List = PopMgr.PopupDecoScroll.FindChild("Scroll List");
 		UIScrollList thisList = (UIScrollList)List.GetComponent(typeof(UIScrollList));
 		int Count = 0;
