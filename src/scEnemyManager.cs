@@ -60,9 +60,9 @@ public static class scEnemyManager
 		nState = 1;
 		// The warning must be active before Init starts blinking its "bg" child.
 		gWarningObj.gameObject.SetActiveRecursively(true);
-		gUfoObj.transform.FindChild("ufo").gameObject.renderer.material.mainTexture = (Texture)TMgr.Get("Zone/ufo");
+		gUfoObj.transform.FindChild("ufo").gameObject.renderer.material.mainTexture = TMgr.Get("Zone/ufo");
 		gUfoObj.gameObject.SetActiveRecursively(true);
-		(gWarningObj.transform.FindChild("text").GetComponent("SpriteText") as SpriteText).text = (string)scMultiLanguage.GetV("ufo");
+		(gWarningObj.transform.FindChild("text").GetComponent("SpriteText") as SpriteText).text = scMultiLanguage.GetV("ufo");
 	}
 	public static int GetState()
 	{
@@ -110,16 +110,14 @@ public static class scEnemyManager
 			fDamage = 0;
 			if (bDir)
 			{
-				float f = 1.0f;
 				Color c = gWarningObj.transform.FindChild("bg").renderer.material.color;
-				c.a = f;
+				c.a = 1.0f;
 				gWarningObj.transform.FindChild("bg").renderer.material.color = c;
 			}
 			else
 			{
-				float f = 0;
 				Color c = gWarningObj.transform.FindChild("bg").renderer.material.color;
-				c.a = f;
+				c.a = 0;
 				gWarningObj.transform.FindChild("bg").renderer.material.color = c;
 			}
 		}
@@ -141,23 +139,23 @@ public static class scEnemyManager
 			nState = 6;
 			return;
 		}
-		float f = gUfoObj.transform.localPosition.x;
-		Vector2 ufoPos = new Vector2(f, gUfoObj.transform.localPosition.z);
+		float fUfoX = gUfoObj.transform.localPosition.x;
+		Vector2 ufoPos = new Vector2(fUfoX, gUfoObj.transform.localPosition.z);
 		Vector2 dir = new Vector2(vRandom.x, vRandom.z);
-		Vector2 dir2 = dir - ufoPos;
-		dir2.Normalize();
+		Vector2 moveDir = dir - ufoPos;
+		moveDir.Normalize();
 		float dis = Vector2.Distance(ufoPos, dir);
 		// It moves fSpeed units per frame, not scaled by deltaTime, so speed depends on frame
 		// rate; within 0.1 it picks a new target.
 		if (dis > 0.1f)
 		{
-			float f2 = gUfoObj.transform.localPosition.x + dir2.x * fSpeed;
+			float fNewX = gUfoObj.transform.localPosition.x + moveDir.x * fSpeed;
 			Vector3 tempPos = gUfoObj.transform.localPosition;
-			tempPos.x = f2;
+			tempPos.x = fNewX;
 			gUfoObj.transform.localPosition = tempPos;
-			float f3 = gUfoObj.transform.localPosition.z + dir2.y * fSpeed;
+			float fNewZ = gUfoObj.transform.localPosition.z + moveDir.y * fSpeed;
 			Vector3 tempPos2 = gUfoObj.transform.localPosition;
-			tempPos2.z = f3;
+			tempPos2.z = fNewZ;
 			gUfoObj.transform.localPosition = tempPos2;
 		}
 		else
@@ -177,10 +175,10 @@ public static class scEnemyManager
 			switch (nHp)
 			{
 				case 2:
-					gUfoObj.transform.FindChild("ufo").gameObject.renderer.material.mainTexture = (Texture)TMgr.Get("Zone/ufo1");
+					gUfoObj.transform.FindChild("ufo").gameObject.renderer.material.mainTexture = TMgr.Get("Zone/ufo1");
 					break;
 				case 1:
-					gUfoObj.transform.FindChild("ufo").gameObject.renderer.material.mainTexture = (Texture)TMgr.Get("Zone/ufo2");
+					gUfoObj.transform.FindChild("ufo").gameObject.renderer.material.mainTexture = TMgr.Get("Zone/ufo2");
 					break;
 			}
 			return;
@@ -300,10 +298,10 @@ public static class scEnemyManager
 		}
 		Vector3 screenPos = new Vector3(x, y, 0);
 		Ray ray = Camera.main.ScreenPointToRay(screenPos);
-		float num1 = (float)ray.origin.x;
-		float num2 = (float)ray.origin.z;
+		float fRayX = ray.origin.x;
+		float fRayZ = ray.origin.z;
 		// Only the ray origin's x and z are used; y is pinned to the same height the UFO spawns
 		// at.
-		return new Vector3(num1, -89, num2);
+		return new Vector3(fRayX, -89, fRayZ);
 	}
 }
