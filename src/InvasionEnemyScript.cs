@@ -65,13 +65,13 @@ public class InvasionEnemyScript : MonoBehaviour
 		}
 		Vector3 screenPos = new Vector3(x, y, 0);
 		Ray ray = Camera.main.ScreenPointToRay(screenPos);
-		float num1 = (float)ray.origin.x;
+		float fRayX = ray.origin.x;
 		// Doubling z and then rotating by -45 degrees and dividing by sqrt(2) maps the screen-edge
 		// ray into the rotated map's x/z, e.g. (1,0) becomes about (0.5,-0.5).
-		float num2 = (float)ray.origin.z * 2.0f;
+		float fRayZ = ray.origin.z * 2.0f;
 		float angle = -45 * Mathf.Deg2Rad;
-		float ax = (num1 * Mathf.Cos(angle) - num2 * Mathf.Sin(angle)) / 1.414214f;
-		float dy = (num1 * Mathf.Sin(angle) + num2 * Mathf.Cos(angle)) / 1.414214f;
+		float ax = (fRayX * Mathf.Cos(angle) - fRayZ * Mathf.Sin(angle)) / 1.414214f;
+		float dy = (fRayX * Mathf.Sin(angle) + fRayZ * Mathf.Cos(angle)) / 1.414214f;
 		scEnemyManager.gUfoObj = (GameObject)Instantiate(EnemyPrefab, new Vector3(0, 0.2f, 0), Quaternion.identity);
 		scEnemyManager.gUfoObj.transform.localPosition = new Vector3(ax, -89, dy);
 		int t = UnityEngine.Random.Range(10, 20) * 1000;
@@ -85,7 +85,7 @@ public class InvasionEnemyScript : MonoBehaviour
             scEnemyManager.lResetTime = sGameDB.GetUFOResetTime() + t;
         }
 		scEnemyManager.gWarningObj = (GameObject)Instantiate(WarningPrefab);
-		(scEnemyManager.gWarningObj.transform.FindChild("text").GetComponent("SpriteText") as SpriteText).text = (string)scMultiLanguage.GetV("ufo");
+		(scEnemyManager.gWarningObj.transform.FindChild("text").GetComponent("SpriteText") as SpriteText).text = scMultiLanguage.GetV("ufo");
 		scEnemyManager.gWarningObj.gameObject.SetActiveRecursively(false);
 		scEnemyManager.gUfoObj.gameObject.SetActiveRecursively(false);
 	}
