@@ -40,8 +40,8 @@ public class EffectNode
 		for (int nIntIndex = 0; nIntIndex < this.m_nMaxFrame; nIntIndex++)
 		{
 			int nNumber = nIntIndex + 1;
-			string text = strName + nNumber;
-			this.m_apTexture[nIntIndex] = TMgr.Get(text);
+			string strTexName = strName + nNumber;
+			this.m_apTexture[nIntIndex] = TMgr.Get(strTexName);
 		}
 		this.m_EffectObj.gameObject.renderer.material.mainTexture = ((Texture)Boo.Lang.Runtime.RuntimeServices.Coerce(this.m_apTexture[0], typeof(Texture)));
 		this.m_EffectObj.gameObject.SetActiveRecursively(false);
@@ -149,7 +149,7 @@ public static class cEffectManager
 			EffectNode Node = obj is EffectNode ? (EffectNode)obj : (EffectNode)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(EffectNode));
 			return (Node != null ? Node : null);
 		}
-		return ((EffectNode)null);
+		return null;
 	}
 
 	/// <summary>
@@ -172,10 +172,10 @@ public static class cEffectManager
 		for (int nIndex = 1; nIndex < count + 1; nIndex++)
 		{
 			object obj = cEffectManager.EffectTable[nIndex];
-			EffectNode value = ((obj != null) ? ((obj is EffectNode) ? ((EffectNode)obj) : ((EffectNode)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(EffectNode)))) : null);
-			if (value != null && value.IsPlay())
+			EffectNode Node = ((obj != null) ? ((obj is EffectNode) ? ((EffectNode)obj) : ((EffectNode)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(EffectNode)))) : null);
+			if (Node != null && Node.IsPlay())
 			{
-				value.Update();
+				Node.Update();
 			}
 		}
 	}
