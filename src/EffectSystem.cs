@@ -120,10 +120,10 @@ public static class scEffectSystem
 		scEffectSystem.avtei = new UnityScript.Lang.Array();
 		for (int nIntIndex = 0; nIntIndex < scEffectSystem.iMaxInstanceNum; nIntIndex++)
 		{
-			cEffectInstance value = new cEffectInstance();
-			scEffectSystem.avei.push(value);
-			cTextEffectInstance value2 = new cTextEffectInstance();
-			scEffectSystem.avtei.push(value2);
+			cEffectInstance ci = new cEffectInstance();
+			scEffectSystem.avei.push(ci);
+			cTextEffectInstance cti = new cTextEffectInstance();
+			scEffectSystem.avtei.push(cti);
 		}
 	}
 }
@@ -161,8 +161,8 @@ public class EffectSystem : MonoBehaviour
         i = 0;
         while (i < scEffectSystem.avtei.length)
         {
-            object obj1 = (object)scEffectSystem.avtei[i];
-            cTextEffectInstance cti = obj1 is cTextEffectInstance ? (cTextEffectInstance)obj1 : (cTextEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj1, typeof(cTextEffectInstance));
+            object oSlot = scEffectSystem.avtei[i];
+            cTextEffectInstance cti = oSlot is cTextEffectInstance ? (cTextEffectInstance)oSlot : (cTextEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(oSlot, typeof(cTextEffectInstance));
             if (!cti.bLive)
             {
                 bExist = true;
@@ -175,7 +175,7 @@ public class EffectSystem : MonoBehaviour
         {
             return 0;
         }
-        object obj = (object)scEffectSystem.avtei[id];
+        object obj = scEffectSystem.avtei[id];
         cTextEffectInstance ti = obj is cTextEffectInstance ? (cTextEffectInstance)obj : (cTextEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(cTextEffectInstance));
         // clear() resets the slot first so values from its previous use don't carry over.
         ti.clear();
@@ -220,8 +220,8 @@ public class EffectSystem : MonoBehaviour
 
         for (i = 0; i < scEffectSystem.avei.length; i++)
         {
-            object obj1 = (object)scEffectSystem.avei[i];
-            cEffectInstance ci = obj1 is cEffectInstance ? (cEffectInstance)obj1 : (cEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj1, typeof(cEffectInstance));
+            object oSlot = scEffectSystem.avei[i];
+            cEffectInstance ci = oSlot is cEffectInstance ? (cEffectInstance)oSlot : (cEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(oSlot, typeof(cEffectInstance));
             if (!(ci.bLive))
             {
                 bExist = true;
@@ -235,7 +235,7 @@ public class EffectSystem : MonoBehaviour
             return 0;
         }
 
-        object obj = (object)scEffectSystem.avei[id];
+        object obj = scEffectSystem.avei[id];
         cEffectInstance c = obj is cEffectInstance ? (cEffectInstance)obj : (cEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(cEffectInstance));
 
         c.bLive = true;
@@ -259,14 +259,14 @@ public class EffectSystem : MonoBehaviour
     /// </summary>
     public virtual void Del(int id)
     {
-        object obj = (object)scEffectSystem.avei[id];
+        object obj = scEffectSystem.avei[id];
         cEffectInstance ci = obj is cEffectInstance ? (cEffectInstance)obj : (cEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(cEffectInstance));
         ci.bLive = false;
         GameObject.Destroy(ci.vObj);
     }
     public virtual void TextDel(int id)
     {
-        object obj = (object)scEffectSystem.avtei[id];
+        object obj = scEffectSystem.avtei[id];
         cTextEffectInstance cti = obj is cTextEffectInstance ? (cTextEffectInstance)obj : (cTextEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(cTextEffectInstance));
         cti.bLive = false;
         cti.TextRender = null;
@@ -283,7 +283,7 @@ public class EffectSystem : MonoBehaviour
 
         for (int tid = 0; tid < scEffectSystem.avtei.length; tid++)
         {
-            object obj = (object)scEffectSystem.avtei[tid];
+            object obj = scEffectSystem.avtei[tid];
             cTextEffectInstance cti = obj is cTextEffectInstance ? (cTextEffectInstance)obj : (cTextEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(cTextEffectInstance));
             if ((cti != null) && (cti.bLive))
             {
@@ -313,7 +313,7 @@ public class EffectSystem : MonoBehaviour
 
         for (int id = 0; id < scEffectSystem.avei.length; id++)
         {
-            object obj = (object)scEffectSystem.avei[id];
+            object obj = scEffectSystem.avei[id];
             cEffectInstance ci = obj is cEffectInstance ? (cEffectInstance)obj : (cEffectInstance)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(cEffectInstance));
             if ((ci != null) && (ci.bLive))
             {
