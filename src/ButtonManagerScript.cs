@@ -2339,9 +2339,8 @@ public class ButtonManagerScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetMainQuestSelectScroll(UIButton uBtn)
 	{
-		int st = 0;
-		st = int.Parse(uBtn.name);
-		cQuestData vSelectMainQuest = scQuestMgr.GetUserMainQuest(st);
+		int iQuestIndex = int.Parse(uBtn.name);
+		cQuestData vSelectMainQuest = scQuestMgr.GetUserMainQuest(iQuestIndex);
 		PopMgr.PopupSubQuestScroll.gameObject.SetActiveRecursively(true);
 		PopMgr.SubQuestlist.ClearList(true);
 		Transform DialogObject = PopMgr.PopupSubQuestScroll.FindChild("Name");

@@ -141,10 +141,10 @@ public static class scEnemyManager
 		}
 		float fUfoX = gUfoObj.transform.localPosition.x;
 		Vector2 ufoPos = new Vector2(fUfoX, gUfoObj.transform.localPosition.z);
-		Vector2 dir = new Vector2(vRandom.x, vRandom.z);
-		Vector2 moveDir = dir - ufoPos;
+		Vector2 target = new Vector2(vRandom.x, vRandom.z);
+		Vector2 moveDir = target - ufoPos;
 		moveDir.Normalize();
-		float dis = Vector2.Distance(ufoPos, dir);
+		float dis = Vector2.Distance(ufoPos, target);
 		// It moves fSpeed units per frame, not scaled by deltaTime, so speed depends on frame
 		// rate; within 0.1 it picks a new target.
 		if (dis > 0.1f)
