@@ -158,6 +158,7 @@ public class ShopTests
 		long coin = sGameDB.Money, star = sGameDB.SnowM;
 		Pm.SetInvokePopupDetailHybridResultbtn();
 		Booted.Until(() => sGameDB.GetHybridTypeId(0) == 1002);
+		Settle();
 		Assert.Equal(coin - 100, sGameDB.Money);
 		Assert.InRange(sGameDB.GetRemainHybridTime(0), 55, 59);
 		// Running: Yes on the speed-up confirm makes the arrange cursor; its OK places the result through HybridEnd.
