@@ -35,7 +35,10 @@ public static class sEventManager
         {
             o = RuntimeServices.Coerce(o, typeof(string));
         }
-        sEventManager._get((string)o).Add(h);
+        // A copy takes the new handler, so an invoke already looping finishes over the old list.
+        Array handlers = new Array(sEventManager._get((string)o));
+        handlers.Add(h);
+        sEventManager.ms[(string)o] = handlers;
     }
 
     public static void remove(object e, ICallable h)
